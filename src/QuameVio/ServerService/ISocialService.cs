@@ -191,4 +191,8 @@ namespace QuameVio.ServerService
 			);
 		}
 	}
+
+	public interface ISocialService
+	{
+	}
 }

@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace AStar
+{
+    public delegate bool IsBlockedAtFunc(Vector2 point);
+}

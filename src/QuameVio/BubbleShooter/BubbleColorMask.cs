@@ -1,0 +1,22 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.BubbleShooter
+{
+    public enum BubbleColorMask
+    {
+        blue,
+        green,
+        orange,
+        purple,
+        random,
+        red,
+        teal,
+        yellow,
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.BubbleShooter
+{
+    public class BubbleDatabase : ScriptableObject
+    {
+        public GameObject GetBubblePrefab(int bubbleType)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

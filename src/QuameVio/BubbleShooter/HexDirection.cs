@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.BubbleShooter
+{
+    public enum HexDirection
+    {
+        bottomLeft,
+        bottomRight,
+        left,
+        right,
+        topLeft,
+        topRight,
+    }
+}

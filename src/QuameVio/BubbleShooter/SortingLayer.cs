@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.BubbleShooter
+{
+    public class SortingLayer : MonoBehaviour
+    {
+        public string sortingLayerName { get; set; }
+        public int sortingOrder { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.PacPop
+{
+    public class BonusModeDatabase : FullInspector.BaseScriptableObject
+    {
+        public BonusModeWaveManager GetBonusModeSet(int levelIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

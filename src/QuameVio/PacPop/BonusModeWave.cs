@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.PacPop
+{
+    public class BonusModeWave
+    {
+        public GameObject[] ghosts { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.PacPop
+{
+    public enum GameType
+    {
+    }
+}

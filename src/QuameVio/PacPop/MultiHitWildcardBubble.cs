@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.PacPop
+{
+    public class MultiHitWildcardBubble : BaseBubble
+    {
+        public void ForcePop()
+        {
+            throw new System.NotImplementedException();
+        }
+        public int LivesLeft { get; set; }
+    }
+}

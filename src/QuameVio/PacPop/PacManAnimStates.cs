@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio.PacPop
+{
+    public enum PacManAnimStates
+    {
+        Ball_ChompLeft,
+        Ball_ChompRight,
+        Ball_ChompUp,
+        Ball_FlyAway,
+        Ball_IdleLeft,
+        Ball_IdleRight,
+        Ball_IdleUp,
+        Ball_Transform,
+        Booster_Activate,
+        Booster_BackToIdle,
+        Booster_Idle,
+        Booster_Yaaah,
+        Duck_And_Cover,
+        Exit,
+        Idle,
+        Idle_One_Left,
+        Idle_Ten_Left,
+        Intro,
+        Lose,
+        Lose_Idle,
+        Match_Large,
+        Match_Med,
+        Match_Small,
+        Start,
+        Super_FingerPoint,
+        Super_Transform,
+        Timeout_CabbagePatch,
+        Timeout_Cellphone,
+        Timeout_Juggle,
+        Timeout_Popcorn,
+        Win,
+        Win_Idle,
+    }
+}

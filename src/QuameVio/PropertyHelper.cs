@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Reflection;
+using System.Linq.Expressions;
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio
+{
+    public static class PropertyHelper<T>
+    {
+        public static PropertyInfo GetProperty<TValue>(Expression<Func<T, TValue>> selector)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

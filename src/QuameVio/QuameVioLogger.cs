@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
+
+namespace QuameVio
+{
+    public static class QuameVioLogger
+    {
+        public static void Log(string message)
+        {
+            throw new System.NotImplementedException();
+        }
+        public static void LogWarning(string message)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        public void SetBool(string name, bool value)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class PlayerPrefs
+    {
+        public static int GetInt(string key, int defaultValue)
+        {
+            throw new System.NotImplementedException();
+        }
+        public static void SetInt(string key, int value)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.UI
+{
+    public class Slider : UI.Selectable
+    {
+        public float value { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.UI
+{
+    public class Text : UI.MaskableGraphic
+    {
+        public string text { get; set; }
+    }
+}
