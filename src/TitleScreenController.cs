@@ -1,23 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
+/// <summary>
+/// Title scene controller; holds the shape of the territory's EULA response.
+/// </summary>
 public class TitleScreenController : MonoBehaviour
 {
-    public class CResponseEula
-    {
-        public TitleScreenController.CTexts texts { get; set; }
-    }
-    public class CTexts
-    {
-        public string agree { get; set; }
-        public string agreement { get; set; }
-        public string play { get; set; }
-        public string short_eula { get; set; }
-    }
+	/// <summary>
+	/// The EULA answer for the player's territory.
+	/// </summary>
+	[System.Serializable]
+	public class CResponseEula
+	{
+		public CTexts texts;
+	}
+
+	/// <summary>
+	/// The EULA texts in the territory's language.
+	/// </summary>
+	[System.Serializable]
+	public class CTexts
+	{
+		public string short_eula;
+		public string agree;
+		public string play;
+		public string agreement;
+	}
 }

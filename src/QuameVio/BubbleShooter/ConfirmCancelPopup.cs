@@ -1,22 +1,55 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
+using UnityEngine.UI;
 
 namespace QuameVio.BubbleShooter
 {
-    public class ConfirmCancelPopup : AnimatorPopup
-    {
-        protected virtual void OnCloseClicked()
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnConfirmClicked()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// Popup with a confirm and a close button; both hide it unless a subclass does otherwise.
+	/// </summary>
+	public class ConfirmCancelPopup : AnimatorPopup
+	{
+		[SerializeField]
+		protected Button m_confirmButton;
+
+		[SerializeField]
+		protected Button m_closeButton;
+
+		protected override void OnEnable()
+		{
+			base.OnEnable();
+
+			if (m_confirmButton != null)
+			{
+				m_confirmButton.onClick.AddListener(OnConfirmClicked);
+			}
+			if (m_closeButton != null)
+			{
+				m_closeButton.onClick.AddListener(OnCloseClicked);
+			}
+		}
+
+		protected override void OnDisable()
+		{
+			if (m_confirmButton != null)
+			{
+				m_confirmButton.onClick.RemoveListener(OnConfirmClicked);
+			}
+			if (m_closeButton != null)
+			{
+				m_closeButton.onClick.RemoveListener(OnCloseClicked);
+			}
+
+			base.OnDisable();
+		}
+
+		protected virtual void OnCloseClicked()
+		{
+			isOn = false;
+		}
+
+		protected virtual void OnConfirmClicked()
+		{
+			isOn = false;
+		}
+	}
 }

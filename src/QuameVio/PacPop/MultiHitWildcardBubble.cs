@@ -1,19 +1,43 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class MultiHitWildcardBubble : BaseBubble
-    {
-        public void ForcePop()
-        {
-            throw new System.NotImplementedException();
-        }
-        public int LivesLeft { get; set; }
-    }
+	/// <summary>
+	/// Wildcard bubble that takes several hits; its lives come from the level data.
+	/// </summary>
+	public class MultiHitWildcardBubble : BaseBubble
+	{
+		[SerializeField]
+		private int m_livesLeft = 1;
+
+		/// <summary>
+		/// Hits still needed to pop it.
+		/// </summary>
+		public int LivesLeft
+		{
+			get { return m_livesLeft; }
+			set { m_livesLeft = value; }
+		}
+
+		/// <summary>
+		/// Pops at once, whatever lives are left (clearing the board).
+		/// </summary>
+		public void ForcePop()
+		{
+			m_livesLeft = 0;
+			base.Pop();
+		}
+
+		/// <summary>
+		/// Level data keeps the lives under the property's own name.
+		/// </summary>
+		protected override Dictionary<string, string> KeyAndPropertyNameMapping()
+		{
+			Dictionary<string, string> mapping = base.KeyAndPropertyNameMapping();
+			mapping.Add("LivesLeft", PropertyHelper<MultiHitWildcardBubble>.GetProperty(x => x.LivesLeft).Name);
+			return mapping;
+		}
+	}
 }

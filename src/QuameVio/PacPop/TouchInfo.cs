@@ -1,19 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class TouchInfo
-    {
-        public TouchInfo(Vector2 position)
-        {
-        }
-        public Vector2 currentPosition { get; set; }
-        public bool isDrag { get; set; }
-    }
+	/// <summary>
+	/// Drag state of one pointer on the world map.
+	/// </summary>
+	public class TouchInfo
+	{
+		public TouchInfo(Vector2 position)
+		{
+			currentPosition = position;
+		}
+
+		public Vector2 currentPosition { get; set; }
+
+		/// <summary>
+		/// Set once the pointer has moved; only a drag can end in a flick.
+		/// </summary>
+		public bool isDrag { get; set; }
+	}
 }

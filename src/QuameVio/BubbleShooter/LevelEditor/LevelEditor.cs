@@ -1,16 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter.LevelEditor
 {
-    public class LevelEditor : MonoBehaviour
-    {
-        public Board board { get; set; }
-    }
+	/// <summary>
+	/// The in-game level editor; its paint tools place bubbles on this board.
+	/// </summary>
+	public class LevelEditor : MonoBehaviour
+	{
+		[SerializeField]
+		private Board m_board;
+
+		public Board board
+		{
+			get { return m_board; }
+		}
+	}
 }
