@@ -1,0 +1,98 @@
+// The world map: WorldMapInitializer with the map (its segment database and level database),
+// the map camera, the map input and the heart timer, as the map scene holds them. Drag and flick
+// with press/mouse/release or touch/touchmove/touchend; step "config:" raises the server's
+// config update (the normal map reloads itself through the loading screen).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+using UnityEngine;
+
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+
+namespace Host
+{
+	public class WorldMapNewScene : HostScene
+	{
+		public override string Name { get { return "WorldMapNew"; } }
+
+		protected virtual bool challenge { get { return false; } }
+
+		/// <summary>Sets a serialized field (public or private, declared on the type or a base) as the scene file would.</summary>
+		public static void Set(object target, string field, object value)
+		{
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (info != null)
+				{
+					info.SetValue(target, value);
+					return;
+				}
+			}
+			throw new ArgumentException("No field " + field + " on " + target.GetType().Name);
+		}
+
+		protected override void Build()
+		{
+			// Segment prefabs: one per world that has its own art, and the generic one (-1).
+			Dictionary<int, GameObject> segments = new Dictionary<int, GameObject>();
+			foreach (int world in challenge ? new[] { -1 } : new[] { -1, 0, 1, 2 })
+			{
+				GameObject prefab = GameObject.CreatePrefab(world < 0 ? "World_Generic" : "World_" + (world + 1));
+				prefab.AddComponent<WorldMapSegment>();
+				segments[world] = prefab;
+			}
+			WorldMapSegmentDatabase segmentDatabase = ScriptableObject.CreateInstance<WorldMapSegmentDatabase>();
+			Set(segmentDatabase, "m_worldMapSegmentPrefabs", segments);
+
+			LocalLevelDatabase levelDatabase = ScriptableObject.CreateInstance<LocalLevelDatabase>();
+			Set(levelDatabase, "m_levelCount", 280);
+			Set(levelDatabase, "worldSettings", Enumerable.Range(1, 14).Select(i =>
+				new LocalLevelDatabase.WorldSettings() { musicName = "World_" + i + ".mp3", backgroundName = "PacMan_BKG_World" + i + ".png" }).ToList());
+
+			GameObject cameraObject = new GameObject("MapCamera");
+			cameraObject.SetActive(false);
+			Camera camera = cameraObject.AddComponent<Camera>();
+			camera.orthographic = true;
+			MapCamera mapCamera = challenge ? cameraObject.AddComponent<ChallengeModeMapCamera>() : cameraObject.AddComponent<MapCamera>();
+			Set(mapCamera, "m_camera", camera);
+			Set(mapCamera, "m_mapWidth", 6.4f);
+			Set(mapCamera, "m_maxY", challenge ? 0f : 13 * 10f);
+			cameraObject.SetActive(true);
+
+			GameObject map = new GameObject("WorldMap");
+			map.SetActive(false);
+			BaseWorldMap worldMap = map.AddComponent<BaseWorldMap>();
+			Set(worldMap, "m_segmentDatabase", segmentDatabase);
+			Set(worldMap, "m_localLevelDatabase", levelDatabase);
+			Set(worldMap, "m_isChallengeMap", challenge);
+			WorldMapInitializer initializer = map.AddComponent<WorldMapInitializer>();
+			initializer.worldmap = worldMap;
+			Set(initializer, "m_currentMapType", challenge ? WorldMapInitializer.MapType.Challenge : WorldMapInitializer.MapType.Normal);
+			map.SetActive(true);
+
+			GameObject input = new GameObject("WorldMapInput");
+			input.SetActive(false);
+			Set(input.AddComponent<WorldMapInput>(), "m_mapCameraScript", mapCamera);
+			input.SetActive(true);
+		}
+
+		public override void Step(string verb, string value)
+		{
+			base.Step(verb, value);
+		}
+
+		public override void Print()
+		{
+			MapCamera mapCamera = UnityEngine.Object.FindObjectOfType<MapCamera>();
+			Console.WriteLine("[camera] y=" + mapCamera.transform.position.y.ToString("0.###") + " momentum=" + mapCamera.momentumSpeed.ToString("0.###")
+				+ " orthoSize=" + mapCamera.GetCamera.orthographicSize.ToString("0.###") + " canMove=" + mapCamera.CanMove);
+			Console.WriteLine("[map] loading=" + MapLoader.isLoadingWorlds + " segments: "
+				+ string.Join(", ", UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Select(s => s.gameObject.name + "@" + s.transform.position.y)));
+			base.Print();
+		}
+	}
+}
