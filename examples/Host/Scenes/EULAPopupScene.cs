@@ -38,7 +38,7 @@ namespace Host
 
 		protected override void Build()
 		{
-			ServiceScenes.Services();
+			// TODO services
 
 			GameObject root = new GameObject("EULAPopup");
 			root.SetActive(false);
@@ -47,27 +47,27 @@ namespace Host
 
 			GameObject eulaText = Child(root, "EulaText");
 			GameObject nonEulaText = Child(root, "NonEulaText");
-			ServiceScenes.Set(popup, "m_eulaTextGO", eulaText);
-			ServiceScenes.Set(popup, "m_nonEulaTextGO", nonEulaText);
+			WorldMapNewScene.Set(popup, "m_eulaTextGO", eulaText);
+			WorldMapNewScene.Set(popup, "m_nonEulaTextGO", nonEulaText);
 
-			ServiceScenes.Set(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
-			ServiceScenes.Set(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
+			WorldMapNewScene.Set(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
 
-			ServiceScenes.Set(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
-			ServiceScenes.Set(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
-			ServiceScenes.Set(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
+			WorldMapNewScene.Set(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
+			WorldMapNewScene.Set(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
+			WorldMapNewScene.Set(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
 			GameObject accept = Child(nonEulaText, "Accept");
-			ServiceScenes.Set(popup, "m_acceptButton", accept.AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
+			WorldMapNewScene.Set(popup, "m_acceptButton", accept.AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
 			GameObject acceptInactive = Child(nonEulaText, "AcceptInactive");
-			ServiceScenes.Set(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
-			ServiceScenes.Set(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
-			ServiceScenes.Set(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
+			WorldMapNewScene.Set(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
+			WorldMapNewScene.Set(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
 
 			root.SetActive(true);
 
