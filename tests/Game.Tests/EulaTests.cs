@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class EulaTests
+	{
+		static string Run(params string[] args)
+		{
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(args));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return output.ToString();
+		}
+
+		static bool Shown(string name)
+		{
+			return UnityEngine.Object.FindObjectsOfType<Button>().Any(b => b.gameObject.name == name && b.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void TextsFilledAndAcceptReturnsTheResponse()
+		{
+			string output = Run("EULAPopup", "territory=EU", "seconds:1", "button:AgreeCheck", "button:Accept");
+
+			Assert.Contains("[text] ShortEula: Bitte lies und akzeptiere die Bedingungen.", output);
+			Assert.Contains("[text] AcceptLabel: SPIELEN", output);
+			Assert.Contains("[text] Agreement: NUTZUNGSBEDINGUNGEN\nMit dem Spielen akzeptierst du die Nutzungsbedingungen\nund die Datenschutzerklaerung.", output);
+			Assert.Contains("[links] Nutzungsbedingungen -> eula, Datenschutzerklaerung -> privacy", output);
+			Assert.Contains("CloseThisPopupEvent accepted=True response=SPIELEN", output);
+		}
+
+		[Fact]
+		public void CheckboxEnablesAccept()
+		{
+			Run("EULAPopup", "seconds:1");
+			Assert.True(Shown("AcceptInactive"));
+			Assert.False(Shown("Accept"));
+
+			Run("EULAPopup", "seconds:1", "button:AgreeCheck");
+			Assert.True(Shown("Accept"));
+			Assert.True(Shown("AgreeUncheck"));
+			Assert.False(Shown("AcceptInactive"));
+
+			Run("EULAPopup", "seconds:1", "button:AgreeCheck", "button:AgreeUncheck");
+			Assert.False(Shown("Accept"));
+			Assert.True(Shown("AgreeCheck"));
+		}
+
+		[Fact]
+		public void RejectAndCloseGiveNoResponse()
+		{
+			Assert.Contains("CloseThisPopupEvent accepted=False response=null", Run("EULAPopup", "seconds:1", "button:Reject"));
+			Assert.Contains("CloseThisPopupEvent accepted=False response=null", Run("EULAPopup", "seconds:1", "button:Close"));
+		}
+
+		[Fact]
+		public void EulaOnlyAcceptsWhenTheEulaCloses()
+		{
+			string output = Run("EULAPopup", "eulaOnly=true", "territory=JP", "seconds:1", "button:CloseEula");
+
+			Assert.Contains("CloseThisPopupEvent accepted=True response=PUREI", output);
+		}
+
+		[Fact]
+		public void EulaAndPrivacyButtonsOpenTheSupportPages()
+		{
+			string output = Run("EULAPopup", "seconds:1", "button:ShowEula", "button:Privacy");
+
+			Assert.Contains("show EULA page", output);
+			Assert.Contains("show privacy policy page", output);
+			Assert.DoesNotContain("CloseThisPopupEvent", output);
+		}
+
+		[Fact]
+		public void ScrollbarEndsAtOneAfterTheIntro()
+		{
+			Run("EULAPopup");
+			Scrollbar scrollbar = UnityEngine.Object.FindObjectOfType<Scrollbar>();
+			Assert.Equal(0f, scrollbar.value);
+
+			Host.Program.Frames(60);
+			Assert.Equal(1f, scrollbar.value);
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+
+using UnityEngine;
+using Xunit;
+
+using QuameVio.BubbleShooter;
+using QuameVio.BubbleShooter.LevelEditor;
+using QuameVio.PacPop;
+
+namespace Game.Tests
+{
+	public class LevelEditorTests
+	{
+		static string Run(params string[] args)
+		{
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(args));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return output.ToString();
+		}
+
+		[Fact]
+		public void DirectionFlipsWithEitherButton()
+		{
+			string output = Run("LevelEditor", "leftclick:DirectionButton", "rightclick:DirectionButton", "rightclick:DirectionButton");
+
+			LeftRightButton button = UnityEngine.Object.FindObjectOfType<LeftRightButton>();
+			Assert.True(button.isRight);
+			Assert.Equal(1f, button.image.rectTransform.localScale.x);
+			Assert.Equal(3, output.Split('\n').Count(l => l.StartsWith("DirectionChangedEvent")));
+		}
+
+		[Fact]
+		public void ColoursCycleForwardAndBack()
+		{
+			string output = Run("LevelEditor", "print:", "leftclick:StartingBubbleButton", "rightclick:StartingBubbleButton", "rightclick:StartingBubbleButton");
+
+			Assert.Contains("[starting bubble] BLUE icon=Icon_blue", output);
+			Assert.Contains("ColorChangedEvent green", output);
+			// Back from blue wraps to the last colour.
+			Assert.Contains("ColorChangedEvent yellow", output);
+			Assert.Contains("[starting bubble] YELLOW icon=Icon_yellow", output);
+		}
+
+		[Fact]
+		public void WildcardPlacedThenUpdated()
+		{
+			string output = Run("LevelEditor", "lives=3", "paint:2,1", "print:", "lives:5", "paint:2,1", "paint:4,0");
+
+			Assert.Contains("[cell] 2,1 MultiHitWildcardBubble lives=3", output);
+			MultiHitWildcardBubble[] wildcards = UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>();
+			// The second click on 2,1 updates the bubble there; the spare it made is gone.
+			Assert.Equal(2, wildcards.Length);
+			Board board = UnityEngine.Object.FindObjectOfType<Board>();
+			Assert.Equal(5, ((MultiHitWildcardBubble)board.GetCell(new GridPosition(2, 1), 0)).LivesLeft);
+			Assert.Equal(5, ((MultiHitWildcardBubble)board.GetCell(new GridPosition(4, 0), 0)).LivesLeft);
+		}
+	}
+}
