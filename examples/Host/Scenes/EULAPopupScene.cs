@@ -47,6 +47,7 @@ namespace Host
 
 			GameObject eulaText = Child(root, "EulaText");
 			GameObject nonEulaText = Child(root, "NonEulaText");
+			nonEulaText.SetActive(false);
 			WorldMapNewScene.Set(popup, "m_eulaTextGO", eulaText);
 			WorldMapNewScene.Set(popup, "m_nonEulaTextGO", nonEulaText);
 
