@@ -11,6 +11,6 @@ public static class ParticleSystemExtensions
 {
     public static void SetEmissionEnabled(this ParticleSystem particleSystem, bool enabled)
     {
-        throw new System.NotImplementedException();
+        particleSystem.enableEmission = enabled;
     }
 }

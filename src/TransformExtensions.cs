@@ -11,6 +11,9 @@ public static class TransformExtensions
 {
     public static void ParentToAndReset(this Transform transform, Transform parent)
     {
-        throw new System.NotImplementedException();
+        transform.SetParent(parent);
+        transform.localPosition = Vector3.zero;
+        transform.localRotation = Quaternion.identity;
+        transform.localScale = Vector3.one;
     }
 }

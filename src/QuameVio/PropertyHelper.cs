@@ -15,7 +15,7 @@ namespace QuameVio
     {
         public static PropertyInfo GetProperty<TValue>(Expression<Func<T, TValue>> selector)
         {
-            throw new System.NotImplementedException();
+            return (PropertyInfo)((MemberExpression)selector.Body).Member;
         }
     }
 }

@@ -13,11 +13,11 @@ namespace QuameVio
     {
         public static void Log(string message)
         {
-            throw new System.NotImplementedException();
+            Debug.Log(message);
         }
         public static void LogWarning(string message)
         {
-            throw new System.NotImplementedException();
+            Debug.LogWarning(message);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace QuameVio
     {
         public static T ToEnum<T>(this string value)
         {
-            throw new System.NotImplementedException();
+            return (T)Enum.Parse(typeof(T), value);
         }
     }
 }

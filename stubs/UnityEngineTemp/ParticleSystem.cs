@@ -20,6 +20,7 @@ namespace UnityEngine
             throw new System.NotImplementedException();
         }
         public bool playOnAwake { get; set; }
+        public bool enableEmission { get; set; }
         public void Simulate(float t, bool withChildren, bool restart)
         {
             throw new System.NotImplementedException();
