@@ -1,18 +1,17 @@
+// Stand-in for the game's ad service: shows no ad, only says what it was asked.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
 using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacManAdService : MonoBehaviour
-    {
-        public void ShowLevelStartAd()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	public class PacManAdService : MonoBehaviour, IService
+	{
+		public void ShowLevelStartAd()
+		{
+			Debug.Log("Ad stand-in: level start ad asked, no ad shown");
+		}
+	}
 }

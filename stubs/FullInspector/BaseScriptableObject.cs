@@ -1,3 +1,4 @@
+// Stand-in for FullInspector's ScriptableObject base (serialized data assets).
 using System;
 using System.Collections;
 using System.Collections.Generic;

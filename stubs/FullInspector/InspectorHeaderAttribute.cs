@@ -1,3 +1,4 @@
+// Stand-in for FullInspector's inspector header attribute (no effect outside the editor).
 using System;
 using System.Collections;
 using System.Collections.Generic;

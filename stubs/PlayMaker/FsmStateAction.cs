@@ -1,3 +1,4 @@
+// Stand-in for PlayMaker's state action: entered with its state, updated each frame until finished.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -5,20 +6,23 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
-    public abstract class FsmStateAction
-    {
-        public void Finish()
-        {
-            throw new System.NotImplementedException();
-        }
-        public Fsm Fsm { get; set; }
-        public virtual void OnEnter()
-        {
-            throw new System.NotImplementedException();
-        }
-        public virtual void OnUpdate()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	public abstract class FsmStateAction
+	{
+		public Fsm Fsm { get; set; }
+
+		public bool Finished { get; set; }
+
+		public void Finish()
+		{
+			Finished = true;
+		}
+
+		public virtual void OnEnter()
+		{
+		}
+
+		public virtual void OnUpdate()
+		{
+		}
+	}
 }

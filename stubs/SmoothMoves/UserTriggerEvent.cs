@@ -1,3 +1,4 @@
+// Stand-in for SmoothMoves: a user trigger raised by a bone animation clip.
 using System;
 using System.Collections;
 using System.Collections.Generic;

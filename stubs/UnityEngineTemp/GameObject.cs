@@ -11,6 +11,10 @@ namespace UnityEngine
         }
         public bool activeInHierarchy { get; set; }
         public bool activeSelf { get; set; }
+        public void SendMessage(string methodName)
+        {
+            throw new System.NotImplementedException();
+        }
         public T AddComponent<T>() where T : Component
         {
             throw new System.NotImplementedException();

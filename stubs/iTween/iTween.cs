@@ -1,3 +1,4 @@
+// Stand-in for the iTween tweening plug-in: MoveTo moves a GameObject over time, then sends its oncomplete message.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -5,16 +6,78 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public static Hashtable Hash(params object[] args)
-    {
-        throw new System.NotImplementedException();
-    }
-    public static void MoveTo(GameObject target, Hashtable args)
-    {
-        throw new System.NotImplementedException();
-    }
-    public enum EaseType
-    {
-        easeOutBounce,
-    }
+	public enum EaseType
+	{
+		linear,
+		easeOutExpo,
+		easeOutBounce,
+	}
+
+	private Vector3 m_from;
+	private Vector3 m_to;
+	private float m_duration;
+	private float m_elapsed;
+	private EaseType m_easeType;
+	private string m_onComplete;
+	private GameObject m_onCompleteTarget;
+
+	public static Hashtable Hash(params object[] args)
+	{
+		var hash = new Hashtable();
+		for (int i = 0; i < args.Length; i += 2)
+			hash[args[i]] = args[i + 1];
+		return hash;
+	}
+
+	public static void MoveTo(GameObject target, Hashtable args)
+	{
+		var tween = target.AddComponent<iTween>();
+		tween.m_from = target.transform.position;
+		tween.m_to = (Vector3)args["position"];
+		if (args.ContainsKey("speed"))
+			tween.m_duration = Vector3.Distance(tween.m_from, tween.m_to) / Convert.ToSingle(args["speed"]);
+		else
+			tween.m_duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
+		tween.m_easeType = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
+		tween.m_onComplete = (string)args["oncomplete"];
+		tween.m_onCompleteTarget = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : target;
+	}
+
+	private void Update()
+	{
+		m_elapsed += Time.deltaTime;
+		float t = m_duration > 0f ? Mathf.Clamp01(m_elapsed / m_duration) : 1f;
+		transform.position = m_from + (m_to - m_from) * Ease(t);
+		if (t < 1f)
+			return;
+		Destroy(this);
+		if (m_onComplete != null)
+			m_onCompleteTarget.SendMessage(m_onComplete);
+	}
+
+	private float Ease(float t)
+	{
+		switch (m_easeType)
+		{
+		case EaseType.easeOutExpo:
+			return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
+		case EaseType.easeOutBounce:
+			if (t < 1f / 2.75f)
+				return 7.5625f * t * t;
+			if (t < 2f / 2.75f)
+			{
+				t -= 1.5f / 2.75f;
+				return 7.5625f * t * t + .75f;
+			}
+			if (t < 2.5f / 2.75f)
+			{
+				t -= 2.25f / 2.75f;
+				return 7.5625f * t * t + .9375f;
+			}
+			t -= 2.625f / 2.75f;
+			return 7.5625f * t * t + .984375f;
+		default:
+			return t;
+		}
+	}
 }
