@@ -1,17 +1,36 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
+using Newtonsoft.Json;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace Sloth
 {
-    public abstract class BasePrefJSONData<T>
-    {
-        protected virtual string GetPrefName { get; set; }
-        public virtual string Version { get; set; }
-    }
+	/// <summary>
+	/// Data kept in the player prefs as JSON under its pref name, stamped with its format version.
+	/// </summary>
+	public abstract class BasePrefJSONData<T> where T : BasePrefJSONData<T>, new()
+	{
+		protected abstract string GetPrefName { get; }
+
+		public abstract string Version { get; set; }
+
+		public void Save()
+		{
+			PlayerPrefs.SetString(GetPrefName, JsonConvert.SerializeObject(this));
+			PlayerPrefs.Save();
+		}
+
+		/// <summary>
+		/// The saved data, or new data when none is saved or the saved data has another format
+		/// version than the current one.
+		/// </summary>
+		public static T Load()
+		{
+			T data = new T();
+			string json = PlayerPrefs.GetString(data.GetPrefName, string.Empty);
+			if (string.IsNullOrEmpty(json))
+				return data;
+			T saved = JsonConvert.DeserializeObject<T>(json);
+			return saved.Version == data.Version ? saved : data;
+		}
+	}
 }

@@ -6,6 +6,18 @@ namespace UnityEngine
 {
     public class PlayerPrefs
     {
+        public static string GetString(string key, string defaultValue)
+        {
+            throw new System.NotImplementedException();
+        }
+        public static void SetString(string key, string value)
+        {
+            throw new System.NotImplementedException();
+        }
+        public static void Save()
+        {
+            throw new System.NotImplementedException();
+        }
         public static int GetInt(string key, int defaultValue)
         {
             throw new System.NotImplementedException();

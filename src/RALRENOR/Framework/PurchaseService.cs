@@ -1,21 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace RALRENOR.Framework
 {
-    public interface PurchaseService
-    {
-        ProductData GetProductData(string itemId);
-        string GetProductPrice(string itemId);
-        bool HasProductDataFor(string itemId);
-        void InitService(string[] ProductIds, string androidAppKey, bool enableDebugLogging, Action<bool> callback);
-        bool PurchaseEnabled();
-        void PurchaseProduct(string ProductId, Action<bool, TransactionResultData, string> callback);
-    }
+	/// <summary>
+	/// In-app purchase service; MBIAPService forwards every call to one of these.
+	/// </summary>
+	public interface PurchaseService
+	{
+		void InitService(string[] ProductIds, string androidAppKey, bool enableDebugLogging, Action<bool> callback);
+		bool PurchaseEnabled();
+		bool HasProductDataFor(string itemId);
+		string GetProductPrice(string itemId);
+		ProductData GetProductData(string itemId);
+		void PurchaseProduct(string ProductId, Action<bool, TransactionResultData, string> callback);
+	}
 }
