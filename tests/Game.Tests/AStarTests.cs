@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+using AStar;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class AStarTests
+	{
+		static List<Vector2> RunExample(string map)
+		{
+			Engine.Reset();
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(new[] { "AStarExample", "map=" + map }));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return Regex.Matches(output.ToString(), @"point\((-?\d+), (-?\d+)\)")
+				.Select(m => new Vector2(float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToList();
+		}
+
+		[Theory]
+		[InlineData("TwoD", "(2,2) (3,2) (4,2) (2,3) (2,4) (3,4) (4,4)")]
+		[InlineData("Hex", "(2,2) (3,2) (2,3) (4,3) (3,4) (4,4)")]
+		public void ExampleLogsPathFromStartToEndRoundTheWalls(string map, string walls)
+		{
+			List<Vector2> path = RunExample(map);
+
+			Assert.Equal(new Vector2(3, 3), path.First());
+			Assert.Equal(new Vector2(3, 7), path.Last());
+			foreach (Vector2 point in path)
+			{
+				Assert.DoesNotContain("(" + point.x + "," + point.y + ")", walls);
+			}
+			for (int i = 1; i < path.Count; i++)
+			{
+				Vector2 step = path[i] - path[i - 1];
+				Assert.True(Mathf.Abs(step.x) <= 1 && Mathf.Abs(step.y) <= 1 && step != Vector2.zero, "step " + path[i - 1] + " to " + path[i]);
+			}
+		}
+
+		[Fact]
+		public void WalledInStartGivesOnlyTheStart()
+		{
+			// A 3 by 3 map whose centre is walled in on all four sides.
+			HashSet<Vector2> walls = new HashSet<Vector2> { new Vector2(1, 0), new Vector2(0, 1), new Vector2(2, 1), new Vector2(1, 2) };
+			Vector2[] offsets = { new Vector2(1, 0), new Vector2(-1, 0), new Vector2(0, 1), new Vector2(0, -1) };
+
+			List<Vector2> path = new PathFinding().GetPath(new Vector2(1, 1), new Vector2(2, 2), 3, 3,
+				p => p.x >= 0 && p.y >= 0 && p.x < 3 && p.y < 3,
+				p => walls.Contains(p),
+				p => offsets,
+				Vector2.Distance);
+
+			Assert.Equal(new[] { new Vector2(1, 1) }, path);
+		}
+	}
+}
