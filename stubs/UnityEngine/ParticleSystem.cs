@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public float duration = 5f;
         public bool playOnAwake = true;
+        public bool enableEmission = true;
         [NonSerialized] private bool m_playing;
         [NonSerialized] private float m_start;
 
