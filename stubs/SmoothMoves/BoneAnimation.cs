@@ -10,6 +10,7 @@ namespace SmoothMoves
 
 	public class BoneAnimation : MonoBehaviour
 	{
+		[Serializable]
 		private class Clip
 		{
 			public string name;

@@ -32,10 +32,10 @@ namespace Game.Tests
 		[Fact]
 		public void StubStoreAnswersInitAndPurchaseAfterItsDelay()
 		{
-			string output = RunScene("IAPExample", "useStub=true", "gui:Init Purchase", "seconds:1", "print", "seconds:1", "gui:Buy Test", "seconds:1", "print", "seconds:1");
+			string output = RunScene("IAPExample", "useStub=true", "gui:Init Purchase", "seconds:1", "print:", "seconds:1", "gui:Buy Test", "seconds:1", "print:", "seconds:1");
 
 			// Each print shows the labels 1 s after a click; the last one, 2 s after the purchase click.
-			string[] prints = output.Split("> print");
+			string[] prints = output.Split("> print:");
 			string last = output.Substring(output.LastIndexOf("> seconds:1"));
 			Assert.Contains("[label] InitService() running now", prints[1]);
 			Assert.Contains("[label] InitService() done. - True", prints[2]);
