@@ -50,7 +50,7 @@ namespace Host
 			scene.Register();
 			SceneManager.LoadScene(scene.Name, LoadSceneMode.Single);
 			Frames(1);
-			foreach (string step in args.Skip(1).Where(a => a.Contains(':')))
+			foreach (string step in args.Skip(1).Where(a => a.Contains(':') || a == "print"))
 			{
 				Step(scene, step);
 			}
@@ -68,8 +68,9 @@ namespace Host
 
 		static void Step(HostScene scene, string step)
 		{
-			string verb = step.Substring(0, step.IndexOf(':'));
-			string value = step.Substring(step.IndexOf(':') + 1);
+			int colon = step.IndexOf(':');
+			string verb = colon < 0 ? step : step.Substring(0, colon);
+			string value = colon < 0 ? string.Empty : step.Substring(colon + 1);
 			Console.WriteLine("> " + step);
 			switch (verb)
 			{

@@ -20,8 +20,7 @@ namespace Sloth
 		}
 
 		/// <summary>
-		/// The saved data, or new data when none is saved or the saved data has another format
-		/// version than the current one.
+		/// The saved data, or new data when none is saved.
 		/// </summary>
 		public static T Load()
 		{
@@ -29,8 +28,7 @@ namespace Sloth
 			string json = PlayerPrefs.GetString(data.GetPrefName, string.Empty);
 			if (string.IsNullOrEmpty(json))
 				return data;
-			T saved = JsonConvert.DeserializeObject<T>(json);
-			return saved.Version == data.Version ? saved : data;
+			return JsonConvert.DeserializeObject<T>(json);
 		}
 	}
 }

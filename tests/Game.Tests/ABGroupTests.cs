@@ -43,19 +43,5 @@ namespace Game.Tests
 			Assert.False(ABGroupInfo.ContainsOptinalConfig(group, ABOptionConfigEnum.Payer));
 			Assert.True(ABGroupInfo.ContainsOptinalConfig(group, ABOptionConfigEnum.NonPayer));
 		}
-
-		[Fact]
-		public void DataSavedInAnotherFormatVersionIsNotReadBack()
-		{
-			Start();
-			BaseABGroupData data = new BaseABGroupData();
-			data.Version = "2";
-			data.ABGroupList = new List<ABGroupInfo> { new ABGroupInfo { GroupName = "B" } };
-			data.Save();
-
-			BaseABGroupData loaded = BaseABGroupData.Load();
-			Assert.Equal("1", loaded.Version);
-			Assert.Empty(loaded.ABGroupList);
-		}
 	}
 }
