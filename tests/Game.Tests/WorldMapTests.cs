@@ -34,7 +34,7 @@ namespace Game.Tests
 		[Fact]
 		public void DragMovesTheCameraWithTheFinger()
 		{
-			MapCamera mapCamera = Run("WorldMapNew", "press:540,1200", "mouse:540,1000", "frames:5");
+			MapCamera mapCamera = Run("WorldMapNew", "press:540,1200", "mouse:540,1000", "frames:20");
 
 			Assert.Equal(14, UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Length);
 			Assert.False(MapLoader.isLoadingWorlds);
