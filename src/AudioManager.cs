@@ -1,29 +1,105 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
+/// <summary>
+/// Audio singleton: plays sound effects by id, keeps them "playing" for the clip's length and
+/// pauses or resumes the background music. The output is printed ("sound: clip").
+/// </summary>
 public class AudioManager : MonoBehaviour
 {
-    public static AudioManager instance { get; set; }
-    public bool IsSoundEffectPlaying(int soundEffectId)
+    private static AudioManager s_instance;
+
+    private int m_nextSoundEffectId;
+    private Dictionary<int, float> m_soundEffectEndTimes = new Dictionary<int, float>();
+    private string m_bkgMusicName;
+    private bool m_bkgMusicPaused;
+
+    public static AudioManager instance
     {
-        throw new System.NotImplementedException();
+        get { return s_instance; }
     }
-    public void PauseBkgMusic(bool pause)
+
+    public string bkgMusicName
     {
-        throw new System.NotImplementedException();
+        get { return m_bkgMusicName; }
     }
+
+    public bool isBkgMusicPaused
+    {
+        get { return m_bkgMusicPaused; }
+    }
+
+    protected virtual void Awake()
+    {
+        // The first manager stays for the whole session; one brought in by a later scene removes
+        // itself.
+        if (s_instance != null && s_instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        s_instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    protected virtual void OnDestroy()
+    {
+        if (s_instance == this)
+        {
+            s_instance = null;
+        }
+    }
+
+    /// <summary>
+    /// Returns the id of the started sound, or -1 for a missing clip (an unassigned sfx field).
+    /// </summary>
     public int PlaySoundEffect(AudioClip clip)
     {
-        throw new System.NotImplementedException();
+        if (clip == null)
+        {
+            return -1;
+        }
+
+        int id = m_nextSoundEffectId++;
+        m_soundEffectEndTimes[id] = Time.realtimeSinceStartup + clip.length;
+        Debug.Log("sound: " + clip.name);
+        return id;
     }
+
+    public bool IsSoundEffectPlaying(int soundEffectId)
+    {
+        float endTime;
+        if (!m_soundEffectEndTimes.TryGetValue(soundEffectId, out endTime))
+        {
+            return false;
+        }
+        if (Time.realtimeSinceStartup >= endTime)
+        {
+            m_soundEffectEndTimes.Remove(soundEffectId);
+            return false;
+        }
+        return true;
+    }
+
     public void StopSoundEffect(int soundEffectId)
     {
-        throw new System.NotImplementedException();
+        m_soundEffectEndTimes.Remove(soundEffectId);
+    }
+
+    public void PlayBkgMusic(string musicName)
+    {
+        m_bkgMusicName = musicName;
+        m_bkgMusicPaused = false;
+        Debug.Log("music: " + musicName);
+    }
+
+    public void PauseBkgMusic(bool pause)
+    {
+        if (m_bkgMusicPaused == pause)
+        {
+            return;
+        }
+        m_bkgMusicPaused = pause;
+        Debug.Log(pause ? "music paused" : "music resumed");
     }
 }

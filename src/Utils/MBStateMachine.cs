@@ -1,39 +1,49 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
 
 namespace Utils
 {
-    public abstract class MBStateMachine<T> : MonoBehaviour
+    /// <summary>
+    /// Enum-driven state machine on a MonoBehaviour. ChangeState ends the current state and starts
+    /// the new one; UpdateState runs every frame for the current state. The machine starts in the
+    /// enum's default value without calling StartState for it.
+    /// </summary>
+    public abstract class MBStateMachine<T> : MonoBehaviour where T : struct
     {
-        public void ChangeState(T newState)
+        private T m_state;
+
+        protected T State
         {
-            throw new System.NotImplementedException();
+            get { return m_state; }
         }
-        protected virtual void EndState()
-        {
-            throw new System.NotImplementedException();
-        }
-        public void ReEnterState()
-        {
-            throw new System.NotImplementedException();
-        }
+
         protected virtual void Start()
         {
-            throw new System.NotImplementedException();
         }
-        protected virtual void StartState()
+
+        protected virtual void Update()
         {
-            throw new System.NotImplementedException();
+            UpdateState();
         }
-        public T State { get; set; }
-        protected virtual void UpdateState()
+
+        protected void ChangeState(T newState)
         {
-            throw new System.NotImplementedException();
+            EndState();
+            m_state = newState;
+            StartState();
         }
+
+        /// <summary>
+        /// Starts the current state again without ending it (used to loop an animation).
+        /// </summary>
+        protected void ReEnterState()
+        {
+            StartState();
+        }
+
+        protected abstract void StartState();
+
+        protected abstract void UpdateState();
+
+        protected abstract void EndState();
     }
 }

@@ -1,3 +1,4 @@
+// Stands in for the game's ad service: prints what it is asked.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +13,7 @@ namespace QuameVio.PacPop
     {
         public void ShowLevelStartAd()
         {
-            throw new System.NotImplementedException();
+            Debug.Log("ads: ShowLevelStartAd");
         }
     }
 }

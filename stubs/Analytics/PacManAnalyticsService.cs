@@ -1,3 +1,4 @@
+// Stands in for the game's analytics service: prints what it is asked.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +13,12 @@ namespace QuameVio.PacPop
     {
         public void InGameLoadingEnd()
         {
-            throw new System.NotImplementedException();
+            Debug.Log("analytics: InGameLoadingEnd");
+        }
+        public void LevelWin(int levelIndex, int score, int bubblesThrown, int bubblesRemaining, int boostersUsed, int supersUsed)
+        {
+            Debug.Log(string.Format("analytics: LevelWin level={0} score={1} thrown={2} remaining={3} boosters={4} supers={5}",
+                levelIndex, score, bubblesThrown, bubblesRemaining, boostersUsed, supersUsed));
         }
         public void InGameLoadingStart()
         {

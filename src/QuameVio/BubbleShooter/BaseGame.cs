@@ -1,28 +1,41 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// A playable game: builds the shooter, loads the level into it, builds the HUD bound to the
+    /// shooter and starts play.
+    /// </summary>
     public abstract class BaseGame : MonoBehaviour
     {
-        public BubbleShooter bubbleShooter { get; set; }
-        public BaseGameplayHUD gameplayHud { get; set; }
-        public void Init()
+        private BubbleShooter m_bubbleShooter;
+        private BaseGameplayHUD m_gameplayHud;
+
+        public BubbleShooter bubbleShooter
         {
-            throw new System.NotImplementedException();
+            get { return m_bubbleShooter; }
         }
-        protected virtual BaseGameplayHUD InitializeHUD()
+
+        public BaseGameplayHUD gameplayHud
         {
-            throw new System.NotImplementedException();
+            get { return m_gameplayHud; }
         }
-        protected virtual void StartGame()
+
+        protected void Init()
         {
-            throw new System.NotImplementedException();
+            m_bubbleShooter = InitializeBubbleShooter();
+            m_bubbleShooter.Init();
+            m_bubbleShooter.Load(LoadLevelData());
+            m_gameplayHud = InitializeHUD();
+            StartGame();
         }
+
+        protected abstract BubbleShooter InitializeBubbleShooter();
+
+        protected abstract ILevelData LoadLevelData();
+
+        protected abstract BaseGameplayHUD InitializeHUD();
+
+        protected abstract void StartGame();
     }
 }

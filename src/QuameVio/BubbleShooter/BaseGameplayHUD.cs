@@ -1,19 +1,56 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
+using UnityEngine.UI;
 
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// In-game HUD bound to the shooter: the score and the shots left.
+    /// </summary>
     public class BaseGameplayHUD : MonoBehaviour
     {
-        public void Init(Camera uiCamera, BubbleShooter bubbleShooter)
+        [SerializeField] private Text m_scoreLabel;
+        [SerializeField] private BubbleCounterLabel m_bubbleCounterLabel;
+
+        private Camera m_uiCamera;
+        private BubbleShooter m_bubbleShooter;
+
+        protected Camera uiCamera
         {
-            throw new System.NotImplementedException();
+            get { return m_uiCamera; }
         }
-        public bool isOn { get; set; }
+
+        protected BubbleShooter bubbleShooter
+        {
+            get { return m_bubbleShooter; }
+        }
+
+        public bool isOn
+        {
+            get { return gameObject.activeSelf; }
+            set { gameObject.SetActive(value); }
+        }
+
+        public virtual void Init(Camera uiCamera, BubbleShooter bubbleShooter)
+        {
+            m_uiCamera = uiCamera;
+            m_bubbleShooter = bubbleShooter;
+
+            bubbleShooter.ScoreChangedEvent += OnScoreChanged;
+            OnScoreChanged(bubbleShooter.score);
+            m_bubbleCounterLabel.bubbleQueue = bubbleShooter.bubbleQueue;
+        }
+
+        protected virtual void OnDestroy()
+        {
+            if (m_bubbleShooter != null)
+            {
+                m_bubbleShooter.ScoreChangedEvent -= OnScoreChanged;
+            }
+        }
+
+        private void OnScoreChanged(int score)
+        {
+            m_scoreLabel.text = score.ToString();
+        }
     }
 }

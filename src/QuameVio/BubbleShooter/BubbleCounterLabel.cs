@@ -1,19 +1,48 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
+using UnityEngine.UI;
 
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// HUD label showing the shots left in the queue it is given.
+    /// </summary>
     public class BubbleCounterLabel : MonoBehaviour
     {
-        public BubbleQueue bubbleQueue { get; set; }
+        [SerializeField] private Text m_label;
+
+        private BubbleQueue m_bubbleQueue;
+
+        public BubbleQueue bubbleQueue
+        {
+            get { return m_bubbleQueue; }
+            set
+            {
+                if (m_bubbleQueue != null)
+                {
+                    m_bubbleQueue.BubbleCountChangedEvent -= OnBubbleCountChanged;
+                }
+                m_bubbleQueue = value;
+                m_bubbleQueue.BubbleCountChangedEvent += OnBubbleCountChanged;
+                OnBubbleCountChanged(m_bubbleQueue.bubbleCount);
+            }
+        }
+
+        public string text
+        {
+            get { return m_label.text; }
+        }
+
         protected virtual void OnBubbleCountChanged(int bubbleCount)
         {
-            throw new System.NotImplementedException();
+            m_label.text = bubbleCount.ToString();
+        }
+
+        private void OnDestroy()
+        {
+            if (m_bubbleQueue != null)
+            {
+                m_bubbleQueue.BubbleCountChangedEvent -= OnBubbleCountChanged;
+            }
         }
     }
 }

@@ -1,118 +1,557 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// Level controller: loads the board from the level data and runs the turns. A turn starts
+    /// (StartTurnSequence, TurnStartEvent), waits for the launcher to throw and land a bubble, lets
+    /// the landed bubble activate (3 or more of its colour pop), ends (EndTurnSequence drops what
+    /// no longer hangs from the ceiling) and then checks the win and the loss.
+    /// </summary>
     public class BubbleShooter : MonoBehaviour
     {
-        public bool areBubblesDropping { get; set; }
-        public Board board { get; set; }
-        public BubbleDatabase bubbleDatabase { get; set; }
-        public BubbleFireworkLauncher bubbleFireworkLauncher { get; set; }
-        public BubbleLauncher bubbleLauncher { get; set; }
-        public BubbleQueue bubbleQueue { get; set; }
-        protected virtual int CalculateScore(int bubblePopScore)
+        [SerializeField] private Board m_board;
+        [SerializeField] private BubbleLauncher m_bubbleLauncher;
+        [SerializeField] private BubbleQueue m_bubbleQueue;
+        [SerializeField] private BubbleDatabase m_bubbleDatabase;
+        [SerializeField] private BubbleFireworkLauncher m_bubbleFireworkLauncher;
+        [SerializeField] private GameObject m_scoreTextPrefab;
+        [SerializeField] private bool m_isLevelEditorGame;
+        [SerializeField] private int m_minimumMatchCount = 3;
+        [SerializeField] private float m_matchPopInterval = 0.05f;
+        [SerializeField] private float m_fireworkInterval = 0.1f;
+
+        private int m_score;
+        private bool m_inputEnabled;
+        private bool m_hasThrownBubbleLanded;
+        private bool m_isSecondChanceDecided;
+        private int m_secondChanceQuantity;
+        private List<IBubble> m_droppingBubbles = new List<IBubble>();
+        private readonly GridPosition[] m_neighbors = new GridPosition[6];
+
+        public event Action<int> ScoreChangedEvent;
+        public event Action TurnStartEvent;
+        /// <summary>Raised when the win sequence is over.</summary>
+        public event Action GameWonEvent;
+        /// <summary>Raised when the lose sequence is over; answer with GrantSecondChance or DeclineSecondChance.</summary>
+        public event Action GameLostEvent;
+        /// <summary>Raised when the player gave up after a loss.</summary>
+        public event Action GameOverEvent;
+
+        public Board board
         {
-            throw new System.NotImplementedException();
+            get { return m_board; }
         }
-        public void DropUnanchoredBubbles()
+
+        public BubbleLauncher bubbleLauncher
         {
-            throw new System.NotImplementedException();
+            get { return m_bubbleLauncher; }
         }
-        protected virtual IEnumerator EndTurnSequence()
+
+        public BubbleQueue bubbleQueue
         {
-            throw new System.NotImplementedException();
+            get { return m_bubbleQueue; }
         }
+
+        public BubbleDatabase bubbleDatabase
+        {
+            get { return m_bubbleDatabase; }
+        }
+
+        public BubbleFireworkLauncher bubbleFireworkLauncher
+        {
+            get { return m_bubbleFireworkLauncher; }
+        }
+
+        public GameObject ScoreTextPrefab
+        {
+            get { return m_scoreTextPrefab; }
+        }
+
+        public bool IsLevelEditorGame
+        {
+            get { return m_isLevelEditorGame; }
+        }
+
+        /// <summary>
+        /// True while a turn waits for the player's throw.
+        /// </summary>
+        public bool inputEnabled
+        {
+            get { return m_inputEnabled; }
+            set { m_inputEnabled = value; }
+        }
+
+        public int score
+        {
+            get { return m_score; }
+            set
+            {
+                m_score = value;
+                if (ScoreChangedEvent != null)
+                {
+                    ScoreChangedEvent(m_score);
+                }
+            }
+        }
+
+        /// <summary>
+        /// True while dropped bubbles are still falling.
+        /// </summary>
+        public bool areBubblesDropping
+        {
+            get
+            {
+                m_droppingBubbles.RemoveAll(b => b.gameObject == null || !b.gameObject.activeInHierarchy);
+                return m_droppingBubbles.Count > 0;
+            }
+        }
+
+        /// <summary>
+        /// Hooks the board, queue, launcher and firework launcher; called before Load.
+        /// </summary>
         public virtual void Init()
         {
-            throw new System.NotImplementedException();
+            board.BubbleAddedEvent += HandleBubbleAddedOnBoard;
+            board.BubbleRemovedEvent += HandleBubbleRemovedOnBoard;
+            bubbleQueue.BubbleAddedEvent += OnBubbleAddedOnQueue;
+            bubbleLauncher.BubbleThrownEvent += OnBubbleThrown;
+            bubbleLauncher.BubbleLandedEvent += HandleBubbleLanded;
+            if (bubbleFireworkLauncher != null)
+            {
+                bubbleFireworkLauncher.BubbleLaunchedEvent += OnFireworkBubbleLaunched;
+            }
         }
-        public bool inputEnabled { get; set; }
-        public virtual bool IsGameLost()
-        {
-            throw new System.NotImplementedException();
-        }
-        public virtual bool IsGameWon()
-        {
-            throw new System.NotImplementedException();
-        }
-        public bool IsLevelEditorGame { get; set; }
+
+        /// <summary>
+        /// Fills the board from the level's cells (row by row, odd rows one cell shorter) and
+        /// hands the level's bubble settings to the queue.
+        /// </summary>
         public virtual void Load(ILevelData levelData)
         {
-            throw new System.NotImplementedException();
+            PlaceholderLevelData placeholderLevelData = (PlaceholderLevelData)levelData;
+            int index = 0;
+            for (int row = 0; row < placeholderLevelData.rowCount; row++)
+            {
+                int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
+                for (int col = 0; col < rowLength && index < placeholderLevelData.bubbles.Count; col++, index++)
+                {
+                    BubbleTypeBubbleDataPair pair = placeholderLevelData.bubbles[index];
+                    if (pair == null || pair.bubbleType <= 0)
+                    {
+                        continue;
+                    }
+
+                    GameObject bubbleObject = PoolManager.GetInstance(bubbleDatabase.GetBubblePrefab(pair.bubbleType));
+                    BaseBubble bubble = bubbleObject.GetComponent<BaseBubble>();
+                    bubble.board = board;
+                    bubble.bubbleType = pair.bubbleType;
+                    if (!string.IsNullOrEmpty(pair.bubbleData))
+                    {
+                        bubble.LoadBubbleData(pair.bubbleData);
+                    }
+                    board.SetCell(col, row, bubble, bubble.layer);
+                }
+            }
+
+            bubbleQueue.Load(placeholderLevelData);
         }
-        protected virtual IEnumerator LoseSequence()
-        {
-            throw new System.NotImplementedException();
-        }
-        public void OnBubbleActivated(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleAddedOnBoard(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleAddedOnQueue(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleDropped(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleLandedOnBoard(IBubble landedBubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubblePopped(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleRemovedOnBoard(IBubble bubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnBubbleThrown(IBubble thrownBubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        protected virtual void OnFireworkBubbleLaunched(IBubble launchedBubble)
-        {
-            throw new System.NotImplementedException();
-        }
-        public int score { get; set; }
-        public event Action<int> ScoreChangedEvent;
-        public GameObject ScoreTextPrefab { get; set; }
-        protected virtual IEnumerator SecondChanceSequence(int quantity)
-        {
-            throw new System.NotImplementedException();
-        }
-        public IScoreTextEffect SpawnScoreAtPos(int score, Vector3 position, bool flag)
-        {
-            throw new System.NotImplementedException();
-        }
-        public void SpawnScoreAtPosition(int score, Vector3 position)
-        {
-            throw new System.NotImplementedException();
-        }
+
         public virtual void StartGame()
         {
-            throw new System.NotImplementedException();
+            StartCoroutine(TurnLoop());
         }
+
+        public virtual bool IsGameWon()
+        {
+            return board.cells.Length == 0;
+        }
+
+        public virtual bool IsGameLost()
+        {
+            return bubbleQueue.bubbleCount <= 0;
+        }
+
+        /// <summary>
+        /// A lost game goes on with quantity more bubbles.
+        /// </summary>
+        public void GrantSecondChance(int quantity)
+        {
+            m_secondChanceQuantity = quantity;
+            m_isSecondChanceDecided = true;
+        }
+
+        public void DeclineSecondChance()
+        {
+            m_secondChanceQuantity = 0;
+            m_isSecondChanceDecided = true;
+        }
+
+        private IEnumerator TurnLoop()
+        {
+            while (true)
+            {
+                yield return StartCoroutine(StartTurnSequence());
+
+                foreach (IHandleTurnStart handler in board.cells.OfType<IHandleTurnStart>().ToArray())
+                {
+                    handler.OnTurnStart();
+                }
+                if (TurnStartEvent != null)
+                {
+                    TurnStartEvent();
+                }
+
+                m_hasThrownBubbleLanded = false;
+                inputEnabled = true;
+                while (!m_hasThrownBubbleLanded)
+                {
+                    yield return null;
+                }
+
+                while (IsAnyBubbleScheduledToPop())
+                {
+                    yield return null;
+                }
+
+                yield return StartCoroutine(EndTurnSequence());
+
+                foreach (IHandleTurnEnd handler in board.cells.OfType<IHandleTurnEnd>().ToArray())
+                {
+                    handler.OnTurnEnd();
+                }
+
+                while (areBubblesDropping || IsAnyBubbleScheduledToPop())
+                {
+                    yield return null;
+                }
+
+                if (IsGameWon())
+                {
+                    yield return StartCoroutine(WinSequence());
+                    if (GameWonEvent != null)
+                    {
+                        GameWonEvent();
+                    }
+                    yield break;
+                }
+
+                if (IsGameLost())
+                {
+                    yield return StartCoroutine(LoseSequence());
+
+                    m_isSecondChanceDecided = false;
+                    if (GameLostEvent != null)
+                    {
+                        GameLostEvent();
+                    }
+                    while (!m_isSecondChanceDecided)
+                    {
+                        yield return null;
+                    }
+                    if (m_secondChanceQuantity <= 0)
+                    {
+                        if (GameOverEvent != null)
+                        {
+                            GameOverEvent();
+                        }
+                        yield break;
+                    }
+                    yield return StartCoroutine(SecondChanceSequence(m_secondChanceQuantity));
+                }
+
+                bubbleQueue.GenerateNextBubble(true);
+            }
+        }
+
+        private bool IsAnyBubbleScheduledToPop()
+        {
+            foreach (IBubble bubble in board.cells)
+            {
+                if (bubble.isScheduledToPop)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         protected virtual IEnumerator StartTurnSequence()
         {
-            throw new System.NotImplementedException();
+            yield break;
         }
-        public event Action TurnStartEvent;
+
+        protected virtual IEnumerator EndTurnSequence()
+        {
+            DropUnanchoredBubbles();
+            yield break;
+        }
+
+        /// <summary>
+        /// Launches every bubble left on the board as a firework; each pop scores.
+        /// </summary>
         protected virtual IEnumerator WinSequence()
         {
-            throw new System.NotImplementedException();
+            inputEnabled = false;
+
+            if (bubbleFireworkLauncher != null)
+            {
+                IBubble[] leftBubbles = board.cells.Where(b => !b.isPopped && !b.isScheduledToPop).ToArray();
+                foreach (IBubble bubble in leftBubbles)
+                {
+                    board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+                }
+                yield return bubbleFireworkLauncher.Launch(leftBubbles, m_fireworkInterval);
+            }
+        }
+
+        protected virtual IEnumerator LoseSequence()
+        {
+            inputEnabled = false;
+            yield break;
+        }
+
+        protected virtual IEnumerator SecondChanceSequence(int quantity)
+        {
+            bubbleQueue.bubbleCount += quantity;
+            yield break;
+        }
+
+        /// <summary>
+        /// Pop scores are passed through here before they are added; the base adds them as they
+        /// are.
+        /// </summary>
+        protected virtual int CalculateScore(int bubblePopScore)
+        {
+            return bubblePopScore;
+        }
+
+        public void SpawnScoreAtPosition(int score, Vector3 position)
+        {
+            SpawnScoreAtPos(score, position, true);
+        }
+
+        /// <summary>
+        /// Shows a pooled floating score text at position. With returnToPool the text goes back
+        /// to the pool when its animation ends.
+        /// </summary>
+        public IScoreTextEffect SpawnScoreAtPos(int score, Vector3 position, bool returnToPool)
+        {
+            GameObject scoreTextObject = PoolManager.GetInstance(ScoreTextPrefab);
+            scoreTextObject.transform.position = position;
+            IScoreTextEffect scoreTextEffect = scoreTextObject.GetComponent<IScoreTextEffect>();
+            scoreTextEffect.score = score;
+            if (returnToPool)
+            {
+                scoreTextEffect.AnimationEndEvent += PoolScoreText;
+            }
+            scoreTextEffect.Play();
+            return scoreTextEffect;
+        }
+
+        private void PoolScoreText(IScoreTextEffect scoreTextEffect)
+        {
+            scoreTextEffect.AnimationEndEvent -= PoolScoreText;
+            PoolManager.PoolObject((scoreTextEffect as Component).gameObject);
+        }
+
+        /// <summary>
+        /// Drops every bubble no longer connected to the ceiling row (or to an anchor bubble)
+        /// through occupied cells. Floating bubbles hold themselves and are never dropped.
+        /// </summary>
+        public void DropUnanchoredBubbles()
+        {
+            HashSet<IBubble> anchored = new HashSet<IBubble>();
+            Queue<IBubble> open = new Queue<IBubble>();
+            foreach (IBubble bubble in board.cells)
+            {
+                BaseBubble baseBubble = bubble as BaseBubble;
+                if (bubble.row == 0 || bubble.isFloating || (baseBubble != null && baseBubble.isAnchor))
+                {
+                    if (anchored.Add(bubble))
+                    {
+                        open.Enqueue(bubble);
+                    }
+                }
+            }
+
+            while (open.Count > 0)
+            {
+                IBubble bubble = open.Dequeue();
+                board.GetNeighborIndices(bubble.col, bubble.row, m_neighbors);
+                foreach (GridPosition neighbor in m_neighbors)
+                {
+                    if (neighbor == null)
+                    {
+                        continue;
+                    }
+                    foreach (IBubble next in board.GetCells(neighbor))
+                    {
+                        if (anchored.Add(next))
+                        {
+                            open.Enqueue(next);
+                        }
+                    }
+                }
+            }
+
+            foreach (IBubble bubble in board.cells.ToArray())
+            {
+                if (!anchored.Contains(bubble) && !bubble.isPopped && !bubble.isDropped && !bubble.isScheduledToPop)
+                {
+                    BaseBubble baseBubble = bubble as BaseBubble;
+                    if (baseBubble != null)
+                    {
+                        baseBubble.Drop();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The bubbles of the landed bubble's colour joined to it through neighbouring cells; 3 or
+        /// more of them pop, the nearest first.
+        /// </summary>
+        public void OnBubbleActivated(IBubble bubble)
+        {
+            ColoredBubbleBase colored = bubble as ColoredBubbleBase;
+            if (colored == null)
+            {
+                return;
+            }
+
+            List<IBubble> match = new List<IBubble> { bubble };
+            HashSet<IBubble> visited = new HashSet<IBubble> { bubble };
+            for (int i = 0; i < match.Count; i++)
+            {
+                board.GetNeighborIndices(match[i].col, match[i].row, m_neighbors);
+                foreach (GridPosition neighbor in m_neighbors)
+                {
+                    if (neighbor == null)
+                    {
+                        continue;
+                    }
+                    foreach (IBubble next in board.GetCells(neighbor))
+                    {
+                        if (next is ColoredBubbleBase && next.bubbleColorMask == bubble.bubbleColorMask
+                            && next.isPoppable && !next.isPopped && !next.isScheduledToPop && visited.Add(next))
+                        {
+                            match.Add(next);
+                        }
+                    }
+                }
+            }
+
+            if (match.Count < m_minimumMatchCount)
+            {
+                return;
+            }
+
+            for (int i = 0; i < match.Count; i++)
+            {
+                match[i].SchedulePop(i * m_matchPopInterval);
+            }
+        }
+
+        private void HandleBubbleLanded(IBubble landedBubble)
+        {
+            OnBubbleLandedOnBoard(landedBubble);
+            m_hasThrownBubbleLanded = true;
+        }
+
+        private void HandleBubbleAddedOnBoard(IBubble bubble)
+        {
+            OnBubbleAddedOnBoard(bubble);
+        }
+
+        private void HandleBubbleRemovedOnBoard(IBubble bubble)
+        {
+            OnBubbleRemovedOnBoard(bubble);
+        }
+
+        private void HandleBubblePop(IBubble bubble)
+        {
+            board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+            OnBubblePopped(bubble);
+        }
+
+        private void HandleBubbleDrop(IBubble bubble)
+        {
+            board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+            m_droppingBubbles.Add(bubble);
+            OnBubbleDropped(bubble);
+        }
+
+        private void HandleFireworkBubblePop(IBubble bubble)
+        {
+            bubble.PopEvent -= HandleFireworkBubblePop;
+            int points = CalculateScore(bubble.popScore);
+            score += points;
+            SpawnScoreAtPosition(points, bubble.gameObject.transform.position);
+        }
+
+        /// <summary>
+        /// A bubble was set on the board: its pop, drop and activation are followed from now on.
+        /// </summary>
+        protected virtual void OnBubbleAddedOnBoard(IBubble bubble)
+        {
+            bubble.PopEvent += HandleBubblePop;
+            bubble.DropEvent += HandleBubbleDrop;
+            bubble.ActivateEvent += OnBubbleActivated;
+        }
+
+        protected virtual void OnBubbleRemovedOnBoard(IBubble bubble)
+        {
+            bubble.PopEvent -= HandleBubblePop;
+            bubble.DropEvent -= HandleBubbleDrop;
+            bubble.ActivateEvent -= OnBubbleActivated;
+        }
+
+        protected virtual void OnBubbleAddedOnQueue(IBubble bubble)
+        {
+        }
+
+        protected virtual void OnBubbleThrown(IBubble thrownBubble)
+        {
+            inputEnabled = false;
+        }
+
+        /// <summary>
+        /// The thrown bubble is on the board: it activates (a coloured bubble looks for its match).
+        /// </summary>
+        protected virtual void OnBubbleLandedOnBoard(IBubble landedBubble)
+        {
+            landedBubble.Activate();
+        }
+
+        protected virtual void OnBubblePopped(IBubble bubble)
+        {
+            AwardPoints(bubble);
+        }
+
+        protected virtual void OnBubbleDropped(IBubble bubble)
+        {
+            AwardPoints(bubble);
+        }
+
+        protected virtual void OnFireworkBubbleLaunched(IBubble launchedBubble)
+        {
+            launchedBubble.PopEvent += HandleFireworkBubblePop;
+        }
+
+        private void AwardPoints(IBubble bubble)
+        {
+            if (bubble.popScore <= 0)
+            {
+                return;
+            }
+            int points = CalculateScore(bubble.popScore);
+            score += points;
+            SpawnScoreAtPosition(points, bubble.gameObject.transform.position);
         }
     }
 }

@@ -1,13 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// A bubble that hides its visuals while a super swaps the board for power pellets and shows
+    /// them again when the super ends.
+    /// </summary>
     public interface IHandlePacSuperSpecialCase
     {
         void SuperBoardChangeStart();

@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
+    /// <summary>
+    /// A board bubble told by the shooter at the end of every turn.
+    /// </summary>
     public interface IHandleTurnEnd
     {
+        void OnTurnEnd();
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,30 +7,212 @@ using Utils;
 
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// The real game of a map level: loads the level by its index, builds the food shooter with
+    /// the save data, tutorial and pre-game boosters, opens the intro popup, and answers a win or a
+    /// loss (second chance offer, result popup).
+    /// </summary>
     public class ActualGame : Game
     {
-        public BackgroundMusicSetup bgmSetup { get; set; }
-        public void Init(int levelIndex, SaveService saveService, PopupService popupService, Camera uiCamera, Camera gameCamera, TutorialService tutorialService, BackgroundMusicSetup bgmSetup, GameObject bkgDim, bool isChallengeModeLevel)
+        [SerializeField] private int m_secondChanceBubbleCount = 5;
+        [SerializeField] private float m_pacAttackTextTime = 2f;
+
+        private int m_levelIndex;
+        private bool m_isChallengeModeLevel;
+        private bool m_isPaused;
+        private SaveService m_saveService;
+        private Camera m_gameCamera;
+        private TutorialService m_tutorialService;
+        private BackgroundMusicSetup m_bgmSetup;
+        private List<BoosterType.EditorBoosterTypesPreGame> m_preGameBoosters = new List<BoosterType.EditorBoosterTypesPreGame>();
+
+        public int levelIndex
         {
-            throw new System.NotImplementedException();
+            get { return m_levelIndex; }
         }
-        public bool IsPaused { get; set; }
-        public int levelIndex { get; set; }
-        public void ReportAnalyticsForLevelWin()
+
+        public bool IsChallengeModeLevel
         {
-            throw new System.NotImplementedException();
+            get { return m_isChallengeModeLevel; }
         }
-        public void SetPreGameBoosterBanner()
+
+        public BackgroundMusicSetup bgmSetup
         {
-            throw new System.NotImplementedException();
+            get { return m_bgmSetup; }
         }
+
+        public bool IsPaused
+        {
+            get { return m_isPaused; }
+        }
+
+        public FoodBubbleShooter foodBubbleShooter
+        {
+            get { return bubbleShooter as FoodBubbleShooter; }
+        }
+
+        /// <summary>
+        /// Called before Init, so the shooter gets the boosters when it is built.
+        /// </summary>
         public void SetPregameBoosters(bool superActive, bool rainbowActive, bool obstacleActive, bool plusTenActive)
         {
-            throw new System.NotImplementedException();
+            m_preGameBoosters.Clear();
+            if (superActive)
+            {
+                m_preGameBoosters.Add(BoosterType.EditorBoosterTypesPreGame.SuperPellet);
+            }
+            if (rainbowActive)
+            {
+                m_preGameBoosters.Add(BoosterType.EditorBoosterTypesPreGame.RainbowPellet);
+            }
+            if (obstacleActive)
+            {
+                m_preGameBoosters.Add(BoosterType.EditorBoosterTypesPreGame.ObstacleSwap);
+            }
+            if (plusTenActive)
+            {
+                m_preGameBoosters.Add(BoosterType.EditorBoosterTypesPreGame.PlusTenBubbles);
+            }
         }
+
+        public void Init(int levelIndex, SaveService saveService, PopupService popupService, Camera uiCamera, Camera gameCamera, TutorialService tutorialService, BackgroundMusicSetup bgmSetup, GameObject bkgDim, bool isChallengeModeLevel)
+        {
+            m_levelIndex = levelIndex;
+            m_saveService = saveService;
+            m_gameCamera = gameCamera;
+            m_tutorialService = tutorialService;
+            m_bgmSetup = bgmSetup;
+            m_isChallengeModeLevel = isChallengeModeLevel;
+            popupService.backgroundDim = bkgDim;
+
+            Init(popupService, uiCamera);
+        }
+
+        protected override BubbleShooter.BubbleShooter InitializeBubbleShooter()
+        {
+            FoodBubbleShooter shooter = (FoodBubbleShooter)Instantiate(bubbleShooterPrefab);
+            shooter.m_game = this;
+            shooter.SaveService = m_saveService;
+            shooter.TutorialService = m_tutorialService;
+            shooter.GameCamera = m_gameCamera;
+            shooter.UICamera = uiCamera;
+            shooter.CurGameMode = m_isChallengeModeLevel ? GameType.Challenge : GameType.Normal;
+            foreach (BoosterType.EditorBoosterTypesPreGame booster in m_preGameBoosters)
+            {
+                shooter.AddPreGameBooster(booster);
+            }
+            return shooter;
+        }
+
+        /// <summary>
+        /// The level as the level data singleton fetched it; a level it has not fetched (the scene
+        /// started without the map) is read from the bundled level files.
+        /// </summary>
+        protected override ILevelData LoadLevelData()
+        {
+            List<PacPopLevelData> levels = m_isChallengeModeLevel ? LevelDataSingleton.challengeLevelInfoList : LevelDataSingleton.levelInfoList;
+            if (levels != null && m_levelIndex < levels.Count && levels[m_levelIndex] != null)
+            {
+                return levels[m_levelIndex];
+            }
+
+            string levelName = "level_" + (m_levelIndex + 1);
+            if (m_isChallengeModeLevel)
+            {
+                levelName = LevelDataSingleton.GetChallengeLevelName(m_levelIndex, m_saveService.playerData.currentEventNumber);
+            }
+            return LocalLevelLoader.LoadFromResources<PacPopLevelData>(levelName, PlaceholderLevelData.resourcesLoadPath);
+        }
+
+        protected override BaseGameplayHUD InitializeHUD()
+        {
+            GameplayHUDCommon hud = (GameplayHUDCommon)base.InitializeHUD();
+            foodBubbleShooter.HudInstance = hud;
+            hud.PauseButtonClickEvent += TogglePause;
+            return hud;
+        }
+
+        protected override void StartGame()
+        {
+            FoodBubbleShooter shooter = foodBubbleShooter;
+            shooter.AwardPlusTenBubbles();
+            shooter.AwardSuperPellet();
+            shooter.PacManShowIntroPopupEvent += ShowIntroPopup;
+            shooter.GameWonEvent += HandleGameWon;
+            shooter.GameLostEvent += HandleGameLost;
+            shooter.GameOverEvent += HandleGameOver;
+
+            base.StartGame();
+
+            shooter.ShowIntroPopup();
+        }
+
+        private void ShowIntroPopup()
+        {
+            FoodBubbleShooter shooter = foodBubbleShooter;
+            string message = string.Format("Level {0}: free {1} pets with {2} bubbles", m_levelIndex + 1, shooter.FoodCount, shooter.bubbleQueue.bubbleCount);
+            popupService.ShowMessage(message, "Play", shooter.IntroPopupClosed);
+        }
+
+        /// <summary>
+        /// Shows the banner of the pre-game boosters in play, after the intro.
+        /// </summary>
+        public void SetPreGameBoosterBanner()
+        {
+            if (m_preGameBoosters.Count > 0)
+            {
+                foodBubbleShooter.HudInstance.ShowBanner("Boosters: " + string.Join(", ", m_preGameBoosters.ConvertAll(b => b.ToString()).ToArray()));
+            }
+        }
+
+        /// <summary>
+        /// Shows the bonus round's title over the HUD with its sound, and removes it after a while.
+        /// </summary>
         public void ShowPacAttack(GameObject pacAttackText, AudioClip pacAttackTextSfx)
         {
-            throw new System.NotImplementedException();
+            pacAttackText.transform.SetParent(gameplayHud.transform);
+            AudioManager.instance.PlaySoundEffect(pacAttackTextSfx);
+            StartCoroutine(DestroyAfter(pacAttackText, m_pacAttackTextTime));
+        }
+
+        private IEnumerator DestroyAfter(GameObject target, float seconds)
+        {
+            yield return new WaitForSeconds(seconds);
+            Destroy(target);
+        }
+
+        public void ReportAnalyticsForLevelWin()
+        {
+            FoodBubbleShooter shooter = foodBubbleShooter;
+            MBSingleton<BaseServiceLoader>.Get.GetService<PacManAnalyticsService>().LevelWin(m_levelIndex, shooter.score,
+                shooter.BubblesThrownForAnalytics, shooter.BubblesRemainingForAnalytics, shooter.TotalBoostersUsed, shooter.SupersUsed);
+        }
+
+        private void TogglePause()
+        {
+            m_isPaused = !m_isPaused;
+            Time.timeScale = m_isPaused ? 0f : 1f;
+        }
+
+        private void HandleGameWon()
+        {
+            if (!foodBubbleShooter.IsBonusModeEnabled)
+            {
+                ReportAnalyticsForLevelWin();
+            }
+            popupService.ShowMessage("Level complete! Score " + foodBubbleShooter.score, "OK", null);
+        }
+
+        private void HandleGameLost()
+        {
+            FoodBubbleShooter shooter = foodBubbleShooter;
+            popupService.ShowMessage(string.Format("Out of bubbles! Play on with {0} more?", m_secondChanceBubbleCount),
+                "Play on", () => shooter.GrantSecondChance(m_secondChanceBubbleCount), "Give up", shooter.DeclineSecondChance);
+        }
+
+        private void HandleGameOver()
+        {
+            popupService.ShowMessage("Level failed. Score " + foodBubbleShooter.score, "OK", null);
         }
     }
 }

@@ -1,13 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// Booster kinds. In-game boosters are named by these strings in the level data
+    /// (InGameBooster1..3) and numbered 1..3 in the inventory; pre-game boosters are picked on the
+    /// map before the level.
+    /// </summary>
     public class BoosterType
     {
         public enum EditorBoosterTypesInGame
@@ -16,12 +13,13 @@ namespace QuameVio.PacPop
             SuperAim = 2,
             SuperBlast = 3,
         }
+
         public enum EditorBoosterTypesPreGame
         {
-            ObstacleSwap,
-            PlusTenBubbles,
             RainbowPellet,
             SuperPellet,
+            ObstacleSwap,
+            PlusTenBubbles,
         }
     }
 }

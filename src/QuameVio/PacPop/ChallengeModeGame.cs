@@ -1,13 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// A challenge-mode level: the game prefab of the challenge map, played as an ActualGame
+    /// (Init with isChallengeModeLevel true picks the challenge level list).
+    /// </summary>
     public class ChallengeModeGame : ActualGame
     {
     }

@@ -1,14 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// Mode of the running level (FoodBubbleShooter.CurGameMode).
+    /// </summary>
     public enum GameType
     {
+        Normal,
+        Challenge,
+        Test,
     }
 }

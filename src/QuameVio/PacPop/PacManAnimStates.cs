@@ -1,15 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// States of the hero and its ball form. Start is the default (first) value, the state the
+    /// animation machine begins in.
+    /// </summary>
     public enum PacManAnimStates
     {
+        Start,
+        Idle,
         Ball_ChompLeft,
         Ball_ChompRight,
         Ball_ChompUp,
@@ -24,7 +22,6 @@ namespace QuameVio.PacPop
         Booster_Yaaah,
         Duck_And_Cover,
         Exit,
-        Idle,
         Idle_One_Left,
         Idle_Ten_Left,
         Intro,
@@ -33,7 +30,6 @@ namespace QuameVio.PacPop
         Match_Large,
         Match_Med,
         Match_Small,
-        Start,
         Super_FingerPoint,
         Super_Transform,
         Timeout_CabbagePatch,

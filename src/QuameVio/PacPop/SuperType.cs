@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// The four supers; a level names its super by one of these strings. Meter colours: blue
+    /// SuperChomp, orange SplitChomp, purple BounceChomp, red LineChomp.
+    /// </summary>
     public enum SuperType
     {
+        SuperChomp,
+        SplitChomp,
         BounceChomp,
         LineChomp,
-        SplitChomp,
-        SuperChomp,
     }
 }
