@@ -1,44 +1,109 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// The shooter's side of the hero's animation: passes the shooter's requests to the hero's
+    /// animation controller and picks the reactions to a turn (a match of many bubbles, few
+    /// bubbles left).
+    /// </summary>
     public class PacAnimBubbleShooterExtension : MonoBehaviour
     {
-        public void EnabledPacTimeout(bool enabled)
+        [SerializeField] private PacManAnimController m_pacManAnimController;
+        [SerializeField] private int m_matchSmallCount = 4;
+        [SerializeField] private int m_matchMedCount = 7;
+        [SerializeField] private int m_matchLargeCount = 10;
+        [SerializeField] private int m_tenLeftCount = 10;
+
+        private PacBubbleLauncher m_pacBubbleLauncher;
+
+        /// <summary>
+        /// Bubbles popped or dropped this turn; EndOfTurnMatchAnimCheck reads and clears it.
+        /// </summary>
+        public int PacManWowBubbleCount { get; set; }
+
+        public SuperType SuperActiveType
         {
-            throw new System.NotImplementedException();
+            set { m_pacManAnimController.SuperActiveType = value; }
         }
-        public void EndOfTurnMatchAnimCheck()
+
+        public PacBubbleLauncher pacBubbleLauncher
         {
-            throw new System.NotImplementedException();
+            get { return m_pacBubbleLauncher; }
         }
-        public void Hide(bool hide)
-        {
-            throw new System.NotImplementedException();
-        }
+
         public void Init(PacBubbleLauncher pacBubbleLauncher)
         {
-            throw new System.NotImplementedException();
+            m_pacBubbleLauncher = pacBubbleLauncher;
+            PacManWowBubbleCount = 0;
         }
-        public int PacManWowBubbleCount { get; set; }
+
+        public void Hide(bool hide)
+        {
+            m_pacManAnimController.Hide(hide);
+        }
+
+        public void EnabledPacTimeout(bool enabled)
+        {
+            m_pacManAnimController.TimeOutActive = enabled;
+            m_pacManAnimController.ResetTimeOut();
+        }
+
         public void PlayPacManAnimation(PacManAnimStates state, Action<PacManAnimStates> callbackOnDone)
         {
-            throw new System.NotImplementedException();
+            m_pacManAnimController.SetAnimationState(state, callbackOnDone);
         }
-        public void RunPacManAnimationBubblesLeftCheck(int bubblesLeft, bool force)
-        {
-            throw new System.NotImplementedException();
-        }
-        public SuperType SuperActiveType { get; set; }
+
         public void SuperEndOfTurn()
         {
-            throw new System.NotImplementedException();
+            m_pacManAnimController.SuperEndOfTurn();
+        }
+
+        /// <summary>
+        /// The bigger the turn's pops and drops, the bigger the hero's reaction.
+        /// </summary>
+        public void EndOfTurnMatchAnimCheck()
+        {
+            if (PacManWowBubbleCount >= m_matchLargeCount)
+            {
+                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Large);
+            }
+            else if (PacManWowBubbleCount >= m_matchMedCount)
+            {
+                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Med);
+            }
+            else if (PacManWowBubbleCount >= m_matchSmallCount)
+            {
+                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Small);
+            }
+            PacManWowBubbleCount = 0;
+        }
+
+        /// <summary>
+        /// One bubble left and ten or fewer left have their own idles; force also plays the plain
+        /// idle when more are left (after bubbles were added).
+        /// </summary>
+        public void RunPacManAnimationBubblesLeftCheck(int bubblesLeft, bool force)
+        {
+            PacManAnimStates state = PacManAnimStates.Idle;
+            if (bubblesLeft == 1)
+            {
+                state = PacManAnimStates.Idle_One_Left;
+            }
+            else if (bubblesLeft > 1 && bubblesLeft <= m_tenLeftCount)
+            {
+                state = PacManAnimStates.Idle_Ten_Left;
+            }
+
+            if (force)
+            {
+                m_pacManAnimController.SetAnimationState(state);
+            }
+            else if (state != PacManAnimStates.Idle && m_pacManAnimController.GetAnimationState() != state)
+            {
+                m_pacManAnimController.QueueNextAnimationState(state);
+            }
         }
     }
 }
