@@ -1,22 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public enum BubbleColorMask
-    {
-        blue,
-        green,
-        orange,
-        purple,
-        random,
-        red,
-        teal,
-        yellow,
-    }
+	/// <summary>
+	/// Bubble colours; random marks a slot whose colour is drawn when the bubble is made.
+	/// </summary>
+	public enum BubbleColorMask
+	{
+		blue,
+		green,
+		orange,
+		purple,
+		random,
+		red,
+		teal,
+		yellow,
+	}
 }

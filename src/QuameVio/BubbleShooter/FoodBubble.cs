@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public class FoodBubble : ColoredBubbleBase
-    {
-    }
+	/// <summary>
+	/// A coloured bubble that counts as food: the level is won when none is left.
+	/// </summary>
+	public class FoodBubble : ColoredBubbleBase
+	{
+	}
 }

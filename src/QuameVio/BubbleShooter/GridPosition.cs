@@ -1,25 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public class GridPosition
-    {
-        public GridPosition()
-        {
-        }
-        public GridPosition(GridPosition other)
-        {
-        }
-        public GridPosition(int col, int row)
-        {
-        }
-        public int col { get; set; }
-        public int row { get; set; }
-    }
+	/// <summary>
+	/// A hex cell of the board. A class, so neighbour buffers are filled in place and copies are
+	/// made with the copy constructor.
+	/// </summary>
+	public class GridPosition
+	{
+		public int col { get; set; }
+		public int row { get; set; }
+
+		public GridPosition()
+		{
+		}
+
+		public GridPosition(GridPosition other)
+		{
+			col = other.col;
+			row = other.row;
+		}
+
+		public GridPosition(int col, int row)
+		{
+			this.col = col;
+			this.row = row;
+		}
+
+		public override string ToString()
+		{
+			return "(" + col + ", " + row + ")";
+		}
+	}
 }

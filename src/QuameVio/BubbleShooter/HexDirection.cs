@@ -1,20 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public enum HexDirection
-    {
-        bottomLeft,
-        bottomRight,
-        left,
-        right,
-        topLeft,
-        topRight,
-    }
+	/// <summary>
+	/// The six neighbours of a hex cell, clockwise on screen from the right. The value is the index
+	/// Board.GetNeighborIndices fills, so index 0 steps outward and 2,3,4,5,0,1 walk a ring.
+	/// </summary>
+	public enum HexDirection
+	{
+		right,
+		bottomRight,
+		bottomLeft,
+		left,
+		topLeft,
+		topRight,
+	}
 }

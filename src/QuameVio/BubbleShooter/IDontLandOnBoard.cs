@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IDontLandOnBoard
-    {
-    }
+	/// <summary>
+	/// A shot bubble that is never put on the board: the launcher ends its flight where it hits.
+	/// </summary>
+	public interface IDontLandOnBoard
+	{
+	}
 }

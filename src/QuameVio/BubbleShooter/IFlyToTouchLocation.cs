@@ -1,14 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public interface IFlyToTouchLocation
-    {
-    }
+	/// <summary>
+	/// A shot bubble that flies straight to the point the player released on, set by the launcher
+	/// as EndPosition, instead of bouncing to the board.
+	/// </summary>
+	public interface IFlyToTouchLocation
+	{
+		Vector3 EndPosition { get; set; }
+		bool isDone { get; set; }
+	}
 }

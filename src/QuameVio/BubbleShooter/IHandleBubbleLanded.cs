@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IHandleBubbleLanded
-    {
-    }
+	/// <summary>
+	/// A board bubble told about every bubble that lands on the board.
+	/// </summary>
+	public interface IHandleBubbleLanded
+	{
+		void OnBubbleLanded(IBubble thrownBubble);
+	}
 }

@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IHandleBubbleTouchAfterActivation
-    {
-    }
+	/// <summary>
+	/// A board bubble told when an activated shot bubble touches it.
+	/// </summary>
+	public interface IHandleBubbleTouchAfterActivation
+	{
+		void OnBubbleTouchAfterActivation(IBubble bubble);
+	}
 }

@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IHandleBubbleTouchBeforeActivation
-    {
-    }
+	/// <summary>
+	/// A board bubble told when a shot bubble touches it, before the shot activates.
+	/// </summary>
+	public interface IHandleBubbleTouchBeforeActivation
+	{
+		void OnBubbleTouchBeforeActivation(IBubble bubble);
+	}
 }

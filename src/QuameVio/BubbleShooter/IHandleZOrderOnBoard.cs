@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IHandleZOrderOnBoard
-    {
-    }
+	/// <summary>
+	/// A bubble that orders its own art when it is put on the board.
+	/// </summary>
+	public interface IHandleZOrderOnBoard
+	{
+		void HandleZOrderingOnBoard();
+	}
 }

@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public interface IOnOffToggle
-    {
-    }
+	/// <summary>
+	/// A bubble with an on and off state.
+	/// </summary>
+	public interface IOnOffToggle
+	{
+		bool isOn { get; set; }
+	}
 }

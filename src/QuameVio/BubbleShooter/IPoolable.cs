@@ -1,18 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public interface IPoolable
-    {
-        GameObject gameObject { get; }
-        void OnDespawn();
-        void OnSpawn();
-        GameObject prefab { get; set; }
-    }
+	/// <summary>
+	/// An object PoolManager keeps: prefab is its pool key, OnSpawn and OnDespawn run as it is
+	/// taken from and put back in the pool.
+	/// </summary>
+	public interface IPoolable
+	{
+		GameObject gameObject { get; }
+		GameObject prefab { get; set; }
+		void OnSpawn();
+		void OnDespawn();
+	}
 }

@@ -1,17 +1,14 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public interface IScoreTextEffect
-    {
-        event Action<IScoreTextEffect> AnimationEndEvent;
-        void Play();
-        int score { get; set; }
-    }
+	/// <summary>
+	/// A floating score text: Play starts it, AnimationEndEvent tells when it is over.
+	/// </summary>
+	public interface IScoreTextEffect
+	{
+		event Action<IScoreTextEffect> AnimationEndEvent;
+		int score { get; set; }
+		void Play();
+	}
 }

@@ -1,15 +1,36 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public class SetSortingLayer : MonoBehaviour
-    {
-        public string sortingLayer { get; set; }
-    }
+	/// <summary>
+	/// Puts every renderer of its object and children on a sorting layer, by name.
+	/// </summary>
+	public class SetSortingLayer : MonoBehaviour
+	{
+		[SerializeField]
+		private string m_sortingLayer = "Default";
+
+		public string sortingLayer
+		{
+			get { return m_sortingLayer; }
+			set
+			{
+				m_sortingLayer = value;
+				Apply();
+			}
+		}
+
+		private void Awake()
+		{
+			Apply();
+		}
+
+		private void Apply()
+		{
+			foreach (Renderer r in gameObject.GetComponentsInChildren<Renderer>(true))
+			{
+				r.sortingLayerName = m_sortingLayer;
+			}
+		}
+	}
 }

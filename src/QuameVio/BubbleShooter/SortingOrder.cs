@@ -1,15 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public class SortingOrder : MonoBehaviour
-    {
-        public int sortingOrder { get; set; }
-    }
+	/// <summary>
+	/// Sets the sorting order of every renderer of its object and children.
+	/// </summary>
+	public class SortingOrder : MonoBehaviour
+	{
+		[SerializeField]
+		private int m_sortingOrder;
+
+		public int sortingOrder
+		{
+			get { return m_sortingOrder; }
+			set
+			{
+				m_sortingOrder = value;
+				foreach (Renderer r in gameObject.GetComponentsInChildren<Renderer>(true))
+				{
+					r.sortingOrder = m_sortingOrder;
+				}
+			}
+		}
+	}
 }

@@ -1,17 +1,46 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class ColorlessFoodBubble : BaseBubble
-    {
-        public Action FlyToCallback { get; set; }
-        public Vector3 FlyToPosition { get; set; }
-        public event Action<ColorlessFoodBubble> RequestFlyToPosition;
-    }
+	/// <summary>
+	/// A food bubble without a colour (fruit). Popped, it asks where to fly
+	/// (RequestFlyToPosition) and sends a fly-to effect there.
+	/// </summary>
+	public class ColorlessFoodBubble : BaseBubble
+	{
+		public event Action<ColorlessFoodBubble> RequestFlyToPosition;
+
+		[SerializeField]
+		private GameObject m_artPrefab;
+		[SerializeField]
+		private GameObject m_flyToEffectPrefab;
+
+		public Vector3 FlyToPosition { get; set; }
+		public Action FlyToCallback { get; set; }
+
+		public override void OnSpawn()
+		{
+			base.OnSpawn();
+			SetArt(m_artPrefab, artPlacement);
+		}
+
+		public override void Pop()
+		{
+			bool wasPopped = isPopped;
+			base.Pop();
+			if (wasPopped || !isPopped)
+			{
+				return;
+			}
+			if (RequestFlyToPosition != null)
+			{
+				RequestFlyToPosition(this);
+			}
+			GameObject flyToEffect = PoolManager.GetInstance(m_flyToEffectPrefab);
+			flyToEffect.transform.position = transform.position;
+			flyToEffect.GetComponent<PacFriendFlyToEffect>().Init(FlyToPosition, FlyToCallback);
+		}
+	}
 }

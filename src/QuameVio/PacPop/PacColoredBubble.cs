@@ -1,18 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacColoredBubble : ColoredBubble
-    {
-        public GameObject GetPopEffect()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// The coloured bubble of this game.
+	/// </summary>
+	public class PacColoredBubble : ColoredBubble
+	{
+		/// <summary>
+		/// Its pooled pop effect prefab.
+		/// </summary>
+		public GameObject GetPopEffect()
+		{
+			return popEffectPrefab;
+		}
+	}
 }

@@ -1,37 +1,111 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacFoodBubble : FoodBubble
-    {
-        public GameObject CreateFreePet()
-        {
-            throw new System.NotImplementedException();
-        }
-        public void CreateGroundPet(PacPetsDropZone dropZone, GameObject petIcon)
-        {
-            throw new System.NotImplementedException();
-        }
-        public Action FlyToCallback { get; set; }
-        public Vector3 FlyToPosition { get; set; }
-        public void MakePetsCry()
-        {
-            throw new System.NotImplementedException();
-        }
-        public void MakePetsHappy()
-        {
-            throw new System.NotImplementedException();
-        }
-        public event Action<PacFoodBubble> RequestFlyToPosition;
-        public void SecondChancePetReset()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// A coloured food bubble holding a pet. Popped, it asks where to fly (RequestFlyToPosition)
+	/// and sends a fly-to effect there, while the shooter hands it a pet icon that walks to the
+	/// pets' drop zone.
+	/// </summary>
+	public class PacFoodBubble : FoodBubble
+	{
+		public event Action<PacFoodBubble> RequestFlyToPosition;
+
+		[SerializeField]
+		private GameObject m_freePetPrefab;
+		[SerializeField]
+		private GameObject m_flyToEffectPrefab;
+
+		private PacFriendGround m_groundPet;
+
+		public Vector3 FlyToPosition { get; set; }
+		public Action FlyToCallback { get; set; }
+
+		public override void OnSpawn()
+		{
+			base.OnSpawn();
+			m_groundPet = null;
+		}
+
+		public override void Pop()
+		{
+			bool wasPopped = isPopped;
+			base.Pop();
+			if (wasPopped || !isPopped)
+			{
+				return;
+			}
+			if (RequestFlyToPosition != null)
+			{
+				RequestFlyToPosition(this);
+			}
+			GameObject flyToEffect = PoolManager.GetInstance(m_flyToEffectPrefab);
+			flyToEffect.transform.position = transform.position;
+			flyToEffect.GetComponent<PacFriendFlyToEffect>().Init(FlyToPosition, FlyToCallback);
+		}
+
+		/// <summary>
+		/// A new pet icon (the shooter keeps it hidden until a food bubble pops).
+		/// </summary>
+		public GameObject CreateFreePet()
+		{
+			return Instantiate(m_freePetPrefab);
+		}
+
+		/// <summary>
+		/// Frees the pet icon from this bubble: it shows where the bubble was and walks to one of
+		/// the drop zone's locations.
+		/// </summary>
+		public void CreateGroundPet(PacPetsDropZone dropZone, GameObject petIcon)
+		{
+			Transform[] locations = dropZone.gameObject.GetComponentsInChildren<Transform>();
+			petIcon.transform.position = transform.position;
+			petIcon.SetActive(true);
+			m_groundPet = petIcon.GetComponent<PacFriendGround>();
+			// Index 0 is the zone itself; its children are the drop locations.
+			m_groundPet.InitFreeBaby(locations[UnityEngine.Random.Range(1, locations.Length)], null);
+		}
+
+		public void MakePetsCry()
+		{
+			if (m_groundPet != null)
+			{
+				m_groundPet.MakeCry();
+			}
+			else if (PetAnimation != null)
+			{
+				PetAnimation.PlayCryAnimationForLose();
+			}
+		}
+
+		public void MakePetsHappy()
+		{
+			if (m_groundPet != null)
+			{
+				m_groundPet.MakeHappy();
+			}
+		}
+
+		public void SecondChancePetReset()
+		{
+			if (m_groundPet != null)
+			{
+				m_groundPet.SecondChancePetReset();
+			}
+			else if (PetAnimation != null)
+			{
+				PetAnimation.SecondChancePetReset();
+			}
+		}
+
+		/// <summary>
+		/// The pet shown inside the bubble, part of its art.
+		/// </summary>
+		private PacFoodBubbleAnimation PetAnimation
+		{
+			get { return bubbleArt != null ? bubbleArt.GetComponentInChildren<PacFoodBubbleAnimation>() : null; }
+		}
+	}
 }
