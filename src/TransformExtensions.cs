@@ -1,16 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 public static class TransformExtensions
 {
+    /// <summary>
+    /// Parents the transform and resets its local position, rotation and scale.
+    /// </summary>
     public static void ParentToAndReset(this Transform transform, Transform parent)
     {
-        throw new System.NotImplementedException();
+        transform.SetParent(parent);
+        transform.localPosition = Vector3.zero;
+        transform.localRotation = Quaternion.identity;
+        transform.localScale = Vector3.one;
     }
 }

@@ -1,19 +1,15 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio
 {
     public static class StringExtensions
     {
+        /// <summary>
+        /// The enum value of that name (case-sensitive); an unknown name throws.
+        /// </summary>
         public static T ToEnum<T>(this string value)
         {
-            throw new System.NotImplementedException();
+            return (T)Enum.Parse(typeof(T), value);
         }
     }
 }

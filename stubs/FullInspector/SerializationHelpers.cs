@@ -1,3 +1,4 @@
+// Stands in for the FullInspector serialization plug-in: hands on to Newtonsoft.Json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +10,11 @@ namespace FullInspector
     {
         public static T DeserializeFromContent<T, TSerializer>(string content) where TSerializer : BaseSerializer, new()
         {
-            throw new System.NotImplementedException();
+            // Lists and objects the type builds itself are replaced by the content's, not added to.
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(content, new Newtonsoft.Json.JsonSerializerSettings
+            {
+                ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace
+            });
         }
     }
 }

@@ -1,6 +1,6 @@
+// Stands in for the SmoothMoves bone-animation plug-in: a clip "plays" for its length (clipLength,
+// the same for every clip) on scaled time; nothing is drawn.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace SmoothMoves
@@ -9,30 +9,51 @@ namespace SmoothMoves
 
     public class BoneAnimation : MonoBehaviour
     {
-        public void CrossFade(string animationName)
+        public float clipLength = 1f;
+
+        private string m_clipName;
+        private float m_endTime = -1f;
+        private UserTriggerDelegate m_userTriggerDelegate;
+
+        public string clipName
         {
-            throw new System.NotImplementedException();
+            get { return m_clipName; }
         }
-        public bool isPlaying { get; set; }
+
+        public bool isPlaying
+        {
+            get { return Time.time < m_endTime; }
+        }
+
         public bool Play()
         {
-            throw new System.NotImplementedException();
+            return Play(m_clipName);
         }
+
         public bool Play(string animationName)
         {
-            throw new System.NotImplementedException();
+            m_clipName = animationName;
+            m_endTime = Time.time + clipLength;
+            return true;
         }
-        public void RegisterUserTriggerDelegate(UserTriggerDelegate triggerDelegate)
+
+        public void CrossFade(string animationName)
         {
-            throw new System.NotImplementedException();
+            Play(animationName);
         }
+
         public void Stop()
         {
-            throw new System.NotImplementedException();
+            m_endTime = -1f;
         }
+
+        public void RegisterUserTriggerDelegate(UserTriggerDelegate triggerDelegate)
+        {
+            m_userTriggerDelegate += triggerDelegate;
+        }
+
         public void SwapMaterial(Material originalMaterial, Material newMaterial)
         {
-            throw new System.NotImplementedException();
         }
     }
 }

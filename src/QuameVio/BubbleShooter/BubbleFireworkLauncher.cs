@@ -45,6 +45,7 @@ namespace QuameVio.BubbleShooter
         {
             yield return new WaitForSeconds(delay);
             bubble.PopEndEvent += OnBubblePopped;
+            bubble.RemoveLock(true);
             bubble.Pop();
         }
 

@@ -26,7 +26,6 @@ namespace QuameVio.BubbleShooter
         [SerializeField] private float m_fireworkInterval = 0.1f;
 
         private int m_score;
-        private bool m_inputEnabled;
         private bool m_hasThrownBubbleLanded;
         private bool m_isSecondChanceDecided;
         private int m_secondChanceQuantity;
@@ -78,12 +77,12 @@ namespace QuameVio.BubbleShooter
         }
 
         /// <summary>
-        /// True while a turn waits for the player's throw.
+        /// Throwing is allowed (the launcher's own switch): on when a turn waits for the throw.
         /// </summary>
         public bool inputEnabled
         {
-            get { return m_inputEnabled; }
-            set { m_inputEnabled = value; }
+            get { return bubbleLauncher.inputEnabled; }
+            set { bubbleLauncher.inputEnabled = value; }
         }
 
         public int score
@@ -121,6 +120,7 @@ namespace QuameVio.BubbleShooter
             bubbleQueue.BubbleAddedEvent += OnBubbleAddedOnQueue;
             bubbleLauncher.BubbleThrownEvent += OnBubbleThrown;
             bubbleLauncher.BubbleLandedEvent += HandleBubbleLanded;
+            bubbleLauncher.BubbleStoppedEvent += HandleBubbleStopped;
             if (bubbleFireworkLauncher != null)
             {
                 bubbleFireworkLauncher.BubbleLaunchedEvent += OnFireworkBubbleLaunched;
@@ -128,32 +128,30 @@ namespace QuameVio.BubbleShooter
         }
 
         /// <summary>
-        /// Fills the board from the level's cells (row by row, odd rows one cell shorter) and
-        /// hands the level's bubble settings to the queue.
+        /// Fills the board from the level's cells, listed row by row from the ceiling (even rows
+        /// colCount cells, odd rows one fewer; bubble type 0 is an empty cell), and hands the level's
+        /// bubble settings to the queue.
         /// </summary>
         public virtual void Load(ILevelData levelData)
         {
             PlaceholderLevelData placeholderLevelData = (PlaceholderLevelData)levelData;
+            board.rowCount = placeholderLevelData.rowCount;
             int index = 0;
-            for (int row = 0; row < placeholderLevelData.rowCount; row++)
+            for (int row = 0; index < placeholderLevelData.bubbles.Count; row++)
             {
                 int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
                 for (int col = 0; col < rowLength && index < placeholderLevelData.bubbles.Count; col++, index++)
                 {
                     BubbleTypeBubbleDataPair pair = placeholderLevelData.bubbles[index];
-                    if (pair == null || pair.bubbleType <= 0)
+                    if (pair.bubbleType <= 0)
                     {
                         continue;
                     }
-
                     GameObject bubbleObject = PoolManager.GetInstance(bubbleDatabase.GetBubblePrefab(pair.bubbleType));
                     BaseBubble bubble = bubbleObject.GetComponent<BaseBubble>();
                     bubble.board = board;
                     bubble.bubbleType = pair.bubbleType;
-                    if (!string.IsNullOrEmpty(pair.bubbleData))
-                    {
-                        bubble.LoadBubbleData(pair.bubbleData);
-                    }
+                    bubble.LoadBubbleData(pair.bubbleData);
                     board.SetCell(col, row, bubble, bubble.layer);
                 }
             }
@@ -360,54 +358,16 @@ namespace QuameVio.BubbleShooter
         }
 
         /// <summary>
-        /// Drops every bubble no longer connected to the ceiling row (or to an anchor bubble)
-        /// through occupied cells. Floating bubbles hold themselves and are never dropped.
+        /// Drops every bubble no longer joined to the ceiling row (or to an anchor bubble).
         /// </summary>
         public void DropUnanchoredBubbles()
         {
-            HashSet<IBubble> anchored = new HashSet<IBubble>();
-            Queue<IBubble> open = new Queue<IBubble>();
-            foreach (IBubble bubble in board.cells)
+            foreach (IBubble bubble in board.GetFloatingBubbles())
             {
                 BaseBubble baseBubble = bubble as BaseBubble;
-                if (bubble.row == 0 || bubble.isFloating || (baseBubble != null && baseBubble.isAnchor))
+                if (baseBubble != null && !bubble.isPopped && !bubble.isDropped && !bubble.isScheduledToPop)
                 {
-                    if (anchored.Add(bubble))
-                    {
-                        open.Enqueue(bubble);
-                    }
-                }
-            }
-
-            while (open.Count > 0)
-            {
-                IBubble bubble = open.Dequeue();
-                board.GetNeighborIndices(bubble.col, bubble.row, m_neighbors);
-                foreach (GridPosition neighbor in m_neighbors)
-                {
-                    if (neighbor == null)
-                    {
-                        continue;
-                    }
-                    foreach (IBubble next in board.GetCells(neighbor))
-                    {
-                        if (anchored.Add(next))
-                        {
-                            open.Enqueue(next);
-                        }
-                    }
-                }
-            }
-
-            foreach (IBubble bubble in board.cells.ToArray())
-            {
-                if (!anchored.Contains(bubble) && !bubble.isPopped && !bubble.isDropped && !bubble.isScheduledToPop)
-                {
-                    BaseBubble baseBubble = bubble as BaseBubble;
-                    if (baseBubble != null)
-                    {
-                        baseBubble.Drop();
-                    }
+                    baseBubble.Drop();
                 }
             }
         }
@@ -463,6 +423,14 @@ namespace QuameVio.BubbleShooter
             m_hasThrownBubbleLanded = true;
         }
 
+        /// <summary>
+        /// A shot that does not land (it works where it stopped) ends the throw as well.
+        /// </summary>
+        private void HandleBubbleStopped(IBubble bubble)
+        {
+            m_hasThrownBubbleLanded = true;
+        }
+
         private void HandleBubbleAddedOnBoard(IBubble bubble)
         {
             OnBubbleAddedOnBoard(bubble);
@@ -476,7 +444,14 @@ namespace QuameVio.BubbleShooter
         private void HandleBubblePop(IBubble bubble)
         {
             board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+            bubble.PopEndEvent += PoolPoppedBubble;
             OnBubblePopped(bubble);
+        }
+
+        private void PoolPoppedBubble(IBubble bubble)
+        {
+            bubble.PopEndEvent -= PoolPoppedBubble;
+            PoolManager.PoolObject(bubble.gameObject);
         }
 
         private void HandleBubbleDrop(IBubble bubble)
@@ -489,6 +464,7 @@ namespace QuameVio.BubbleShooter
         private void HandleFireworkBubblePop(IBubble bubble)
         {
             bubble.PopEvent -= HandleFireworkBubblePop;
+            bubble.PopEndEvent += PoolPoppedBubble;
             int points = CalculateScore(bubble.popScore);
             score += points;
             SpawnScoreAtPosition(points, bubble.gameObject.transform.position);
