@@ -309,6 +309,8 @@ namespace QuameVio.BubbleShooter
 		public virtual void OnSpawn()
 		{
 			id = ++s_nextId;
+			col = -1;
+			row = -1;
 			if (collider2d != null)
 			{
 				collider2d.enabled = true;

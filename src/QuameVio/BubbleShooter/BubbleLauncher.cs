@@ -97,6 +97,15 @@ namespace QuameVio.BubbleShooter
 			get { return inputEnabled && m_flyingBubble == null && m_bubbleQueue.activeBubble != null; }
 		}
 
+		/// <summary>
+		/// The shot flies on through the bubbles it touches (OnHit is told of each) up to the
+		/// ceiling.
+		/// </summary>
+		protected virtual bool passesThrough
+		{
+			get { return false; }
+		}
+
 		protected virtual void Update()
 		{
 			if (m_flyingBubble != null)
@@ -223,19 +232,51 @@ namespace QuameVio.BubbleShooter
 					continue;
 				}
 
+				Vector2 before = position;
+				Vector2 direction = m_direction;
 				position = position + m_direction * move;
-				if (Bounce(ref position, ref m_direction))
+				bool bounced = Bounce(ref position, ref m_direction);
+				if (bounced)
 				{
 					OnWallBounce(position.x < transform.position.x);
 				}
-				t.position = new Vector3(position.x, position.y, t.position.z);
 
 				GridPosition hit;
-				if (FindHit(position, out hit))
+				if (FindHit(position, out hit) && !bounced && !passesThrough)
+				{
+					position = before + direction * FirstTouch(before, direction, move);
+					FindHit(position, out hit);
+				}
+				t.position = new Vector3(position.x, position.y, t.position.z);
+				if (hit != null || position.y >= m_board.bubbleContainer.position.y)
 				{
 					OnHit(m_flyingBubble, hit, position);
 				}
 			}
+		}
+
+		/// <summary>
+		/// How far along the step the shot first touches something, within a few hundredths of a
+		/// bubble.
+		/// </summary>
+		private float FirstTouch(Vector2 from, Vector2 direction, float step)
+		{
+			float touched = step;
+			float free = 0f;
+			GridPosition hit;
+			for (int i = 0; i < 6; i++)
+			{
+				float middle = (touched + free) * 0.5f;
+				if (FindHit(from + direction * middle, out hit))
+				{
+					touched = middle;
+				}
+				else
+				{
+					free = middle;
+				}
+			}
+			return touched;
 		}
 
 		/// <summary>

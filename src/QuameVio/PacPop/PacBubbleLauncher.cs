@@ -49,6 +49,11 @@ namespace QuameVio.PacPop
 			get { return BubblesCanBeThrown && base.canShoot; }
 		}
 
+		protected override bool passesThrough
+		{
+			get { return popSuperThrownBubbleAtTop; }
+		}
+
 		/// <summary>
 		/// Callback of the hero's animation: throwing may start.
 		/// </summary>
