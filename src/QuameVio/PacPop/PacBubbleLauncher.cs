@@ -55,11 +55,13 @@ namespace QuameVio.PacPop
 		}
 
 		/// <summary>
-		/// Callback of the hero's animation: throwing may start.
+		/// Callback of the hero's intro or super animation: throwing may start (the intro popup
+		/// turned input off until then).
 		/// </summary>
 		public void AllowBubblesToBeThrown(PacManAnimStates state)
 		{
 			BubblesCanBeThrown = true;
+			inputEnabled = true;
 		}
 
 		/// <summary>
