@@ -1,16 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
+// Stands in for the Interpolate tweening script: linear easing.
 
 public class Interpolate
 {
+    /// <summary>
+    /// start + distance * elapsedTime / duration, with elapsedTime held at duration once past it.
+    /// </summary>
     public static float Linear(float start, float distance, float elapsedTime, float duration)
     {
-        throw new System.NotImplementedException();
+        if (elapsedTime > duration)
+        {
+            elapsedTime = duration;
+        }
+        return distance * (elapsedTime / duration) + start;
     }
 }

@@ -9,6 +9,8 @@ namespace QuameVio.PacPop
     /// </summary>
     public class TestGame : Game
     {
+        [SerializeField] private int m_secondChanceBubbleCount = 5;
+
         private string m_levelFileName;
         private Camera m_gameCamera;
 
@@ -51,7 +53,8 @@ namespace QuameVio.PacPop
             FoodBubbleShooter shooter = foodBubbleShooter;
             shooter.PacManShowIntroPopupEvent += ShowIntroPopup;
             shooter.GameWonEvent += () => popupService.ShowMessage("Level complete! Score " + shooter.score, "OK", null);
-            shooter.GameLostEvent += shooter.DeclineSecondChance;
+            shooter.GameLostEvent += () => popupService.ShowMessage(string.Format("Out of bubbles! Play on with {0} more?", m_secondChanceBubbleCount),
+                "Play on", () => shooter.GrantSecondChance(m_secondChanceBubbleCount), "Give up", shooter.DeclineSecondChance);
             shooter.GameOverEvent += () => popupService.ShowMessage("Level failed. Score " + shooter.score, "OK", null);
 
             base.StartGame();
