@@ -1,16 +1,13 @@
-// Stands in for the Interpolate tweening script: linear easing.
+// Stand-in for the community Interpolate easing script: linear interpolation over a duration.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
 
 public class Interpolate
 {
-    /// <summary>
-    /// start + distance * elapsedTime / duration, with elapsedTime held at duration once past it.
-    /// </summary>
-    public static float Linear(float start, float distance, float elapsedTime, float duration)
-    {
-        if (elapsedTime > duration)
-        {
-            elapsedTime = duration;
-        }
-        return distance * (elapsedTime / duration) + start;
-    }
+	public static float Linear(float start, float distance, float elapsedTime, float duration)
+	{
+		return start + distance * Mathf.Clamp01(elapsedTime / duration);
+	}
 }
