@@ -117,9 +117,9 @@ namespace Host
 
 			GameObject hero = New("Hero", root.transform);
 			PacManAnimController animController = hero.AddComponent<PacManAnimController>();
-			Set(animController, "m_pacManPrefab", BonePrefab("PacMan"));
+			Set(animController, "m_pacManPrefab", BonePrefab("PacMan", HeroClips));
 			Set(animController, "m_pacManPlacement", New("PacManPlacement", hero.transform).transform);
-			Set(animController, "m_pacManBallPrefab", BonePrefab("PacManBall"));
+			Set(animController, "m_pacManBallPrefab", BonePrefab("PacManBall", BallClips));
 			Set(animController, "m_pacManBallPlacement", New("PacManBallPlacement", hero.transform).transform);
 			PacAnimBubbleShooterExtension animExtension = hero.AddComponent<PacAnimBubbleShooterExtension>();
 			Set(animExtension, "m_pacManAnimController", animController);
@@ -206,11 +206,11 @@ namespace Host
 			Set(pet, "m_popBurst", New("PopBurst", root.transform).AddComponent<ParticleSystem>());
 			GameObject onGround = New("PetOnGround", root.transform);
 			PacPetFreeAnimation petOnGround = onGround.AddComponent<PacPetFreeAnimation>();
-			Set(petOnGround, "m_boneAnimPrefab", BonePrefab("Pet"));
+			Set(petOnGround, "m_boneAnimPrefab", BonePrefab("Pet", PetClips));
 			Set(petOnGround, "m_boneAnimPlacement", onGround.transform);
 			GameObject floating = New("PetFloat", root.transform);
 			PacFoodBubbleAnimation petFloat = floating.AddComponent<PacFoodBubbleAnimation>();
-			Set(petFloat, "m_boneAnimPrefab", BonePrefab("PetInBubble"));
+			Set(petFloat, "m_boneAnimPrefab", BonePrefab("PetInBubble", PetClips));
 			Set(petFloat, "m_boneAnimPlacement", floating.transform);
 			Set(pet, "m_petOnGround", petOnGround);
 			Set(pet, "m_petFloatToGround", petFloat);
@@ -227,9 +227,23 @@ namespace Host
 			return root;
 		}
 
-		BoneAnimation BonePrefab(string name)
+		static readonly string[] HeroClips = { "intro", "idle_default", "idle_mouthclose", "idle_lookaround", "idle_lookLt", "idle_lookRt", "win", "hellothere", "lose", "lose_idle",
+			"booster_activate", "booster_idle", "booster_yaaaah", "booster_back2idle", "idle_01left", "idle_10left", "match_small", "match_med", "match_large", "duck&cover",
+			"idle_cellphone", "idle_juggle", "idle_popcorn", "super_cabbagepatch", "super_transform", "super_fingerpoint", "exit" };
+		static readonly string[] BallClips = { "aim_up", "aim_lt", "aim_rt", "chomp_up", "chomp_lt", "chomp_rt", "pop_flyaway", "pop_transform" };
+		static readonly string[] PetClips = { "Happy", "Idle_Default", "Sad", "Idle_Alternate", "IdletoHappy", "IdletoSad", "BreakOut", "BreakOut_loop", "BreakOut_shrink", "SadtoIdle" };
+
+		/// <summary>
+		/// A bone animation prefab with its clips, one second each.
+		/// </summary>
+		BoneAnimation BonePrefab(string name, string[] clips)
 		{
-			return GameObject.CreatePrefab(name).AddComponent<BoneAnimation>();
+			BoneAnimation animation = GameObject.CreatePrefab(name).AddComponent<BoneAnimation>();
+			foreach (string clip in clips)
+			{
+				animation.AddClip(clip, 1f);
+			}
+			return animation;
 		}
 
 		GameObject ScoreTextPrefab()
