@@ -58,6 +58,9 @@ namespace QuameVio.BubbleShooter
 		public bool isDropped { get; private set; }
 		public bool isPopped { get; private set; }
 		public bool isScheduledToPop { get; private set; }
+		/// <summary>
+		/// The art's animator is switched off when the art is hidden by the pop.
+		/// </summary>
 		public bool disableAnimatorOnHide { get; set; }
 		public virtual bool PopAfterDropConditionOverride { get; set; }
 
@@ -190,6 +193,11 @@ namespace QuameVio.BubbleShooter
 			}
 			if (bubbleArt != null)
 			{
+				Animator animator = bubbleArt.GetComponentInChildren<Animator>();
+				if (disableAnimatorOnHide && animator != null)
+				{
+					animator.enabled = false;
+				}
 				bubbleArt.SetActive(false);
 			}
 			if (m_popEffectPrefab != null)
@@ -324,7 +332,11 @@ namespace QuameVio.BubbleShooter
 		{
 			if (bubbleArt != null)
 			{
-				bubbleArt.SetActive(true);
+				Animator animator = bubbleArt.GetComponentInChildren<Animator>();
+				if (animator != null)
+				{
+					animator.enabled = true;
+				}
 				PoolManager.PoolObject(bubbleArt);
 				bubbleArt = null;
 			}

@@ -238,7 +238,7 @@ namespace QuameVio.BubbleShooter
 				bool bounced = Bounce(ref position, ref m_direction);
 				if (bounced)
 				{
-					OnWallBounce(position.x < transform.position.x);
+					OnWallBounce(direction.x < 0f);
 				}
 
 				GridPosition hit;
