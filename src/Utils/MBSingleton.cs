@@ -1,16 +1,43 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
 
 namespace Utils
 {
-    public class MBSingleton<T> : MonoBehaviour
-    {
-        public static bool Exists { get; set; }
-        public static T Get { get; set; }
-    }
+	/// <summary>
+	/// MonoBehaviour singleton: the first instance lives on across scene loads and any later one
+	/// destroys its own object.
+	/// </summary>
+	public class MBSingleton<T> : MonoBehaviour where T : MBSingleton<T>
+	{
+		private static T s_instance;
+
+		/// <summary>
+		/// Finds the instance in the loaded objects when none has woken yet; null when there is none.
+		/// </summary>
+		public static T Get
+		{
+			get
+			{
+				if (s_instance == null)
+				{
+					s_instance = FindObjectOfType<T>();
+				}
+				return s_instance;
+			}
+		}
+
+		public static bool Exists
+		{
+			get { return Get != null; }
+		}
+
+		protected virtual void Awake()
+		{
+			if (Get != this)
+			{
+				Destroy(gameObject);
+				return;
+			}
+			DontDestroyOnLoad(gameObject);
+		}
+	}
 }

@@ -14,5 +14,8 @@ namespace UnityEngine
         {
             throw new System.NotImplementedException();
         }
+        public static string GetString(string key, string defaultValue) { throw new System.NotImplementedException(); }
+        public static void SetString(string key, string value) { throw new System.NotImplementedException(); }
+        public static void Save() { throw new System.NotImplementedException(); }
     }
 }

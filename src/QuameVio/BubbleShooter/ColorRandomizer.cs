@@ -1,17 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public class ColorRandomizer
-    {
-        public ColorRandomizer(RandomType randomType, RandomMethod randomMethod)
-        {
-        }
-    }
+	/// <summary>
+	/// How the bubbles of one random colour slot of a level get their colour.
+	/// </summary>
+	public class ColorRandomizer
+	{
+		public RandomType randomType { get; set; }
+		public RandomMethod randomMethod { get; set; }
+
+		public ColorRandomizer(RandomType randomType, RandomMethod randomMethod)
+		{
+			this.randomType = randomType;
+			this.randomMethod = randomMethod;
+		}
+	}
 }

@@ -1,14 +1,14 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public interface IPopup
-    {
-    }
+	/// <summary>
+	/// A popup that is shown with an intro and hidden with an outro.
+	/// </summary>
+	public interface IPopup
+	{
+		bool isOn { get; set; }
+		event Action<IPopup> IntroEndEvent;
+		event Action<IPopup> OutroEndEvent;
+	}
 }

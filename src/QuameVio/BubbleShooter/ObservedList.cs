@@ -1,17 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public class ObservedList<T> : List<T>
-    {
-        public ObservedList()
-        {
-        }
-    }
+	/// <summary>
+	/// List kept in level data for the editor to watch.
+	/// </summary>
+	public class ObservedList<T> : List<T>
+	{
+	}
 }

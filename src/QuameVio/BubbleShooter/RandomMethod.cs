@@ -1,15 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public enum RandomMethod
-    {
-        each,
-    }
+	/// <summary>
+	/// How a random colour slot picks its colours.
+	/// </summary>
+	public enum RandomMethod
+	{
+		each,
+	}
 }

@@ -1,15 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.PacPop
 {
-    public class MapLoader
-    {
-        public static bool isLoadingWorlds { get; set; }
-    }
+	/// <summary>
+	/// Loads the world map's worlds.
+	/// </summary>
+	public class MapLoader
+	{
+		/// <summary>
+		/// True while the map is loading its worlds; the loading screen stays up until it is false.
+		/// </summary>
+		public static bool isLoadingWorlds { get; set; }
+	}
 }

@@ -1,19 +1,25 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacManGameConfigData
-    {
-        public float BonusModeExtraBubblesMultiplier { get; set; }
-        public float HeartRefillTimer { get; set; }
-        public int NumberOfLevels { get; set; }
-        public int NumberOfWorlds { get; set; }
-        public List<ServerSideLevelDatabase.WorldSettings> WorldDatabase { get; set; }
-    }
+	/// <summary>
+	/// The game config the server sends (Resources/GameConfigDefault.json holds the defaults).
+	/// </summary>
+	public class PacManGameConfigData
+	{
+		public int NumberOfLevels;
+		public int NumberOfWorlds;
+		/// <summary>
+		/// Seconds between heart refills.
+		/// </summary>
+		public float HeartRefillTimer;
+		/// <summary>
+		/// Extra bonus-round bubbles per ghost.
+		/// </summary>
+		public float BonusModeExtraBubblesMultiplier;
+		/// <summary>
+		/// One entry per world.
+		/// </summary>
+		public List<ServerSideLevelDatabase.WorldSettings> WorldDatabase;
+	}
 }

@@ -1,16 +1,48 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
+using Newtonsoft.Json;
 using QuameVio.GameLib.Scripts;
+using UnityEngine;
 
 namespace QuameVio.PacPop
 {
-    public class SaveService : MonoBehaviour
-    {
-        public PlayerData playerData { get; set; }
-    }
+	/// <summary>
+	/// Keeps the player's data in the player prefs: read on first use, written when the app is
+	/// paused or quits.
+	/// </summary>
+	public class SaveService : MonoBehaviour
+	{
+		private const string PREF_NAME = "PlayerData";
+
+		private PlayerData m_playerData;
+		public PlayerData playerData
+		{
+			get
+			{
+				if (m_playerData == null)
+				{
+					string saved = PlayerPrefs.GetString(PREF_NAME, string.Empty);
+					m_playerData = string.IsNullOrEmpty(saved) ? new PlayerData() : JsonConvert.DeserializeObject<PlayerData>(saved);
+				}
+				return m_playerData;
+			}
+		}
+
+		public void Save()
+		{
+			PlayerPrefs.SetString(PREF_NAME, JsonConvert.SerializeObject(playerData));
+			PlayerPrefs.Save();
+		}
+
+		void OnApplicationPause(bool paused)
+		{
+			if (paused)
+			{
+				Save();
+			}
+		}
+
+		void OnApplicationQuit()
+		{
+			Save();
+		}
+	}
 }

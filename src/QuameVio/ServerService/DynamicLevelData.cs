@@ -1,21 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using Utils;
-
 namespace QuameVio.ServerService
 {
-    public class DynamicLevelData
-    {
-        public int BubbleCount { get; set; }
-        public int BubbleSegmentAddition { get; set; }
-        public int Star1Value { get; set; }
-        public int Star2Value { get; set; }
-        public int Star3Value { get; set; }
-        public float SuperFillRate { get; set; }
-        public string SuperType { get; set; }
-    }
+	/// <summary>
+	/// The server's values for one level. A value of zero (a negative fill rate, an empty super
+	/// type) leaves the level file's value in place.
+	/// </summary>
+	public class DynamicLevelData
+	{
+		public int BubbleCount;
+		public int BubbleSegmentAddition;
+		public int Star1Value;
+		public int Star2Value;
+		public int Star3Value;
+		public string SuperType = string.Empty;
+		public float SuperFillRate = -1f;
+	}
 }

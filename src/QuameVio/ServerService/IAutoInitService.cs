@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using Utils;
-
 namespace QuameVio.ServerService
 {
-    public interface IAutoInitService
-    {
-    }
+	/// <summary>
+	/// A service the service loader initialises as soon as it registers it.
+	/// </summary>
+	public interface IAutoInitService
+	{
+		void InitService();
+	}
 }

@@ -1,15 +1,20 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using Utils;
 
 namespace QuameVio.ServerService
 {
-    public interface IServerService
-    {
-        event Action GameConfigDataUpdatedEvent;
-    }
+	/// <summary>
+	/// The game's server: it sends the game config.
+	/// </summary>
+	public interface IServerService
+	{
+		/// <summary>
+		/// Raised each time new game config data has arrived.
+		/// </summary>
+		event Action GameConfigDataUpdatedEvent;
+
+		/// <summary>
+		/// The game config as JSON, as the server sent it; null until it has arrived.
+		/// </summary>
+		string GameConfigData { get; }
+	}
 }

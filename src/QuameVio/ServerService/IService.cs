@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using Utils;
-
 namespace QuameVio.ServerService
 {
-    public interface IService
-    {
-    }
+	/// <summary>
+	/// Marks a class as a service the service loader hands out.
+	/// </summary>
+	public interface IService
+	{
+	}
 }

@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using Utils;
-
 namespace QuameVio.ServerService
 {
-    public enum MessageType
-    {
-        requestLife,
-        sentLife,
-    }
+	/// <summary>
+	/// What a social message carries.
+	/// </summary>
+	public enum MessageType
+	{
+		requestLife,
+		sentLife,
+	}
 }
