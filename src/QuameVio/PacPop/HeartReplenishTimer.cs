@@ -94,9 +94,7 @@ namespace QuameVio.PacPop
 
                 if (addLife > 0)
                 {
-                    // Nothing here caps life at PlayerData.maxLife, so a long absence can push it
-                    // above the maximum.
-                    playerData.life += addLife;
+                    playerData.life = Mathf.Min(playerData.life + addLife, PlayerData.maxLife);
                     // The timer restarts at the current time, so the partial interval left over
                     // (400 seconds in that example) is dropped.
                     playerData.lastLifeReplenished = now;
