@@ -43,5 +43,6 @@ namespace UnityEngine
         {
             throw new System.NotImplementedException();
         }
+        public static int Min(int a, int b) { throw new System.NotImplementedException(); }
     }
 }
