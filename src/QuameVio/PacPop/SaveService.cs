@@ -5,8 +5,8 @@ using UnityEngine;
 namespace QuameVio.PacPop
 {
 	/// <summary>
-	/// Keeps the player's data in the player prefs: read on first use, written when the app is
-	/// paused or quits.
+	/// Keeps the player's data in the player prefs: read on first use, written when the service is
+	/// destroyed.
 	/// </summary>
 	public class SaveService : MonoBehaviour
 	{
@@ -26,23 +26,16 @@ namespace QuameVio.PacPop
 			}
 		}
 
-		public void Save()
+		/// <summary>
+		/// The data is written when the service goes with its scene.
+		/// </summary>
+		void OnDestroy()
 		{
-			PlayerPrefs.SetString(PREF_NAME, JsonConvert.SerializeObject(playerData));
-			PlayerPrefs.Save();
-		}
-
-		void OnApplicationPause(bool paused)
-		{
-			if (paused)
+			if (m_playerData != null)
 			{
-				Save();
+				PlayerPrefs.SetString(PREF_NAME, JsonConvert.SerializeObject(m_playerData));
+				PlayerPrefs.Save();
 			}
-		}
-
-		void OnApplicationQuit()
-		{
-			Save();
 		}
 	}
 }

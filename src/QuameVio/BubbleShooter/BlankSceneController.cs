@@ -6,7 +6,7 @@ namespace QuameVio.BubbleShooter
 	/// Script of the blank scene the loading screen passes through: each frame it lets the loader
 	/// take its next clean-up step.
 	/// </summary>
-	public class BlankScene : MonoBehaviour
+	public class BlankSceneController : MonoBehaviour
 	{
 		void Update()
 		{
