@@ -16,7 +16,8 @@ namespace FullInspector
 	{
 		public override object Deserialize(Type storageType, string content)
 		{
-			return JsonConvert.DeserializeObject(content, storageType);
+			// Lists the object's constructor filled are replaced by the stored ones, not added to.
+			return JsonConvert.DeserializeObject(content, storageType, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 		}
 	}
 }

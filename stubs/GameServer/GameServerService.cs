@@ -68,8 +68,7 @@ namespace QuameVio.ServerService
 
 		public DynamicLevelData GetDynamicLevelData(int levelIndex)
 		{
-			Debug.Log("Server stand-in: values of level index " + levelIndex + " asked");
-			return LevelData()[levelIndex];
+			return Sent("level index " + levelIndex, LevelData()[levelIndex]);
 		}
 
 		public bool HasDynamicChallengeLevelDownload(int levelIndex, string eventNumber)
@@ -91,8 +90,14 @@ namespace QuameVio.ServerService
 
 		public DynamicLevelData GetDynamicChallengeLevelData(int levelIndex)
 		{
-			Debug.Log("Server stand-in: values of challenge level index " + levelIndex + " asked");
-			return ChallengeLevelData()[levelIndex];
+			return Sent("challenge level index " + levelIndex, ChallengeLevelData()[levelIndex]);
+		}
+
+		private static DynamicLevelData Sent(string level, DynamicLevelData data)
+		{
+			Debug.Log("Server stand-in: values of " + level + " asked, sent bubbles " + data.BubbleCount + ", segment bubbles " + data.BubbleSegmentAddition
+				+ ", stars " + data.Star1Value + "/" + data.Star2Value + "/" + data.Star3Value + ", super '" + data.SuperType + "' fill " + data.SuperFillRate);
+			return data;
 		}
 
 		private string LevelPath(int levelIndex)
