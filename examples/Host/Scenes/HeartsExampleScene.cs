@@ -1,7 +1,7 @@
 // A test screen for the heart refill: a "HeartTimer" object with HeartReplenishTimer over the
 // player's save data, as the world map holds it. Options: life=N (hearts now, default 1),
 // ago=S (seconds since the last refill, default 1300), refill=S (the server's refill interval,
-// default 600; none = no server, so the default interval).
+// default 600; unset = a server that sends no config, none = no server).
 using System;
 
 using QuameVio.GameLib.Scripts;
@@ -17,8 +17,8 @@ namespace Host
 		protected override void Build()
 		{
 			string refill = Option("refill", "600");
-			BlankScene.BuildServices(refill == "none" ? null : BlankScene.ServerFolder("hearts-server",
-				"GameConfigDefault.json", "{\"HeartRefillTimer\": " + refill + "}"));
+			BlankScene.BuildServices(refill == "none" ? null : refill == "unset" ? BlankScene.ServerFolder("hearts-server")
+				: BlankScene.ServerFolder("hearts-server", "GameConfigDefault.json", "{\"HeartRefillTimer\": " + refill + "}"));
 			SaveService saveService = new GameObject("SaveService").AddComponent<SaveService>();
 			saveService.playerData.life = int.Parse(Option("life", "1"));
 			saveService.playerData.lastLifeReplenished = Now() - double.Parse(Option("ago", "1300"));

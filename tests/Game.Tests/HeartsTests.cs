@@ -1,0 +1,26 @@
+using System.Reflection;
+
+using QuameVio.PacPop;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class HeartsTests
+	{
+		[Theory]
+		[InlineData("refill=600", "life=1", "ago=1300", "hearts 3 of 5, last refill 0 s ago, refill every 600 s, next heart in 600 s")]
+		[InlineData("refill=600", "life=1", "ago=100000", "hearts 5 of 5, last refill 0 s ago, refill every 600 s")]
+		[InlineData("refill=600", "life=2", "ago=500", "hearts 2 of 5, last refill 500 s ago, refill every 600 s, next heart in 100 s")]
+		[InlineData("refill=unset", "life=1", "ago=2000", "hearts 2 of 5, last refill 0 s ago, refill every 1800 s, next heart in 1800 s")]
+		[InlineData("refill=none", "life=1", "ago=2000", "hearts 2 of 5, last refill 0 s ago, refill every 1800 s, next heart in 1800 s")]
+		public void LivesComeBackOncePerInterval(string refill, string life, string ago, string after)
+		{
+			// The interval is kept once read from the server.
+			typeof(HeartReplenishTimer).GetField("s_restoreDurationInSecs", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, -1f);
+
+			string text = LoadingTests.Run("HeartsExample", refill, life, ago, "frames:3");
+
+			Assert.Contains("After: " + after, text);
+		}
+	}
+}
