@@ -16,8 +16,7 @@ namespace FullInspector
 	{
 		public override object Deserialize(Type storageType, string content)
 		{
-			// Lists a constructor fills (PlaceholderLevelData's default colour weights) are replaced by the
-			// content's, as Unity's serializer does, not added to.
+			// Lists the object's constructor filled are replaced by the stored ones, not added to.
 			return JsonConvert.DeserializeObject(content, storageType, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 		}
 	}

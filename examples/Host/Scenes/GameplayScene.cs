@@ -208,6 +208,9 @@ namespace Host
 			PacPetFreeAnimation petOnGround = onGround.AddComponent<PacPetFreeAnimation>();
 			Set(petOnGround, "m_boneAnimPrefab", BonePrefab("Pet", PetClips));
 			Set(petOnGround, "m_boneAnimPlacement", onGround.transform);
+			Set(petOnGround, "m_normalMaterial", new Material { name = "PetNormal" });
+			Set(petOnGround, "m_darkMaterial", new Material { name = "PetDark" });
+			Set(petOnGround, "m_lightMaterial", new Material { name = "PetLight" });
 			GameObject floating = New("PetFloat", root.transform);
 			PacFoodBubbleAnimation petFloat = floating.AddComponent<PacFoodBubbleAnimation>();
 			Set(petFloat, "m_boneAnimPrefab", BonePrefab("PetInBubble", PetClips));
