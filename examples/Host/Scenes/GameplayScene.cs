@@ -45,6 +45,12 @@ namespace Host
 
 		protected override void Build()
 		{
+			// The services the title screen and the map started (they live on across scenes).
+			GameObject services = New("Services", null);
+			services.AddComponent<PacManServiceLoader>();
+			services.AddComponent<PacManAnalyticsService>();
+			services.AddComponent<PacManAdService>();
+
 			Camera gameCamera = New("GameCamera", null).AddComponent<Camera>();
 			gameCamera.gameObject.tag = "MainCamera";
 			gameCamera.orthographicSize = 10f;
@@ -69,6 +75,8 @@ namespace Host
 
 			SaveService saveService = New("SaveService", null).AddComponent<SaveService>();
 			TutorialService tutorialService = New("TutorialService", null).AddComponent<TutorialService>();
+			Set(tutorialService, "m_tutorialTextPopup", TutorialPopup(tutorialService.transform));
+			Set(tutorialService, "m_levelTutorials", new List<TutorialService.LevelTutorial> { new TutorialService.LevelTutorial { levelIndex = 0, text = "Aim at bubbles of your colour and let go to throw." } });
 
 			GameObject shooterPrefab = ShooterPrefab();
 			GameObject hudPrefab = HudPrefab();
@@ -83,6 +91,20 @@ namespace Host
 			Set(initializer, "bgmSetup", bgmSetup);
 			Set(initializer, "m_tutorialService", tutorialService);
 			Set(initializer, "m_bkgDim", bkgDim);
+		}
+
+		TutorialTextPopup TutorialPopup(Transform parent)
+		{
+			GameObject popupObject = New("TutorialTextPopup", parent);
+			popupObject.AddComponent<Animator>();
+			TutorialTextPopup popup = popupObject.AddComponent<TutorialTextPopup>();
+			GameObject root = New("Root", popupObject.transform);
+			Set(popup, "m_rootObject", root);
+			Set(popup, "m_tutorialTextLabel", New("TutorialText", root.transform).AddComponent<Text>());
+			Set(popup, "m_boneAnimTransform", New("Guide", root.transform).transform);
+			Set(popup, "m_boneAnimPrefab", BonePrefab("TutorialGuide", new[] { "idle" }));
+			popupObject.SetActive(false);
+			return popup;
 		}
 
 		// ---- prefabs ----
