@@ -262,7 +262,10 @@ namespace QuameVio.BubbleShooter
                     yield return StartCoroutine(SecondChanceSequence(m_secondChanceQuantity));
                 }
 
-                bubbleQueue.GenerateNextBubble(true);
+                // The queue is filled up again (two bubbles after a second chance that found it empty).
+                while (bubbleQueue.GenerateNextBubble(true))
+                {
+                }
             }
         }
 
