@@ -24,6 +24,10 @@ namespace QuameVio.PacPop
 		public string InGameBooster3 { get; set; } = BoosterType.EditorBoosterTypesInGame.SuperBlast.ToString();
 
 		public int SegmentBubbleAdditions { get; set; }
+		/// <summary>
+		/// Boards played after the level's own when each is cleared (ChampionshipBubbleShooter).
+		/// </summary>
+		public System.Collections.Generic.List<System.Collections.Generic.List<BubbleTypeBubbleDataPair>> Segments { get; set; }
 
 		public string SmallBossRotation1 { get; set; } = string.Empty;
 		public string SmallBossRotation2 { get; set; } = string.Empty;
