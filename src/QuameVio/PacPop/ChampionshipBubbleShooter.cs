@@ -1,26 +1,113 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
+    /// <summary>
+    /// A level played in segments: the level's own board is the first, PacPopLevelData.Segments
+    /// holds the boards that follow. When a turn ends with the segment's food gone and a segment
+    /// left, NextSegmentSequence runs, the next board loads and SegmentBubbleAdditions bubbles join
+    /// the queue; after the last segment the usual win check ends the level.
+    /// </summary>
     public class ChampionshipBubbleShooter : FoodBubbleShooter
     {
+        private int m_segmentIndex;
+
+        /// <summary>
+        /// 0 while the level's own board is played, then 1 for Segments[0] and so on.
+        /// </summary>
+        public int SegmentIndex
+        {
+            get { return m_segmentIndex; }
+        }
+
+        public bool HasNextSegment
+        {
+            get { return PacPopLevelData.Segments != null && m_segmentIndex < PacPopLevelData.Segments.Count; }
+        }
+
         public bool IsSegmentClear()
         {
-            throw new System.NotImplementedException();
+            return FoodCountSegment <= 0;
         }
+
         public void LoadNextSegment()
         {
-            throw new System.NotImplementedException();
+            if (!HasNextSegment)
+                return;
+
+            // What is left of the cleared segment makes way for the next board.
+            foreach (IBubble bubble in board.cells)
+            {
+                board.RemoveCells(new GridPosition(bubble.col, bubble.row));
+                PoolManager.PoolObject(bubble.gameObject);
+            }
+
+            // The segment's cells run row by row like the level's own, odd rows one cell shorter.
+            List<BubbleTypeBubbleDataPair> segment = PacPopLevelData.Segments[m_segmentIndex];
+            m_segmentIndex++;
+            int index = 0;
+            for (int row = 0; index < segment.Count; row++)
+            {
+                int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
+                for (int col = 0; col < rowLength && index < segment.Count; col++, index++)
+                {
+                    BubbleTypeBubbleDataPair pair = segment[index];
+                    if (pair == null || pair.bubbleType <= 0)
+                        continue;
+
+                    BaseBubble bubble = PoolManager.GetInstance(bubbleDatabase.GetBubblePrefab(pair.bubbleType)).GetComponent<BaseBubble>();
+                    bubble.board = board;
+                    bubble.bubbleType = pair.bubbleType;
+                    bubble.LoadBubbleData(pair.bubbleData);
+                    board.SetCell(col, row, bubble, bubble.layer);
+                }
+            }
+
+            // As on the level's load, the new food joins the shown totals.
+            foreach (IBubble bubble in board.cells)
+            {
+                AddFoodIfFood(bubble, true);
+            }
+
+            bubbleQueue.bubbleCount += PacPopLevelData.SegmentBubbleAdditions;
         }
+
         protected virtual IEnumerator NextSegmentSequence()
         {
-            throw new System.NotImplementedException();
+            while (areBubblesDropping)
+            {
+                yield return null;
+            }
+        }
+
+        protected override IEnumerator StartTurnSequence()
+        {
+            m_haveGhostsPoppedThisTurn = false;
+            yield return StartCoroutine(base.StartTurnSequence());
+        }
+
+        protected override IEnumerator EndTurnSequence()
+        {
+            yield return StartCoroutine(base.EndTurnSequence());
+
+            if (IsSegmentClear() && HasNextSegment)
+            {
+                yield return StartCoroutine(NextSegmentSequence());
+                LoadNextSegment();
+            }
+        }
+
+        protected override void OnBubblePopped(IBubble bubble)
+        {
+            // A ghost popped this turn keeps the combo alive even on a single pop.
+            if (bubble is ChampionshipModeGhost || bubble is BigGhostBubbleCenter)
+            {
+                m_haveGhostsPoppedThisTurn = true;
+            }
+
+            base.OnBubblePopped(bubble);
         }
     }
 }
