@@ -76,6 +76,9 @@ namespace UnityEngine
         /// <summary>Destroys a GameObject (with its children) or a component at the end of the current frame.</summary>
         public static void Destroy(Object obj) => Engine.QueueDestroy(obj);
 
+        /// <summary>Destroys at once (the editor-time form; asset objects included).</summary>
+        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
