@@ -16,7 +16,9 @@ namespace FullInspector
 	{
 		public override object Deserialize(Type storageType, string content)
 		{
-			return JsonConvert.DeserializeObject(content, storageType);
+			// Lists a constructor fills (PlaceholderLevelData's default colour weights) are replaced by the
+			// content's, as Unity's serializer does, not added to.
+			return JsonConvert.DeserializeObject(content, storageType, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 		}
 	}
 }
