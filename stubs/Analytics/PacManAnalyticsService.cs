@@ -42,12 +42,6 @@ namespace QuameVio.PacPop
 				+ ", missed " + missedBubbles + ", shot " + shotBubbles + ", ghost hits " + ghostHitBubbles + ", score " + scoreEnd);
 		}
 
-		public void LevelWin(int levelIndex, int score, int bubblesThrown, int bubblesRemaining, int boostersUsed, int supersUsed)
-		{
-			Debug.Log(string.Format("Analytics stand-in: level win, level {0}, score {1}, thrown {2}, remaining {3}, boosters {4}, supers {5}",
-				levelIndex, score, bubblesThrown, bubblesRemaining, boostersUsed, supersUsed));
-		}
-
 		public void PacAttackStart(int bubblesStartedWith, string waveSetName)
 		{
 			Debug.Log("Analytics stand-in: bonus round start, wave set " + waveSetName + ", bubbles " + bubblesStartedWith);
