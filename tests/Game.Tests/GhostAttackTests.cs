@@ -48,10 +48,10 @@ namespace Game.Tests
 		[Fact]
 		public void BossRingsTurnOnTheTurnsHowOftenGives()
 		{
-			string[] lines = Run("level_test_ghost_rotate", "shoot:-4,0", "shoot:-1,0", "shoot:2,0", "shoot:4.5,0");
+			string[] lines = Run("level_test_ghost_rotate", "print", "shoot:-4,0", "shoot:-1,0", "shoot:2,0", "shoot:4.5,0");
 
-			// Rings in print order: small boss ring 1 (R_Once every turn), ring 2 (Random_Once every
-			// second turn), medium boss ring 2 (O_Once every turn); one print per shot.
+			// Rings in print order: small boss ring 1 (R_Once, every turn), its ring 2 (Random_Once,
+			// every second turn), medium boss ring 2 (O_Once, every turn); one print per shot.
 			List<string[]> turns = new List<string[]>();
 			for (int i = 0; i < lines.Length; i++)
 			{
@@ -68,6 +68,71 @@ namespace Game.Tests
 				Assert.Matches(turn % 2 == 0 ? "^still$" : "^turned (left|right) 1$", turns[turn][1]);
 				Assert.Equal(small.Contains("right") ? "turned left 1" : "turned right 1", turns[turn][2]);
 			}
+			Assert.Contains(turns, t => t[0].Contains("left"));
+			Assert.Contains(turns, t => t[0].Contains("right"));
+		}
+
+		[Fact]
+		public void ClearedSegmentLoadsTheNext()
+		{
+			// Three reds pop above the boss, it drops and the level's second segment comes in.
+			Run("level_test_ghost_segment", "shoot:-1.5,5");
+
+			GhostAttackBubbleShooter shooter = Shooter();
+			Assert.Equal(1, shooter.SegmentIndex);
+			Assert.NotNull(Boss(6, 1));
+			Assert.Equal(11, shooter.board.cells.Length);
+			Assert.Equal(3 - 1 + 5, shooter.bubbleQueue.bubbleCount);
+			Assert.Equal(1, shooter.FoodCountSegment);
+			Assert.Equal(2, shooter.FoodCountMax);
+		}
+
+		[Fact]
+		public void HasOpenPathOnBoardsFromLevels()
+		{
+			Run("level_test_ghost_segment");
+			Assert.True(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(4, 1)));
+
+			Run("level_test_ghost_rotate");
+			Assert.False(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(2, 2)));
+			Assert.False(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(7, 2)));
+		}
+
+		[Fact]
+		public void BigGhostCellsLeaveTheWayOpen()
+		{
+			// The medium boss's body (big ghosts) lies between it and its outer ring: one gap in
+			// that ring is a way out.
+			Run("level_test_ghost_rotate");
+			Board board = Shooter().board;
+			board.RemoveCell(7, 4, 0);
+
+			Assert.True(new AStarPacPop().HasOpenPath(board, new Vector2(7, 2)));
+		}
+
+		[Fact]
+		public void BigGhostCentresAreTheFood()
+		{
+			Run("level_test_ghost_rotate");
+			GhostAttackBubbleShooter shooter = Shooter();
+			Assert.Equal(2, shooter.FoodCount);
+			Assert.Equal(2, shooter.FoodCountSegment);
+
+			shooter.board.RemoveCell(8, 2, 0);
+			Assert.Equal(2, shooter.FoodCountSegment);
+			shooter.board.RemoveCell(2, 2, 0);
+			Assert.Equal(1, shooter.FoodCountSegment);
+			Assert.Equal(1, shooter.FoodCount);
+		}
+
+		[Fact]
+		public void UnsetRotationIsRandomOnceFromThenOn()
+		{
+			Run("level_test_ghost_segment");
+
+			Assert.Equal(GhostBossRotations.Disabled, GhostAttackBubbleShooter.GetBossRotationValue(1, 1));
+			Assert.Equal(GhostBossRotations.Random_Once, GhostAttackBubbleShooter.GetBossRotationValue(2, 3));
+			Assert.Equal("Random_Once", Shooter().PacPopLevelData.MediumBossRotation3);
 		}
 	}
 }

@@ -2,7 +2,7 @@
 // (with the same serialized fields) and its bubble database also lists the ghost boss bubbles,
 // BIG_GHOST (70) and BIG_GHOST_CENTER (71, bubble data {"bossRadius": 1..3}). Options as Gameplay,
 // plus seed=N (Random's seed). Print adds, for each boss, where it is, whether its way out is open
-// (AStarPacPop.HasOpenPath) and each whole ring around it in ring order, with how it moved since the
+// (AStarPacPop.HasOpenPath) and each whole ring set to turn, in ring order, with how it moved since the
 // last print.
 using System;
 using System.Collections.Generic;
@@ -81,7 +81,8 @@ namespace Host
 				for (int radius = boss.bossRadius; radius <= BigGhostBubbleCenter.MAX_ROTATION_RING; radius++)
 				{
 					List<GridPosition> ring;
-					if (!BossRotationHelpers.GetChildGridPositionsAtSpecificRadius(out ring, new GridPosition(boss.col, boss.row), radius, board))
+					if (GhostAttackBubbleShooter.GetBossRotationValue(boss.bossRadius, radius) == GhostBossRotations.Disabled
+						|| !BossRotationHelpers.GetChildGridPositionsAtSpecificRadius(out ring, new GridPosition(boss.col, boss.row), radius, board))
 					{
 						continue;
 					}
