@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Levels played through the host's Gameplay scene (test levels of Resources/PlaceholderLevelData).
+	/// </summary>
+	public class GameplayTests
+	{
+		static string Run(params string[] args)
+		{
+			Engine.Reset();
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(args));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			string text = output.ToString();
+			Assert.DoesNotContain("Error:", text);
+			return text;
+		}
+
+		static string[] Play(string levelFile, params string[] steps)
+		{
+			string[] start = { "Gameplay", "levelFile=" + levelFile, "seconds:1.5", "print", "button:YesButton", "seconds:2" };
+			string[] args = new string[start.Length + steps.Length];
+			start.CopyTo(args, 0);
+			steps.CopyTo(args, start.Length);
+			return args;
+		}
+
+		[Fact]
+		public void LevelStartsWithTheIntroPopupThenTheHeroLetsThrowingBegin()
+		{
+			string text = Run(Play("level_test_combo", "print"));
+
+			Assert.Contains("popup: Test level level_test_combo: free 3 pets with 8 bubbles", text);
+			Assert.Contains("[board] b b g g r r y y o o\n[board]  B . G . R . . . .\n[board] . . p . . . . . . .", text.Replace("\r", ""));
+			Assert.Contains("[queue] b g  shots left 8", text);
+			Assert.Contains("[text] BubbleCounter: 8", text);
+			Assert.Contains("[text] FoodCount: 3", text);
+			// Throwing stays off while the popup is up and comes on after the hero's intro.
+			int popupUp = text.IndexOf("[score] 0  food 3  input off");
+			int introDone = text.IndexOf("[score] 0  food 3  input on");
+			Assert.True(popupUp >= 0 && introDone > popupUp);
+		}
+
+		[Fact]
+		public void ThreeOfAColourPopCutOffBubblesDropAndTheComboRaisesTheScore()
+		{
+			string text = Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1")).Replace("\r", "");
+
+			// Shot 1: blue pair + blue food + the shot pop, 4 x 10.
+			Assert.Contains("[board] . . g g r r y y o o\n[board]  . . G . R . . . .\n[board] . . p . . . . . . .\n[queue] g r  shots left 7\n[score] 40  food 2", text);
+			// Shot 2 (combo 1): green pair + green food + the shot pop, 4 x 10; the purple bubble hung from
+			// the green food drops after the combo went up to 2 (x2).
+			Assert.Contains("[board] . . . . r r y y o o\n[board]  . . . . R . . . .\n[board] . . . . . . . . . .\n", text);
+			Assert.Contains("[score] 100  food 1", text);
+			Assert.Contains("[text] Combo: x2", text);
+			Assert.Contains("[text] BubbleCounter: 6", text);
+		}
+
+		[Fact]
+		public void LastFoodPoppedWinsAndTheFireworksScoreWhatIsLeft()
+		{
+			string text = Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1", "shoot:0,5")).Replace("\r", "");
+
+			// Shot 3 at combo 2: 4 x 20; then combo 3 and the four bubbles left go up as fireworks, 4 x 30.
+			Assert.Contains("popup: Level complete! Score 300", text);
+			Assert.Contains("[board] . . . . . . . . . .\n[board]  . . . . . . . . .", text);
+			Assert.Contains("[score] 300  food 0  input off", text);
+		}
+
+		[Fact]
+		public void EmptyQueueLosesAndGivingUpEndsTheLevel()
+		{
+			string text = Run(Play("level_test_lose", "shoot:3,5", "shoot:-3,5", "button:NoButton"));
+
+			Assert.Contains("sound: lose", text);
+			Assert.Contains("popup: Out of bubbles! Play on with 5 more?", text);
+			Assert.Contains("popup: Level failed. Score 30", text);
+			Assert.True(text.IndexOf("Out of bubbles") < text.IndexOf("Level failed"));
+		}
+
+		[Fact]
+		public void SecondChanceAddsBubblesAndPlayGoesOnToTheWin()
+		{
+			string text = Run(Play("level_test_second", "shoot:3,5", "button:YesButton", "seconds:1", "shoot:-4,5"));
+
+			Assert.Contains("[queue]   shots left 0", text);
+			Assert.Contains("popup: Out of bubbles! Play on with 5 more?", text);
+			Assert.Contains("popup: Level complete! Score 130", text);
+			Assert.Contains("[text] BubbleCounter: 4", text);
+		}
+	}
+}
