@@ -1,14 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
-
 namespace QuameVio.BubbleShooter
 {
-    public class GlitchBubble : BaseBubble
-    {
-    }
+	/// <summary>
+	/// A coloured bubble that glitches to another colour at the start of every turn. Supers never
+	/// swap it for a power pellet.
+	/// </summary>
+	public class GlitchBubble : ColoredBubble, IHandleTurnStart
+	{
+		public void OnTurnStart()
+		{
+			if (!isPopped && !isScheduledToPop && !isDropped)
+			{
+				Randomize();
+			}
+		}
+	}
 }

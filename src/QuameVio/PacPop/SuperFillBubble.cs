@@ -1,18 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class SuperFillBubble : SuperPowerModifierBubble
-    {
-        public GameObject GetTrailEffect()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	public class SuperFillBubble : SuperPowerModifierBubble
+	{
+		[SerializeField]
+		private GameObject fillEffectVFX;
+
+		/// <summary>
+		/// Returns null and logs an error when no fill effect is assigned.
+		/// </summary>
+		public GameObject GetTrailEffect()
+		{
+			if (fillEffectVFX == null)
+			{
+				Debug.LogError("Trail effect for super fill bubble not found");
+				return null;
+			}
+
+			return fillEffectVFX;
+		}
+	}
 }
