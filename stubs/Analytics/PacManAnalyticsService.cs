@@ -19,6 +19,12 @@ namespace QuameVio.PacPop
 			Debug.Log("Analytics stand-in: in-game loading start");
 		}
 
+		public void LevelWin(int levelIndex, int score, int bubblesThrown, int bubblesRemaining, int boostersUsed, int supersUsed)
+		{
+			Debug.Log("Analytics stand-in: level win, level " + levelIndex + ", score " + score + ", thrown " + bubblesThrown
+				+ ", remaining " + bubblesRemaining + ", boosters " + boostersUsed + ", supers " + supersUsed);
+		}
+
 		public void MapLoadingEnd()
 		{
 			Debug.Log("Analytics stand-in: map loading end");
