@@ -121,6 +121,7 @@ namespace QuameVio.BubbleShooter
             bubbleQueue.BubbleAddedEvent += OnBubbleAddedOnQueue;
             bubbleLauncher.BubbleThrownEvent += OnBubbleThrown;
             bubbleLauncher.BubbleLandedEvent += HandleBubbleLanded;
+            bubbleLauncher.BubbleStoppedEvent += HandleBubbleStopped;
             if (bubbleFireworkLauncher != null)
             {
                 bubbleFireworkLauncher.BubbleLaunchedEvent += OnFireworkBubbleLaunched;
@@ -457,9 +458,38 @@ namespace QuameVio.BubbleShooter
             }
         }
 
+        /// <summary>
+        /// The bubbles next to the landed one are told they were touched, before and after it
+        /// activates; then every IHandleBubbleLanded on the board hears of the landing.
+        /// </summary>
         private void HandleBubbleLanded(IBubble landedBubble)
         {
+            List<IBubble> touched = BubbleNeighbors.Around(board, landedBubble.col, landedBubble.row);
+            foreach (IHandleBubbleTouchBeforeActivation handler in touched.OfType<IHandleBubbleTouchBeforeActivation>())
+            {
+                handler.OnBubbleTouchBeforeActivation(landedBubble);
+            }
             OnBubbleLandedOnBoard(landedBubble);
+            foreach (IHandleBubbleTouchAfterActivation handler in touched.OfType<IHandleBubbleTouchAfterActivation>())
+            {
+                handler.OnBubbleTouchAfterActivation(landedBubble);
+            }
+            foreach (IHandleBubbleLanded handler in board.cells.OfType<IHandleBubbleLanded>().ToArray())
+            {
+                handler.OnBubbleLanded(landedBubble);
+            }
+            m_hasThrownBubbleLanded = true;
+        }
+
+        /// <summary>
+        /// A shot that does not land ends the throw; one flown to the touch point goes off there.
+        /// </summary>
+        private void HandleBubbleStopped(IBubble stoppedBubble)
+        {
+            if (stoppedBubble is IFlyToTouchLocation)
+            {
+                stoppedBubble.Activate();
+            }
             m_hasThrownBubbleLanded = true;
         }
 

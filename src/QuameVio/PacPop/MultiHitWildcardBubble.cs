@@ -5,9 +5,10 @@ using QuameVio.BubbleShooter;
 namespace QuameVio.PacPop
 {
 	/// <summary>
-	/// Wildcard bubble that takes several hits; its lives come from the level data.
+	/// Wildcard bubble that takes several hits; its lives come from the level data. Every shot
+	/// landing next to it takes a life, and it pops when none is left.
 	/// </summary>
-	public class MultiHitWildcardBubble : BaseBubble
+	public class MultiHitWildcardBubble : BaseBubble, IHandleBubbleLanded
 	{
 		[SerializeField]
 		private int m_livesLeft = 1;
@@ -28,6 +29,18 @@ namespace QuameVio.PacPop
 		{
 			m_livesLeft = 0;
 			base.Pop();
+		}
+
+		public void OnBubbleLanded(IBubble thrownBubble)
+		{
+			if (!isPopped && !isScheduledToPop && BubbleNeighbors.AreNextTo(this, thrownBubble))
+			{
+				m_livesLeft--;
+				if (m_livesLeft <= 0)
+				{
+					SchedulePop();
+				}
+			}
 		}
 
 		/// <summary>

@@ -6,8 +6,9 @@ namespace QuameVio.PacPop
 {
 	/// <summary>
 	/// The hero's launcher: throwing waits for BubblesCanBeThrown (set once the hero's intro or
-	/// super animation is done), aiming reads through the game camera. While a super is active the
-	/// thrown bubble eats the bubbles it touches and pops at the top instead of landing.
+	/// super animation is done), aiming reads through the game camera. While a super is active a
+	/// thrown super chomp eats the bubbles it touches and pops at the top instead of landing; the
+	/// other supers land and go off where they land.
 	/// </summary>
 	public class PacBubbleLauncher : BubbleLauncher
 	{
@@ -100,7 +101,7 @@ namespace QuameVio.PacPop
 
 		protected override void OnHit(IBubble bubble, GridPosition hit, Vector2 position)
 		{
-			if (!popSuperThrownBubbleAtTop)
+			if (!popSuperThrownBubbleAtTop || !(bubble is SuperChompBubble))
 			{
 				base.OnHit(bubble, hit, position);
 				return;

@@ -1,0 +1,116 @@
+// The bubble prefabs of the supers, boosters and special bubbles in the Gameplay scene's bubble
+// database (blank art), and the shooter's power pellet. Level files name them by these types.
+using System.Collections.Generic;
+using System.Linq;
+
+using UnityEngine;
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+
+namespace Host
+{
+	public static class SpecialBubblePrefabs
+	{
+		public const int BLINKY = 21;
+		public const int STEEL_CHOMP = 22;
+		public const int SUPER_FILL = 23;
+		public const int SUPER_DRAIN = 24;
+		public const int MULTI_HIT_WILDCARD = 25;
+		public const int MOVING_STEEL = 26;
+		public const int GLITCH = 27;
+		public const int MATCH_CLOUD = 28;
+		public const int PLUS = 29;
+		public const int MIRROR = 30;
+		public const int MAGIC = 31;
+
+		static readonly BubbleColorMask[] Colors = { BubbleColorMask.blue, BubbleColorMask.green, BubbleColorMask.orange, BubbleColorMask.purple, BubbleColorMask.red, BubbleColorMask.teal, BubbleColorMask.yellow };
+
+		/// <summary>
+		/// Adds the prefabs to the database and gives the shooter its power pellet.
+		/// </summary>
+		public static void Add(BubbleDatabase database, FoodBubbleShooter shooter)
+		{
+			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase)
+				.GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
+
+			GameObject pellet = Bubble<SuperPowerPellet>("SuperPowerPellet", null);
+			pellet.GetComponent<SuperPowerPellet>().artPrefab = Art("PowerPelletArt");
+			shooter.m_powerPelletBubble = pellet.GetComponent<SuperPowerPellet>();
+			Entry(entries, BubbleDatabase.POWER_PELLET, pellet);
+
+			Entry(entries, BubbleDatabase.SUPER_CHOMP, Bubble<SuperChompBubble>("SuperChompBubble", "m_artPrefab", "m_superArtPrefab"));
+			Entry(entries, BubbleDatabase.SPLIT_CHOMP, Bubble<SplitChompSuper>("SplitChompSuper", "artPrefab"));
+			Entry(entries, BubbleDatabase.BOUNCE_CHOMP, Bubble<PacPopFireballBubble>("PacPopFireballBubble", "m_artPrefab"));
+			Entry(entries, BubbleDatabase.LINE_CHOMP, Bubble<PacPopVerticalStrikeBubble>("PacPopVerticalStrikeBubble", "m_artPrefab"));
+			Entry(entries, BubbleDatabase.RAINBOW, Bubble<RainbowBubble>("RainbowBubble", "m_artPrefab"));
+			GameObject blast = Bubble<SuperBlastBubble>("SuperBlastBubble", "artPrefab");
+			GameplayScene.Set(blast.GetComponent<SuperBlastBubble>(), "m_radius", 3);
+			Entry(entries, BubbleDatabase.SUPER_BLAST, blast);
+
+			GameObject blinky = Bubble<BlinkyBubble>("BlinkyBubble", null);
+			GameObject shrinkArt = Art("BlinkyArt");
+			shrinkArt.AddComponent<Animator>();
+			GameplayScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_shrinkArt", shrinkArt);
+			GameObject label = new GameObject("EditorLabel");
+			label.transform.SetParent(blinky.transform);
+			GameplayScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_editorLabel", label.AddComponent<TextMesh>());
+			Entry(entries, BLINKY, blinky);
+
+			Entry(entries, STEEL_CHOMP, Colored<SteelChompBubble>("SteelChompBubble"));
+			GameObject fill = Bubble<SuperFillBubble>("SuperFillBubble", "m_artPrefab");
+			GameplayScene.Set(fill.GetComponent<SuperFillBubble>(), "fillEffectVFX", Art("FillTrail"));
+			Entry(entries, SUPER_FILL, fill);
+			GameObject drain = Bubble<SuperDrainBubble>("SuperDrainBubble", "m_artPrefab");
+			GameplayScene.Set(drain.GetComponent<SuperDrainBubble>(), "drainEffectVFX", Art("DrainTrail"));
+			Entry(entries, SUPER_DRAIN, drain);
+			Entry(entries, MULTI_HIT_WILDCARD, Bubble<MultiHitWildcardBubble>("MultiHitWildcardBubble", null));
+			Entry(entries, MOVING_STEEL, Bubble<MovingSteelBubble>("MovingSteelBubble", "m_artPrefab"));
+			Entry(entries, GLITCH, Colored<GlitchBubble>("GlitchBubble"));
+			Entry(entries, MATCH_CLOUD, Bubble<MatchCloudBubble>("MatchCloudBubble", "m_artPrefab"));
+			GameObject plus = Colored<PlusBubble>("PlusBubble");
+			GameplayScene.Set(plus.GetComponent<PlusBubble>(), "m_trailEffect", Art("PlusTrail"));
+			Entry(entries, PLUS, plus);
+			Entry(entries, MIRROR, Colored<MirrorBubble>("MirrorBubble"));
+			Entry(entries, MAGIC, Bubble<MagicBubble>("MagicBubble", "m_artPrefab"));
+		}
+
+		static void Entry(List<BubbleDatabase.Entry> entries, int bubbleType, GameObject prefab)
+		{
+			entries.Add(new BubbleDatabase.Entry { bubbleType = bubbleType, prefab = prefab });
+		}
+
+		static GameObject Bubble<T>(string name, params string[] artFields) where T : BaseBubble
+		{
+			GameObject root = GameObject.CreatePrefab(name);
+			root.AddComponent<CircleCollider2D>().radius = 0.5f;
+			T bubble = root.AddComponent<T>();
+			GameObject placement = new GameObject("Art");
+			placement.transform.SetParent(root.transform);
+			GameplayScene.Set(bubble, "m_artPlacement", placement.transform);
+			GameplayScene.Set(bubble, "m_popSfx", AudioClip.Create("pop", 0.2f));
+			foreach (string field in artFields ?? new string[0])
+			{
+				if (field != null)
+				{
+					GameplayScene.Set(bubble, field, Art(name + "_" + field));
+				}
+			}
+			return root;
+		}
+
+		static GameObject Colored<T>(string name) where T : ColoredBubbleBase
+		{
+			GameObject root = Bubble<T>(name, null);
+			GameplayScene.Set(root.GetComponent<T>(), "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = Art(name + "_" + c) }).ToArray());
+			return root;
+		}
+
+		static GameObject Art(string name)
+		{
+			GameObject art = GameObject.CreatePrefab(name);
+			art.AddComponent<SpriteRenderer>();
+			art.AddComponent<BubbleArtPoolable>();
+			return art;
+		}
+	}
+}
