@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 public static class TransformExtensions
 {
+    /// <summary>
+    /// Parents the transform and resets its local position, rotation and scale.
+    /// </summary>
     public static void ParentToAndReset(this Transform transform, Transform parent)
     {
         transform.SetParent(parent);
