@@ -452,14 +452,6 @@ namespace QuameVio.BubbleShooter
             m_hasThrownBubbleLanded = true;
         }
 
-        /// <summary>
-        /// A shot that does not land (it works where it stopped) ends the throw as well.
-        /// </summary>
-        private void HandleBubbleStopped(IBubble bubble)
-        {
-            m_hasThrownBubbleLanded = true;
-        }
-
         private void HandleBubbleAddedOnBoard(IBubble bubble)
         {
             OnBubbleAddedOnBoard(bubble);
