@@ -152,6 +152,7 @@ namespace Host
 			Set(shooter, "m_loseSFX", AudioClip.Create("lose", 1f));
 			Set(shooter, "m_superStart", AudioClip.Create("super_start", 1f));
 			Set(shooter, "m_superEnd", AudioClip.Create("super_end", 0.5f));
+			SpecialBubblePrefabs.Add(database, shooter);
 			return root;
 		}
 
@@ -338,6 +339,7 @@ namespace Host
 				Console.WriteLine("[board] " + line.ToString().TrimEnd());
 			}
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
+			SpecialBubblePrefabs.Print(shooter);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{

@@ -72,6 +72,63 @@ namespace Host
 			Entry(entries, PLUS, plus);
 			Entry(entries, MIRROR, Colored<MirrorBubble>("MirrorBubble"));
 			Entry(entries, MAGIC, Bubble<MagicBubble>("MagicBubble", "m_artPrefab"));
+
+			// The hero's ball wears one effect per super.
+			PacManAnimController hero = shooter.GetComponentInChildren<PacManAnimController>();
+			foreach (string effect in new[] { "m_superChompBallEffect", "m_superSplitBallEffect", "m_superBounceBallEffect", "m_superLineBallEffect" })
+			{
+				GameplayScene.Set(hero, effect, Art(effect.Substring(2)));
+			}
+		}
+
+		/// <summary>
+		/// One line for the super meter and one for each bubble that is not a plain coloured or
+		/// food bubble: its type, cell, layer and state.
+		/// </summary>
+		public static void Print(FoodBubbleShooter shooter)
+		{
+			string type = shooter.PacPopLevelData != null ? shooter.PacPopLevelData.SuperType : "";
+			if (!string.IsNullOrEmpty(type))
+			{
+				SuperType super = (SuperType)System.Enum.Parse(typeof(SuperType), type);
+				System.Console.WriteLine("[super] " + super + " meter " + shooter.GetSuperCurrent(super).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)
+					+ (shooter.IsSuperActive ? " active " + shooter.SuperActiveType : "") + ", power pellets on the board " + shooter.board.cells.Count(b => b is SuperPowerPellet));
+			}
+			foreach (IBubble bubble in shooter.board.cells.Where(b => b.GetType() != typeof(PacColoredBubble) && !(b is FoodBubble)))
+			{
+				string state = "";
+				BlinkyBubble blinky = bubble as BlinkyBubble;
+				if (blinky != null)
+				{
+					IBubble under = shooter.board.GetCell(bubble.col, bubble.row);
+					state = "hasShrunk " + blinky.hasShrunk + (under != null ? ", under " + under.bubbleColorMask + (under.isPoppable ? " open" : " locked") : "");
+				}
+				if (bubble is SteelChompBubble)
+				{
+					state = "isOn " + ((SteelChompBubble)bubble).isOn + (bubble.isPoppable ? " open" : " locked");
+				}
+				if (bubble is MultiHitWildcardBubble)
+				{
+					state = "lives " + ((MultiHitWildcardBubble)bubble).LivesLeft;
+				}
+				if (bubble is MovingSteelBubble && ((MovingSteelBubble)bubble).affectedBubble != null)
+				{
+					state = "covers " + ((MovingSteelBubble)bubble).affectedBubble.bubbleColorMask + " (locked)";
+				}
+				if (bubble is ColoredBubbleBase)
+				{
+					state = bubble.bubbleColorMask.ToString();
+				}
+				if (bubble is SuperPowerModifierBubble)
+				{
+					state = ((SuperPowerModifierBubble)bubble).MySuperType.ToString();
+				}
+				if (bubble is SuperPowerPellet || (bubble.layer >= 666 && bubble.layer < SuperPowerPellet.LAYER_OFFSET))
+				{
+					continue;
+				}
+				System.Console.WriteLine("[special] " + bubble.GetType().Name + " " + bubble.col + "," + bubble.row + (bubble.layer != 0 ? " layer " + bubble.layer : "") + (state != "" ? " " + state : ""));
+			}
 		}
 
 		static void Entry(List<BubbleDatabase.Entry> entries, int bubbleType, GameObject prefab)

@@ -137,6 +137,8 @@ namespace QuameVio.BubbleShooter
             PlaceholderLevelData placeholderLevelData = (PlaceholderLevelData)levelData;
             board.rowCount = placeholderLevelData.rowCount;
             int index = 0;
+            int coveredCol = 0;
+            int coveredRow = 0;
             for (int row = 0; index < placeholderLevelData.bubbles.Count; row++)
             {
                 int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
@@ -151,8 +153,21 @@ namespace QuameVio.BubbleShooter
                     BaseBubble bubble = bubbleObject.GetComponent<BaseBubble>();
                     bubble.board = board;
                     bubble.bubbleType = pair.bubbleType;
+                    // A bubble on a layer above 0 covers the cell of the entry before it.
+                    bool covers = bubble.layer > 0;
+                    bubble.col = covers ? coveredCol : col;
+                    bubble.row = covers ? coveredRow : row;
                     bubble.LoadBubbleData(pair.bubbleData);
-                    board.SetCell(col, row, bubble, bubble.layer);
+                    board.SetCell(bubble.col, bubble.row, bubble, bubble.layer);
+                    if (covers)
+                    {
+                        col--;
+                    }
+                    else
+                    {
+                        coveredCol = col;
+                        coveredRow = row;
+                    }
                 }
             }
 

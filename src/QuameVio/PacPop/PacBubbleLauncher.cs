@@ -56,6 +56,7 @@ namespace QuameVio.PacPop
 		public void AllowBubblesToBeThrown(PacManAnimStates state)
 		{
 			BubblesCanBeThrown = true;
+			inputEnabled = true;
 		}
 
 		/// <summary>
