@@ -103,10 +103,6 @@ namespace Host
 					IBubble under = shooter.board.GetCell(bubble.col, bubble.row);
 					state = "hasShrunk " + blinky.hasShrunk + (under != null ? ", under " + under.bubbleColorMask + (under.isPoppable ? " open" : " locked") : "");
 				}
-				if (bubble is SteelChompBubble)
-				{
-					state = "isOn " + ((SteelChompBubble)bubble).isOn + (bubble.isPoppable ? " open" : " locked");
-				}
 				if (bubble is MultiHitWildcardBubble)
 				{
 					state = "lives " + ((MultiHitWildcardBubble)bubble).LivesLeft;
@@ -118,6 +114,10 @@ namespace Host
 				if (bubble is ColoredBubbleBase)
 				{
 					state = bubble.bubbleColorMask.ToString();
+				}
+				if (bubble is SteelChompBubble)
+				{
+					state = bubble.bubbleColorMask + " isOn " + ((SteelChompBubble)bubble).isOn + (bubble.isPoppable ? " open" : " locked");
 				}
 				if (bubble is SuperPowerModifierBubble)
 				{
