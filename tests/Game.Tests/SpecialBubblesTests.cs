@@ -1,0 +1,42 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	public class SpecialBubblesTests
+	{
+		const string Start = "levelFile=level_test_special_mix seconds:2 button:YesButton seconds:4 ";
+
+		static string After(string output, string step)
+		{
+			return output.Substring(output.IndexOf("> " + step));
+		}
+
+		[Fact]
+		public void LevelDataKeysLoadThroughTheMappingAndTheFirstTurnStartFlipsTheBlinky()
+		{
+			string output = SupersBoostersTests.Play(Start + "print");
+
+			string start = After(output, "print");
+			Assert.Contains("[special] SteelChompBubble 1,1 red isOn True locked", start);
+			Assert.Contains("[special] BlinkyBubble 0,1 layer 2 hasShrunk False, under blue open", start);
+			Assert.Contains("[special] MultiHitWildcardBubble 3,1 lives 2", start);
+		}
+
+		[Fact]
+		public void SpecialBubblesFollowTheirRulesTurnByTurn()
+		{
+			string output = SupersBoostersTests.Play(Start + "shoot:-3,5 shoot:2,5 shoot:-1,5");
+
+			string turn1 = After(output, "shoot:-3,5");
+			Assert.Contains("BlinkyBubble 0,1 layer 2 hasShrunk True, under blue locked", turn1);
+			Assert.Contains("SteelChompBubble 1,1 red isOn False open", turn1);
+			Assert.Contains("MovingSteelBubble 5,1 layer 3 covers", turn1);
+			string turn2 = After(output, "shoot:2,5");
+			Assert.Contains("BlinkyBubble 0,1 layer 2 hasShrunk False, under blue open", turn2);
+			Assert.Contains("MovingSteelBubble 6,1 layer 3", turn2);
+			string turn3 = After(output, "shoot:-1,5");
+			Assert.DoesNotContain("MagicBubble", turn3);
+			Assert.DoesNotContain("SuperDrainBubble", turn3);
+		}
+	}
+}

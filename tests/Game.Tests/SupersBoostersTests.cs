@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class SupersBoostersTests
+	{
+		const string Start = "seconds:2 button:YesButton seconds:4 ";
+
+		/// <summary>
+		/// Plays the Gameplay scene with the options and steps; the printed text.
+		/// </summary>
+		internal static string Play(string args)
+		{
+			Engine.Reset();
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(("Gameplay " + args).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return output.ToString();
+		}
+
+		static string After(string output, string step)
+		{
+			return output.Substring(output.IndexOf("> " + step));
+		}
+
+		[Fact]
+		public void SuperChompEatsItsWayUpAndTheBoardComesBackAtTurnEnd()
+		{
+			string output = Play("levelFile=level_test_super_chomp " + Start + "shoot:0,5 button:SuperButton seconds:3 print shoot:0,5");
+
+			Assert.Contains("[super] SuperChomp meter 1.00, power pellets on the board 0", After(output, "shoot:0,5"));
+			string active = After(output, "print");
+			Assert.Contains("[super] SuperChomp meter 0.00 active SuperChomp, power pellets on the board 37", active);
+			Assert.Contains("[queue] * g y  shots left 10", active);
+			string after = active.Substring(active.IndexOf("> shoot:0,5"));
+			Assert.Contains("[board] G y t g . . g y t g", after);
+			Assert.Contains("[super] SuperChomp meter 0.00, power pellets on the board 0", after);
+		}
+
+		[Theory]
+		[InlineData("split", "[board]  . . . . . . . . .")]
+		[InlineData("line", "[board] G y t g . t g y t g")]
+		[InlineData("bounce", "[board] G y t g y t . y t g")]
+		public void EachSuperGoesOffWhereItLands(string super, string boardLine)
+		{
+			string output = Play("levelFile=level_test_super_" + super + " " + Start + "shoot:0,5 button:SuperButton seconds:3 shoot:0,5");
+
+			Assert.Contains(boardLine, After(output, "button:SuperButton"));
+		}
+
+		[Fact]
+		public void SuperButtonDoesNothingBeforeTheMeterIsFull()
+		{
+			string output = Play("levelFile=level_test_super_chomp " + Start + "button:SuperButton print");
+
+			Assert.Contains("[queue] b g  shots left 10", After(output, "button:SuperButton"));
+		}
+
+		[Fact]
+		public void RainbowBoosterStartsFrom99AndASecondClickUndoesIt()
+		{
+			string output = Play("levelFile=level_test_boosters " + Start + "button:BoosterButton1 print button:BoosterButton1 print");
+
+			string first = After(output, "button:BoosterButton1");
+			Assert.Contains("[queue] * g", first);
+			Assert.Contains("BoosterLabel1: 98 on", first);
+			string second = first.Substring(first.IndexOf("> button:BoosterButton1", 5));
+			Assert.Contains("[queue] r g", second);
+			Assert.Contains("BoosterLabel1: 99", second);
+		}
+
+		[Fact]
+		public void SuperBlastFliesToTheTouchAndBlastsItsRings()
+		{
+			string output = Play("levelFile=level_test_boosters " + Start + "button:BoosterButton3 shoot:0,4");
+
+			string blast = After(output, "shoot:0,4");
+			Assert.Contains("[board]  y t g . . . y t g", blast);
+			Assert.Contains("BoosterLabel3: 98", blast);
+			Assert.Contains("[queue] g y  shots left 9", blast);
+		}
+
+		[Fact]
+		public void RainbowPelletPutsARainbowInTheQueueOnTheFirstTurnAndAgainFiveTurnsLater()
+		{
+			// The map fetches the level before it starts the scene.
+			System.Reflection.FieldInfo fetched = typeof(QuameVio.PacPop.LevelDataSingleton).GetField("m_levelInfoList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+			fetched.SetValue(null, new System.Collections.Generic.List<QuameVio.PacPop.PacPopLevelData>
+				{
+					QuameVio.BubbleShooter.LocalLevelLoader.LoadFromResources<QuameVio.PacPop.PacPopLevelData>("level_test_boosters", QuameVio.BubbleShooter.PlaceholderLevelData.resourcesLoadPath)
+				});
+			string output;
+			try
+			{
+				output = Play("level=0 rainbow=true " + Start + "print shoot:-4,5 shoot:4,5 shoot:-4,5 shoot:4,5 shoot:-4,5");
+			}
+			finally
+			{
+				fetched.SetValue(null, null);
+			}
+
+			MatchCollection queues = Regex.Matches(output.Substring(output.IndexOf("> print")), @"\[queue\] (\S) (\S)");
+			Assert.Equal("*", queues[0].Groups[1].Value);
+			Assert.NotEqual("*", queues[1].Groups[1].Value);
+			Assert.Equal("*", queues[5].Groups[2].Value);
+		}
+	}
+}
