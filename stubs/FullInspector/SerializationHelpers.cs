@@ -1,4 +1,4 @@
-// Stands in for the FullInspector serialization plug-in: hands on to Newtonsoft.Json.
+// Stand-in for FullInspector's serialization helpers: deserialize content with the given serializer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,15 +6,11 @@ using UnityEngine;
 
 namespace FullInspector
 {
-    public static class SerializationHelpers
-    {
-        public static T DeserializeFromContent<T, TSerializer>(string content) where TSerializer : BaseSerializer, new()
-        {
-            // Lists and objects the type builds itself are replaced by the content's, not added to.
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(content, new Newtonsoft.Json.JsonSerializerSettings
-            {
-                ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace
-            });
-        }
-    }
+	public static class SerializationHelpers
+	{
+		public static T DeserializeFromContent<T, TSerializer>(string content) where TSerializer : BaseSerializer, new()
+		{
+			return (T)new TSerializer().Deserialize(typeof(T), content);
+		}
+	}
 }
