@@ -356,8 +356,8 @@ namespace Host
 				Console.WriteLine("[board] " + line.ToString().TrimEnd());
 			}
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
-			SpecialBubblePrefabs.Print(shooter);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
+			SpecialBubblePrefabs.Print(shooter);
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
 				Console.WriteLine("[text] " + text.gameObject.name + ": " + text.text);
