@@ -174,6 +174,7 @@ namespace Host
 			Set(shooter, "m_loseSFX", AudioClip.Create("lose", 1f));
 			Set(shooter, "m_superStart", AudioClip.Create("super_start", 1f));
 			Set(shooter, "m_superEnd", AudioClip.Create("super_end", 0.5f));
+			SpecialBubblePrefabs.Add(database, shooter);
 			return root;
 		}
 
@@ -378,6 +379,7 @@ namespace Host
 			}
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
+			SpecialBubblePrefabs.Print(shooter);
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
 				Console.WriteLine("[text] " + text.gameObject.name + ": " + text.text);

@@ -137,6 +137,8 @@ namespace QuameVio.BubbleShooter
             PlaceholderLevelData placeholderLevelData = (PlaceholderLevelData)levelData;
             board.rowCount = placeholderLevelData.rowCount;
             int index = 0;
+            int coveredCol = 0;
+            int coveredRow = 0;
             for (int row = 0; index < placeholderLevelData.bubbles.Count; row++)
             {
                 int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
@@ -151,8 +153,21 @@ namespace QuameVio.BubbleShooter
                     BaseBubble bubble = bubbleObject.GetComponent<BaseBubble>();
                     bubble.board = board;
                     bubble.bubbleType = pair.bubbleType;
+                    // A bubble on a layer above 0 covers the cell of the entry before it.
+                    bool covers = bubble.layer > 0;
+                    bubble.col = covers ? coveredCol : col;
+                    bubble.row = covers ? coveredRow : row;
                     bubble.LoadBubbleData(pair.bubbleData);
-                    board.SetCell(col, row, bubble, bubble.layer);
+                    board.SetCell(bubble.col, bubble.row, bubble, bubble.layer);
+                    if (covers)
+                    {
+                        col--;
+                    }
+                    else
+                    {
+                        coveredCol = col;
+                        coveredRow = row;
+                    }
                 }
             }
 
@@ -420,17 +435,38 @@ namespace QuameVio.BubbleShooter
             }
         }
 
+        /// <summary>
+        /// The bubbles next to the landed one are told they were touched, before and after it
+        /// activates; then every IHandleBubbleLanded on the board hears of the landing.
+        /// </summary>
         private void HandleBubbleLanded(IBubble landedBubble)
         {
+            List<IBubble> touched = BubbleNeighbors.Around(board, landedBubble.col, landedBubble.row);
+            foreach (IHandleBubbleTouchBeforeActivation handler in touched.OfType<IHandleBubbleTouchBeforeActivation>())
+            {
+                handler.OnBubbleTouchBeforeActivation(landedBubble);
+            }
             OnBubbleLandedOnBoard(landedBubble);
+            foreach (IHandleBubbleTouchAfterActivation handler in touched.OfType<IHandleBubbleTouchAfterActivation>())
+            {
+                handler.OnBubbleTouchAfterActivation(landedBubble);
+            }
+            foreach (IHandleBubbleLanded handler in board.cells.OfType<IHandleBubbleLanded>().ToArray())
+            {
+                handler.OnBubbleLanded(landedBubble);
+            }
             m_hasThrownBubbleLanded = true;
         }
 
         /// <summary>
-        /// A shot that does not land (it works where it stopped) ends the throw as well.
+        /// A shot that does not land ends the throw; one flown to the touch point goes off there.
         /// </summary>
-        private void HandleBubbleStopped(IBubble bubble)
+        private void HandleBubbleStopped(IBubble stoppedBubble)
         {
+            if (stoppedBubble is IFlyToTouchLocation)
+            {
+                stoppedBubble.Activate();
+            }
             m_hasThrownBubbleLanded = true;
         }
 
