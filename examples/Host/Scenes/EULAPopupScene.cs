@@ -7,9 +7,11 @@ using System.Linq;
 using System.Reflection;
 
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
 
 namespace Host
 {
@@ -38,46 +40,64 @@ namespace Host
 
 		protected override void Build()
 		{
-			// TODO services
+			// What the title screen started: the services (with the support pages) and the audio manager.
+			BlankScene.BuildServices(null).AddComponent<PacManCustomerServiceService>();
+			new GameObject("AudioManager").AddComponent<AudioManager>();
 
 			GameObject root = new GameObject("EULAPopup");
 			root.SetActive(false);
 			root.AddComponent<Animator>();
 			EULAPopup popup = root.AddComponent<EULAPopup>();
+			BlankScene.SetField(popup, "openSFX", AudioClip.Create("popup_open", 0.5f));
+			BlankScene.SetField(popup, "closeSFX", AudioClip.Create("popup_close", 0.5f));
 
 			GameObject eulaText = Child(root, "EulaText");
 			GameObject nonEulaText = Child(root, "NonEulaText");
 			nonEulaText.SetActive(false);
-			WorldMapNewScene.Set(popup, "m_eulaTextGO", eulaText);
-			WorldMapNewScene.Set(popup, "m_nonEulaTextGO", nonEulaText);
+			BlankScene.SetField(popup, "m_eulaTextGO", eulaText);
+			BlankScene.SetField(popup, "m_nonEulaTextGO", nonEulaText);
 
-			WorldMapNewScene.Set(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
-			WorldMapNewScene.Set(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
+			BlankScene.SetField(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
 
-			WorldMapNewScene.Set(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
-			WorldMapNewScene.Set(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
-			WorldMapNewScene.Set(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
+			BlankScene.SetField(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
+			BlankScene.SetField(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
+			BlankScene.SetField(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
 			GameObject accept = Child(nonEulaText, "Accept");
-			WorldMapNewScene.Set(popup, "m_acceptButton", accept.AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
+			BlankScene.SetField(popup, "m_acceptButton", accept.AddComponent<Button>());
+			BlankScene.SetField(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
 			GameObject acceptInactive = Child(nonEulaText, "AcceptInactive");
-			WorldMapNewScene.Set(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
-			WorldMapNewScene.Set(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
-			WorldMapNewScene.Set(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
+			BlankScene.SetField(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
+			BlankScene.SetField(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
+			BlankScene.SetField(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
 
 			root.SetActive(true);
+			m_popup = popup;
+			SceneManager.sceneLoaded += ShowPopup;
+		}
 
-			// The title screen's part: fill the popup with the territory's response, listen and show it.
-			popup.DisplayEULAOnly = Option("eulaOnly", "false") == "true";
-			popup.SetResponseEula(Response(Option("territory", "US")));
-			popup.CloseThisPopupEvent += (accepted, response) =>
+		EULAPopup m_popup;
+
+		/// <summary>
+		/// The title screen's part once the scene is up: fill the popup with the territory's
+		/// response, listen to it and show it.
+		/// </summary>
+		void ShowPopup(Scene scene, LoadSceneMode mode)
+		{
+			SceneManager.sceneLoaded -= ShowPopup;
+			m_popup.DisplayEULAOnly = Option("eulaOnly", "false") == "true";
+			m_popup.SetResponseEula(Response(Option("territory", "US")));
+			m_popup.CloseThisPopupEvent += (accepted, response) =>
+			{
 				Console.WriteLine("CloseThisPopupEvent accepted=" + accepted + " response=" + (response == null ? "null" : response.texts.play));
-			popup.isOn = true;
+				m_popup.isOn = false;
+			};
+			m_popup.isOn = true;
 		}
 
 		static GameObject Child(GameObject parent, string name)

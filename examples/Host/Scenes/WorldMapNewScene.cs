@@ -1,16 +1,19 @@
 // The world map: WorldMapInitializer with the map (its segment database and level database),
 // the map camera, the map input and the heart timer, as the map scene holds them. Drag and flick
-// with press/mouse/release or touch/touchmove/touchend; step "config:" raises the server's
-// config update (the normal map reloads itself through the loading screen).
+// with press/mouse/release or touch/touchmove/touchend; step "config:N" makes the server's
+// config update with N worlds (the normal map reloads itself through the loading screen).
+// Option worlds=N: the worlds in the server's config at the start (default 14).
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
+using System.IO;
 
 using UnityEngine;
 
 using QuameVio.BubbleShooter;
 using QuameVio.PacPop;
+using QuameVio.ServerService;
+using Utils;
 
 namespace Host
 {
@@ -20,23 +23,30 @@ namespace Host
 
 		protected virtual bool challenge { get { return false; } }
 
-		/// <summary>Sets a serialized field (public or private, declared on the type or a base) as the scene file would.</summary>
-		public static void Set(object target, string field, object value)
+		public override void Register()
 		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					info.SetValue(target, value);
-					return;
-				}
-			}
-			throw new ArgumentException("No field " + field + " on " + target.GetType().Name);
+			base.Register();
+			new BlankScene().Register();
+		}
+
+		static void Set(object target, string field, object value)
+		{
+			BlankScene.SetField(target, field, value);
+		}
+
+		static string ServerConfig(int worlds)
+		{
+			return "{\"NumberOfWorlds\": " + worlds + "}";
 		}
 
 		protected override void Build()
 		{
+			// The services the title screen started; they live on when the map reloads.
+			if (!MBSingleton<BaseServiceLoader>.Exists)
+			{
+				BlankScene.BuildServices(BlankScene.ServerFolder("worldmap-server", "GameConfigDefault.json", ServerConfig(int.Parse(Option("worlds", "14")))));
+			}
+
 			// Segment prefabs: one per world that has its own art, and the generic one (-1).
 			Dictionary<int, GameObject> segments = new Dictionary<int, GameObject>();
 			foreach (int world in challenge ? new[] { -1 } : new[] { -1, 0, 1, 2 })
@@ -60,7 +70,8 @@ namespace Host
 			MapCamera mapCamera = challenge ? cameraObject.AddComponent<ChallengeModeMapCamera>() : cameraObject.AddComponent<MapCamera>();
 			Set(mapCamera, "m_camera", camera);
 			Set(mapCamera, "m_mapWidth", 6.4f);
-			Set(mapCamera, "m_maxY", challenge ? 0f : 13 * 10f);
+			// The camera goes up to the last world's segment.
+			Set(mapCamera, "m_maxY", challenge ? 0f : (MBSingleton<BaseServiceLoader>.Get.GetAs<PacManServiceLoader>().SafelyGetServerGameData().NumberOfWorlds - 1) * 10f);
 			cameraObject.SetActive(true);
 
 			GameObject map = new GameObject("WorldMap");
@@ -78,11 +89,26 @@ namespace Host
 			input.SetActive(false);
 			Set(input.AddComponent<WorldMapInput>(), "m_mapCameraScript", mapCamera);
 			input.SetActive(true);
+
+			if (!challenge)
+			{
+				SaveService saveService = new GameObject("SaveService").AddComponent<SaveService>();
+				new GameObject("HeartTimer").AddComponent<HeartReplenishTimer>().saveService = saveService;
+			}
 		}
 
 		public override void Step(string verb, string value)
 		{
-			base.Step(verb, value);
+			if (verb != "config")
+			{
+				base.Step(verb, value);
+				return;
+			}
+			// The server sends a new game config with this many worlds.
+			GameServerService server = UnityEngine.Object.FindObjectOfType<GameServerService>();
+			File.WriteAllText(Path.Combine(server.folder, "GameConfigDefault.json"), ServerConfig(int.Parse(value)));
+			server.FetchGameConfig();
+			Program.Frames(1);
 		}
 
 		public override void Print()
@@ -92,6 +118,11 @@ namespace Host
 				+ " orthoSize=" + mapCamera.GetCamera.orthographicSize.ToString("0.###") + " canMove=" + mapCamera.CanMove);
 			Console.WriteLine("[map] loading=" + MapLoader.isLoadingWorlds + " segments: "
 				+ string.Join(", ", UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Select(s => s.gameObject.name + "@" + s.transform.position.y)));
+			HeartReplenishTimer heartTimer = UnityEngine.Object.FindObjectOfType<HeartReplenishTimer>();
+			if (heartTimer != null)
+			{
+				Console.WriteLine("[hearts] " + heartTimer.playerData.life + " next in " + heartTimer.timeLeftInSecs + " s");
+			}
 			base.Print();
 		}
 	}
