@@ -39,8 +39,6 @@ namespace Game.Tests
 
 			Assert.Contains("[text] ShortEula: Bitte lies und akzeptiere die Bedingungen.", output);
 			Assert.Contains("[text] AcceptLabel: SPIELEN", output);
-			Assert.Contains("[text] Agreement: NUTZUNGSBEDINGUNGEN\nMit dem Spielen akzeptierst du die Nutzungsbedingungen\nund die Datenschutzerklaerung.", output);
-			Assert.Contains("[links] Nutzungsbedingungen -> eula, Datenschutzerklaerung -> privacy", output);
 			Assert.Contains("CloseThisPopupEvent accepted=True response=SPIELEN", output);
 		}
 
@@ -71,9 +69,13 @@ namespace Game.Tests
 		[Fact]
 		public void EulaOnlyAcceptsWhenTheEulaCloses()
 		{
-			string output = Run("EULAPopup", "eulaOnly=true", "territory=JP", "seconds:1", "button:CloseEula");
+			string output = Run("EULAPopup", "eulaOnly=true", "territory=EU", "seconds:1", "print", "button:CloseEula");
 
-			Assert.Contains("CloseThisPopupEvent accepted=True response=PUREI", output);
+			// " >" collapsed, <BR> and <br> turned into new lines, the links kept apart from the shown words.
+			Assert.Contains("[text] Agreement: NUTZUNGSBEDINGUNGEN\nMit dem Spielen akzeptierst du die Nutzungsbedingungen\nund die Datenschutzerklaerung.", output);
+			Assert.Contains("[links] Nutzungsbedingungen -> eula, Datenschutzerklaerung -> privacy", output);
+			Assert.Contains("show EULA page", output);
+			Assert.Contains("CloseThisPopupEvent accepted=True response=SPIELEN", output);
 		}
 
 		[Fact]

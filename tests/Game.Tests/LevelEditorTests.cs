@@ -66,5 +66,29 @@ namespace Game.Tests
 			Assert.Equal(5, ((MultiHitWildcardBubble)board.GetCell(new GridPosition(2, 1), 0)).LivesLeft);
 			Assert.Equal(5, ((MultiHitWildcardBubble)board.GetCell(new GridPosition(4, 0), 0)).LivesLeft);
 		}
+
+		[Fact]
+		public void HoverShowsABubbleThatLeavesWithThePointer()
+		{
+			Run("LevelEditor", "hover:3,0", "hover:5,2");
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>());
+			Assert.Empty(UnityEngine.Object.FindObjectOfType<Board>().cells);
+
+			Host.Program.Run(new[] { "LevelEditor", "hover:3,0", "hoverexit:" });
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>());
+		}
+
+		[Fact]
+		public void WildcardLivesComeFromLevelDataAndForcePopIgnoresThem()
+		{
+			Engine.Reset();
+			MultiHitWildcardBubble wildcard = new GameObject("Wildcard").AddComponent<MultiHitWildcardBubble>();
+			wildcard.LoadBubbleData("{\"LivesLeft\": 4}");
+			Assert.Equal(4, wildcard.LivesLeft);
+
+			wildcard.ForcePop();
+			Assert.True(wildcard.isPopped);
+			Assert.Equal(0, wildcard.LivesLeft);
+		}
 	}
 }

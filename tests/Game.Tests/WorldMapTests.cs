@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 using QuameVio.BubbleShooter;
@@ -90,6 +91,18 @@ namespace Game.Tests
 			Assert.Equal(0f, mapCamera.transform.position.y);
 			Assert.Equal(6.4f * 0.5f * 1920f / 1080f, mapCamera.GetCamera.orthographicSize, 3);
 			Assert.Equal(new[] { "World_Generic PacMan_BKG_Challenge.png" }, UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Select(s => s.gameObject.name));
+		}
+
+		[Fact]
+		public void ConfigUpdateReloadsTheNormalMapOnly()
+		{
+			Run("WorldMapNew", "frames:20", "config:4", "seconds:3");
+			Assert.Equal("WorldMapNew", SceneManager.GetActiveScene().name);
+			Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Length);
+
+			Run("WorldMapChallenge", "frames:5", "config:4", "seconds:3");
+			Assert.Equal("WorldMapChallenge", SceneManager.GetActiveScene().name);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScreenLoader>());
 		}
 	}
 }

@@ -1,11 +1,12 @@
 namespace QuameVio.BubbleShooter
 {
 	/// <summary>
-	/// Bubble colours; random marks a slot whose colour is drawn when the bubble is made.
+	/// Bubble colours; random marks a slot whose colour is drawn when the bubble is made. No colour
+	/// is zero, so an unset mask is none of them (StartingBubbleButton's first blue is a change).
 	/// </summary>
 	public enum BubbleColorMask
 	{
-		blue,
+		blue = 1,
 		green,
 		orange,
 		purple,
