@@ -35,9 +35,7 @@ namespace QuameVio.BubbleShooter.LevelEditor
 				GameObject.Destroy(replaced.gameObject);
 			}
 
-			bubble.board = board;
 			board.SetCell(gridPosition, bubble, bubble.layer);
-			bubble.gameObject.transform.localPosition = board.GetPositionOnBoard(gridPosition);
 		}
 
 		public virtual void OnClick(LevelEditor levelEditor, GridPosition gridPosition)
