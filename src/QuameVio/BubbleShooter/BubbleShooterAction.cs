@@ -1,15 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public class BubbleShooterAction : HutongGames.PlayMaker.FsmStateAction
-    {
-        public BubbleShooter bubbleShooter { get; set; }
-    }
+	/// <summary>
+	/// Base of the shooter's FSM actions: the shooter is the component on the object that owns the
+	/// FSM.
+	/// </summary>
+	public class BubbleShooterAction : HutongGames.PlayMaker.FsmStateAction
+	{
+		public BubbleShooter bubbleShooter
+		{
+			get { return Fsm.Owner.GetComponent<BubbleShooter>(); }
+		}
+	}
 }

@@ -1,15 +1,21 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class AndroidBackButtonService : MonoBehaviour
-    {
-        public event Action AndroidBackButtonPressedEvent;
-    }
+	/// <summary>
+	/// Raises an event when the device's back button (the escape key) is pressed.
+	/// </summary>
+	public class AndroidBackButtonService : MonoBehaviour
+	{
+		public event Action AndroidBackButtonPressedEvent;
+
+		private void Update()
+		{
+			if (Input.GetKeyDown(KeyCode.Escape) && AndroidBackButtonPressedEvent != null)
+			{
+				AndroidBackButtonPressedEvent();
+			}
+		}
+	}
 }

@@ -1,18 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class BonusModeDatabase : FullInspector.BaseScriptableObject
-    {
-        public BonusModeWaveManager GetBonusModeSet(int levelIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// The bonus-round wave sets; the levels take them in turn.
+	/// </summary>
+	public class BonusModeDatabase : FullInspector.BaseScriptableObject
+	{
+		[SerializeField]
+		private BonusModeWaveManager[] m_bonusModeSets = new BonusModeWaveManager[0];
+
+		public BonusModeWaveManager GetBonusModeSet(int levelIndex)
+		{
+			return m_bonusModeSets[Mathf.Abs(levelIndex) % m_bonusModeSets.Length];
+		}
+	}
 }

@@ -1,15 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class BonusModeWave
-    {
-        public GameObject[] ghosts { get; set; }
-    }
+	/// <summary>
+	/// One wave of the bonus round: the ghosts to shoot (placed where their prefabs stand) and the
+	/// pacman that runs its path while the wave lasts.
+	/// </summary>
+	[Serializable]
+	public class BonusModeWave
+	{
+		public GameObject[] ghosts = new GameObject[0];
+		public BonusPacman pacman;
+	}
 }

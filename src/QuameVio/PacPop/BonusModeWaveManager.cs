@@ -1,21 +1,158 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
+using UnityEngine;
 
 namespace QuameVio.PacPop
 {
-    public class BonusModeWaveManager : MonoBehaviour
-    {
-        public event Action<int, bool> OnWaveEnd;
-        public event Action<int> OnWaveStart;
-        public void ResetComboCounter()
-        {
-            throw new System.NotImplementedException();
-        }
-        public BonusModeWave[] Waves { get; set; }
-    }
+	/// <summary>
+	/// Runs the waves of the bonus round one after the other. A wave places its ghosts and sends its
+	/// pacman along a path lined with pellets; it ends cleared when every ghost is eaten, or not
+	/// cleared when the pacman reaches the end of the path. Eaten ghosts score 200, doubled for each
+	/// further ghost in the same combo. After the last wave the bonus mode ends.
+	/// </summary>
+	public class BonusModeWaveManager : MonoBehaviour
+	{
+		[SerializeField]
+		private BonusModeWave[] m_waves = new BonusModeWave[0];
+		[SerializeField]
+		private GameObject m_pelletOnBoardPrefab;
+		[SerializeField]
+		private int m_pelletsOnPath = 8;
+		[SerializeField]
+		private int m_ghostScore = 200;
+
+		private BonusModeLauncher m_bonusModeLauncher;
+		private List<PacBonusGhost> m_ghosts = new List<PacBonusGhost>();
+		private List<GameObject> m_pelletsOnBoard = new List<GameObject>();
+		private BonusPacman m_pacman;
+		private int m_waveIndex;
+		private int m_combo;
+
+		public event Action<int, bool> OnWaveEnd;
+		public event Action<int> OnWaveStart;
+
+		public BonusModeWave[] Waves
+		{
+			get { return m_waves; }
+		}
+
+		public void ResetComboCounter()
+		{
+			m_combo = 0;
+		}
+
+		private void Start()
+		{
+			m_bonusModeLauncher = FindObjectOfType<BonusModeLauncher>();
+			StartWave(0);
+		}
+
+		private void Update()
+		{
+			if (m_pacman == null)
+			{
+				return;
+			}
+
+			if (m_ghosts.Count == 0)
+			{
+				EndWave(true);
+			}
+			else if (m_pacman.isAtEnd || m_bonusModeLauncher.isWaveOver)
+			{
+				EndWave(false);
+			}
+		}
+
+		private void StartWave(int waveIndex)
+		{
+			m_waveIndex = waveIndex;
+			BonusModeWave wave = m_waves[waveIndex];
+
+			if (OnWaveStart != null)
+			{
+				OnWaveStart(waveIndex);
+			}
+
+			foreach (GameObject ghostPrefab in wave.ghosts)
+			{
+				GameObject ghostObject = (GameObject)Instantiate(ghostPrefab, ghostPrefab.transform.position, Quaternion.identity);
+				PacBonusGhost ghost = ghostObject.GetComponent<PacBonusGhost>();
+				ghost.KilledEvent += HandleGhostKilled;
+				m_ghosts.Add(ghost);
+			}
+
+			m_pacman = PoolManager.GetInstance(wave.pacman.gameObject).GetComponent<BonusPacman>();
+			m_pacman.m_pacAttackHUD = m_bonusModeLauncher.PacAttackHUD;
+			m_pacman.m_waveCount = waveIndex;
+			m_pacman.canMove = true;
+
+			// the pacman eats these on his way
+			for (int i = 1; i <= m_pelletsOnPath; i++)
+			{
+				GameObject pellet = PoolManager.GetInstance(m_pelletOnBoardPrefab);
+				pellet.transform.position = m_pacman.GetPoint((float)i / m_pelletsOnPath);
+				m_pelletsOnBoard.Add(pellet);
+			}
+
+			Debug.Log("Bonus wave " + (waveIndex + 1) + " of " + m_waves.Length + ": " + wave.ghosts.Length + " ghosts");
+		}
+
+		private void EndWave(bool clearedAll)
+		{
+			foreach (PacBonusGhost ghost in m_ghosts)
+			{
+				ghost.KilledEvent -= HandleGhostKilled;
+				Destroy(ghost.gameObject);
+			}
+			m_ghosts.Clear();
+
+			foreach (GameObject pellet in m_pelletsOnBoard)
+			{
+				if (pellet.activeSelf)
+				{
+					PoolManager.PoolObject(pellet);
+				}
+			}
+			m_pelletsOnBoard.Clear();
+
+			PoolManager.PoolObject(m_pacman.gameObject);
+			m_pacman = null;
+
+			Debug.Log("Bonus wave " + (m_waveIndex + 1) + (clearedAll ? " cleared" : " ended, ghosts escaped"));
+			if (OnWaveEnd != null)
+			{
+				OnWaveEnd(m_waveIndex, clearedAll);
+			}
+
+			if (m_bonusModeLauncher.isBonusModeOver)
+			{
+				return;
+			}
+
+			if (m_waveIndex + 1 < m_waves.Length)
+			{
+				StartWave(m_waveIndex + 1);
+			}
+			else
+			{
+				m_bonusModeLauncher.EndBonusMode();
+			}
+		}
+
+		private void HandleGhostKilled(PacBonusGhost ghost)
+		{
+			ghost.KilledEvent -= HandleGhostKilled;
+			m_ghosts.Remove(ghost);
+
+			m_bonusModeLauncher.ghostHitBubbles++;
+			m_bonusModeLauncher.PlayComboPopSFX(m_combo);
+
+			int points = m_ghostScore << Mathf.Min(m_combo, 3);
+			m_combo++;
+			m_bonusModeLauncher.BubbleShooterAsFood.AwardPointsBonusMode(points, ghost.transform.position);
+			Debug.Log("Ghost eaten: " + points + " points (combo " + m_combo + ")");
+		}
+	}
 }

@@ -1,26 +1,32 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
+using UnityEngine.UI;
 
 namespace QuameVio.PacPop
 {
-    public class GameplayHUDPacAttack : MonoBehaviour
-    {
-        public void Init(int score)
-        {
-            throw new System.NotImplementedException();
-        }
-        public void UpdatePacman(int waveCount, float progress)
-        {
-            throw new System.NotImplementedException();
-        }
-        public void UpdateScore(int score)
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// HUD of the bonus round: the score and the pacman's run through the current wave.
+	/// </summary>
+	public class GameplayHUDPacAttack : MonoBehaviour
+	{
+		[SerializeField]
+		private Text m_scoreText;
+		[SerializeField]
+		private Text m_waveText;
+
+		public void Init(int score)
+		{
+			UpdateScore(score);
+			m_waveText.text = "";
+		}
+
+		public void UpdatePacman(int waveCount, float progress)
+		{
+			m_waveText.text = "WAVE " + (waveCount + 1) + " " + Mathf.RoundToInt(progress * 100f) + "%";
+		}
+
+		public void UpdateScore(int score)
+		{
+			m_scoreText.text = score.ToString();
+		}
+	}
 }

@@ -1,14 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacAttackTallyHUD : MonoBehaviour
-    {
-    }
+	/// <summary>
+	/// Prefab type of the bonus round's tally board.
+	/// </summary>
+	public class PacAttackTallyHUD : MonoBehaviour
+	{
+	}
 }

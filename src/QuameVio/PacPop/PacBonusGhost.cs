@@ -1,18 +1,30 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacBonusGhost : MonoBehaviour
-    {
-        public void KillGhost()
-        {
-            throw new System.NotImplementedException();
-        }
-    }
+	/// <summary>
+	/// A ghost of the bonus round; a pellet that touches it eats it.
+	/// </summary>
+	public class PacBonusGhost : MonoBehaviour
+	{
+		public event Action<PacBonusGhost> KilledEvent;
+
+		public bool isDead { get; private set; }
+
+		public void KillGhost()
+		{
+			if (isDead)
+			{
+				return;
+			}
+
+			isDead = true;
+			if (KilledEvent != null)
+			{
+				KilledEvent(this);
+			}
+			Destroy(gameObject);
+		}
+	}
 }

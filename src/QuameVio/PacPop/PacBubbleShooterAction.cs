@@ -1,15 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using QuameVio.BubbleShooter;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.PacPop
 {
-    public class PacBubbleShooterAction : BubbleShooterAction
-    {
-        public FoodBubbleShooter pacBubbleShooter { get; set; }
-    }
+	/// <summary>
+	/// FSM action base with the shooter typed as the food shooter.
+	/// </summary>
+	public class PacBubbleShooterAction : BubbleShooterAction
+	{
+		public FoodBubbleShooter pacBubbleShooter
+		{
+			get { return bubbleShooter as FoodBubbleShooter; }
+		}
+	}
 }
