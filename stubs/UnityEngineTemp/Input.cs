@@ -18,6 +18,10 @@ namespace UnityEngine
         {
             throw new System.NotImplementedException();
         }
+        public static bool GetKeyDown(KeyCode key)
+        {
+            throw new System.NotImplementedException();
+        }
         public static Touch GetTouch(int index)
         {
             throw new System.NotImplementedException();
@@ -25,5 +29,9 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static bool mousePresent { get; set; }
         public static int touchCount { get; set; }
+    }
+    public enum KeyCode
+    {
+        Escape,
     }
 }

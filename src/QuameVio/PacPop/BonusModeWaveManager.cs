@@ -149,7 +149,7 @@ namespace QuameVio.PacPop
 			m_bonusModeLauncher.ghostHitBubbles++;
 			m_bonusModeLauncher.PlayComboPopSFX(m_combo);
 
-			int points = m_ghostScore << Mathf.Min(m_combo, 3);
+			int points = m_ghostScore << Math.Min(m_combo, 3);
 			m_combo++;
 			m_bonusModeLauncher.BubbleShooterAsFood.AwardPointsBonusMode(points, ghost.transform.position);
 			Debug.Log("Ghost eaten: " + points + " points (combo " + m_combo + ")");
