@@ -12,6 +12,11 @@ namespace HutongGames.PlayMaker
 
 		public bool Finished { get; set; }
 
+		internal FsmStateAction Copy()
+		{
+			return (FsmStateAction)MemberwiseClone();
+		}
+
 		public void Finish()
 		{
 			Finished = true;

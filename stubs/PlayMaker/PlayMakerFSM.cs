@@ -16,7 +16,7 @@ public class PlayMakerFSM : MonoBehaviour
 
 	private void Awake()
 	{
-		m_fsm.Owner = gameObject;
+		m_fsm.Bind(gameObject);
 	}
 
 	private void Start()

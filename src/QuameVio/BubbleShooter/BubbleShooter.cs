@@ -230,12 +230,13 @@ namespace QuameVio.BubbleShooter
 
                 if (IsGameWon())
                 {
-                    yield return StartCoroutine(WinSequence());
-                    if (GameWonEvent != null)
+                    yield return StartCoroutine(GameWonTurnEnd());
+                    if (IsGameWon())
                     {
-                        GameWonEvent();
+                        yield break;
                     }
-                    yield break;
+                    // The win led to more play (a bonus round), which has readied its bubble.
+                    continue;
                 }
 
                 if (IsGameLost())
@@ -263,6 +264,23 @@ namespace QuameVio.BubbleShooter
                 }
 
                 bubbleQueue.GenerateNextBubble(true);
+            }
+        }
+
+        /// <summary>
+        /// The turn ended with the game won: the win sequence, then GameWonEvent.
+        /// </summary>
+        protected virtual IEnumerator GameWonTurnEnd()
+        {
+            yield return StartCoroutine(WinSequence());
+            DispatchGameWonEvent();
+        }
+
+        protected void DispatchGameWonEvent()
+        {
+            if (GameWonEvent != null)
+            {
+                GameWonEvent();
             }
         }
 

@@ -135,6 +135,7 @@ namespace QuameVio.PacPop
         protected override void StartGame()
         {
             FoodBubbleShooter shooter = foodBubbleShooter;
+            shooter.IsBonusModeEnabled = shooter.PacPopLevelData.BonusModeEnabled;
             shooter.AwardPlusTenBubbles();
             shooter.AwardSuperPellet();
             shooter.PacManShowIntroPopupEvent += ShowIntroPopup;

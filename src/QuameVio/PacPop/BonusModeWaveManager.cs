@@ -9,7 +9,9 @@ namespace QuameVio.PacPop
 	/// Runs the waves of the bonus round one after the other. A wave places its ghosts and sends its
 	/// pacman along a path lined with pellets; it ends cleared when every ghost is eaten, or not
 	/// cleared when the pacman reaches the end of the path. Eaten ghosts score 200, doubled for each
-	/// further ghost in the same combo. After the last wave the bonus mode ends.
+	/// further ghost in the same combo. A thrown pellet that stops without having eaten a ghost is a
+	/// miss. After the last wave, or once the last pellet has been thrown and has stopped, the bonus
+	/// mode ends and its tally is shown.
 	/// </summary>
 	public class BonusModeWaveManager : MonoBehaviour
 	{
@@ -28,6 +30,9 @@ namespace QuameVio.PacPop
 		private BonusPacman m_pacman;
 		private int m_waveIndex;
 		private int m_combo;
+		private BubbleLauncher m_bubbleLauncher;
+		private bool m_isShotFlying;
+		private bool m_isTallyShown;
 
 		public event Action<int, bool> OnWaveEnd;
 		public event Action<int> OnWaveStart;
@@ -42,14 +47,28 @@ namespace QuameVio.PacPop
 			m_combo = 0;
 		}
 
-		private void Start()
+		private void Awake()
 		{
 			m_bonusModeLauncher = FindObjectOfType<BonusModeLauncher>();
+			m_bubbleLauncher = m_bonusModeLauncher.BubbleShooterAsFood.bubbleLauncher;
+			m_bubbleLauncher.BubbleThrownEvent += HandleBubbleThrown;
+			m_bubbleLauncher.BubbleStoppedEvent += HandleBubbleStopped;
+		}
+
+		private void Start()
+		{
 			StartWave(0);
+		}
+
+		private void OnDestroy()
+		{
+			m_bubbleLauncher.BubbleThrownEvent -= HandleBubbleThrown;
+			m_bubbleLauncher.BubbleStoppedEvent -= HandleBubbleStopped;
 		}
 
 		private void Update()
 		{
+			TryShowTally();
 			if (m_pacman == null)
 			{
 				return;
@@ -139,6 +158,57 @@ namespace QuameVio.PacPop
 			{
 				m_bonusModeLauncher.EndBonusMode();
 			}
+		}
+
+		private void HandleBubbleThrown(IBubble bubble)
+		{
+			m_isShotFlying = bubble is BonusModePellet;
+		}
+
+		private void HandleBubbleStopped(IBubble bubble)
+		{
+			BonusModePellet pellet = bubble as BonusModePellet;
+			if (pellet == null)
+			{
+				return;
+			}
+
+			m_isShotFlying = false;
+			if (!pellet.isPopped)
+			{
+				Debug.Log("Pellet missed");
+				if (pellet.MissedEvent != null)
+				{
+					pellet.MissedEvent();
+				}
+				pellet.Drop();
+			}
+			// the queue hands the pooled pellet out again with fresh subscriptions
+			pellet.MissedEvent = null;
+			TryShowTally();
+		}
+
+		/// <summary>
+		/// Once the bonus mode is over and no pellet is flying any more, it is ended and its
+		/// tally shown, once.
+		/// </summary>
+		private void TryShowTally()
+		{
+			if (m_isTallyShown || !m_bonusModeLauncher.isBonusModeOver || m_isShotFlying)
+			{
+				return;
+			}
+
+			m_isTallyShown = true;
+			if (!m_bonusModeLauncher.isWaveOver)
+			{
+				m_bonusModeLauncher.EndBonusMode();
+			}
+			m_bonusModeLauncher.ReportPacAttackEndAnalytics();
+			Debug.Log("Bonus round over: " + m_bonusModeLauncher.shotBubbles + " shot, " + m_bonusModeLauncher.ghostHitBubbles + " ghosts hit, "
+				+ m_bonusModeLauncher.missedBubbles + " missed, " + m_bonusModeLauncher.bubblesRemaining + " left; tally "
+				+ (m_bonusModeLauncher.GetGhostHitBubblesScore + m_bonusModeLauncher.GetBubblesRemainingScore));
+			m_bonusModeLauncher.ShowTally();
 		}
 
 		private void HandleGhostKilled(PacBonusGhost ghost)

@@ -10,6 +10,10 @@ namespace QuameVio.PacPop
 {
     public class PacPopLevelData : PlaceholderLevelData
     {
+        /// <summary>
+        /// A win of this level leads into the bonus round.
+        /// </summary>
+        public bool BonusModeEnabled { get; set; }
         public string BigBossRotation3 { get; set; }
         public string BigBossRotation4 { get; set; }
         public int BigBossRotationHowMuch3 { get; set; }
