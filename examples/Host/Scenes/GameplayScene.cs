@@ -152,6 +152,7 @@ namespace Host
 			Set(shooter, "m_loseSFX", AudioClip.Create("lose", 1f));
 			Set(shooter, "m_superStart", AudioClip.Create("super_start", 1f));
 			Set(shooter, "m_superEnd", AudioClip.Create("super_end", 0.5f));
+			BonusRoundParts.Add(root);
 			return root;
 		}
 

@@ -1,0 +1,185 @@
+// What the shooter prefab holds for its PlayMaker flow and the bonus round: the FSM graph of the
+// shooter's actions, the board's on-screen detector, the bonus mode launcher with its wave sets
+// (ghosts, the pacman's path, pellets on the path), HUD, background and sounds, and the bonus
+// pellet (bubble type 999) in the bubble database. GameplayScene calls Add for its shooter prefab.
+// The BonusRound scene is the Gameplay scene started on a bonus level file, set where the map's
+// level fetch would have put it: BonusRound [bonusLevel=level_test_bonus_1] [level=N] [shoot:x,y ...].
+using System.Collections.Generic;
+using System.Linq;
+
+using HutongGames.PlayMaker;
+using UnityEngine;
+using UnityEngine.UI;
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+using SmoothMoves;
+
+namespace Host
+{
+	public static class BonusRoundParts
+	{
+		const int GhostLayer = 12;
+
+		public static void Add(GameObject shooterRoot)
+		{
+			AddFsm(shooterRoot);
+
+			Board board = shooterRoot.GetComponentInChildren<Board>();
+			board.gameObject.AddComponent<BoardOnScreenDetector>();
+
+			BubbleDatabase database = shooterRoot.GetComponent<FoodBubbleShooter>().bubbleDatabase;
+			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase).GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
+			entries.Add(new BubbleDatabase.Entry { bubbleType = 999, prefab = PelletPrefab() });
+
+			GameObject launcherObject = new GameObject("BonusModeLauncher");
+			launcherObject.transform.SetParent(shooterRoot.transform);
+			BonusModeLauncher launcher = launcherObject.AddComponent<BonusModeLauncher>();
+			BonusModeDatabase bonusDatabase = ScriptableObject.CreateInstance<BonusModeDatabase>();
+			GameplayScene.Set(bonusDatabase, "m_bonusModeSets", new[] { WaveSetPrefab() });
+			GameplayScene.Set(launcher, "m_pacManAnimController", shooterRoot.GetComponentInChildren<PacManAnimController>());
+			GameplayScene.Set(launcher, "m_bonusModeDatabase", bonusDatabase);
+			GameplayScene.Set(launcher, "m_bonusBackground", GameObject.CreatePrefab("BonusBackground"));
+			GameplayScene.Set(launcher, "m_pacAttackHUD", HudPrefab());
+			GameObject title = GameObject.CreatePrefab("PacAttackText");
+			title.AddComponent<Text>().text = "PAC ATTACK!";
+			GameplayScene.Set(launcher, "m_pacAttackText", title);
+			GameplayScene.Set(launcher, "m_comboPopSFX", Enumerable.Range(1, 4).Select(i => AudioClip.Create("combo_pop_" + i, 0.3f)).ToArray());
+			GameplayScene.Set(launcher, "m_genericPopSFX", AudioClip.Create("generic_pop", 0.2f));
+			GameplayScene.Set(launcher, "m_waveSFX", AudioClip.Create("wave", 0.5f));
+			GameplayScene.Set(launcher, "m_pacAttackTextSFX", AudioClip.Create("pac_attack", 1f));
+			GameplayScene.Set(launcher, "m_tallyScorePrefab", GameObject.CreatePrefab("PacAttackTally").AddComponent<PacAttackTallyHUD>());
+		}
+
+		/// <summary>
+		/// The shooter's FSM: at the win, the bonus round is set up (if the level has one) and play
+		/// goes on until it is over; then what is left pops and the win sequence starts.
+		/// </summary>
+		static void AddFsm(GameObject shooterRoot)
+		{
+			Fsm fsm = shooterRoot.AddComponent<PlayMakerFSM>().Fsm;
+			FsmEvent yes = FsmEvent.GetFsmEvent("YES");
+			FsmEvent no = FsmEvent.GetFsmEvent("NO");
+			fsm.AddState("Play");
+			fsm.AddState("Bonus Init", new BonusModeLauncherInitialize());
+			fsm.AddState("Bonus Over?", new BonusBubbleShooterIsBonusModeOver { yesEvent = yes, noEvent = no });
+			fsm.AddState("Wait Queue", new PacBubbleShooterWaitForBubbleQueue());
+			fsm.AddState("Next Bubble", new PacBubbleShooterGenerateNextBubble { playAnimation = false });
+			fsm.AddState("In Bonus Mode?", new BubbleShooterInBonusMode { yesEvent = yes, noEvent = no });
+			fsm.AddState(PlaymakerBubbleShooter.PLAY_ON_STATE, new PacAttackBubbleShooterCheckWin { yesEvent = yes });
+			fsm.AddState("Pop All", new PacBubbleShooterPopAllBubbles());
+			fsm.AddState("Wait Popping", new PacFireworkLauncherWaitForPoppingToEnd());
+			fsm.AddState("Win", new PacBubbleShooterTriggerWinSequence());
+			fsm.AddState("Won");
+			fsm.AddTransition("Play", PlaymakerBubbleShooter.WIN_EVENT, "Bonus Init");
+			fsm.AddTransition("Bonus Init", "FINISHED", "Bonus Over?");
+			fsm.AddTransition("Bonus Over?", "YES", PlaymakerBubbleShooter.PLAY_ON_STATE);
+			fsm.AddTransition("Bonus Over?", "NO", "Wait Queue");
+			fsm.AddTransition("Wait Queue", "FINISHED", "Next Bubble");
+			fsm.AddTransition("Next Bubble", "FINISHED", "In Bonus Mode?");
+			fsm.AddTransition("In Bonus Mode?", "YES", PlaymakerBubbleShooter.PLAY_ON_STATE);
+			fsm.AddTransition("In Bonus Mode?", "NO", "Play");
+			fsm.AddTransition(PlaymakerBubbleShooter.PLAY_ON_STATE, "YES", "Pop All");
+			fsm.AddTransition("Pop All", "FINISHED", "Wait Popping");
+			fsm.AddTransition("Wait Popping", "FINISHED", "Win");
+			fsm.AddTransition("Win", "FINISHED", "Won");
+			fsm.SetStartState("Play");
+		}
+
+		static GameObject PelletPrefab()
+		{
+			GameObject root = GameObject.CreatePrefab("BonusModePellet");
+			BonusModePellet pellet = root.AddComponent<BonusModePellet>();
+			GameObject art = GameObject.CreatePrefab("PelletArt");
+			art.AddComponent<SpriteRenderer>();
+			art.AddComponent<BubbleArtPoolable>();
+			pellet.artPrefab = art;
+			GameplayScene.Set(pellet, "m_artPlacement", Child("Art", root).transform);
+			GameplayScene.Set(pellet, "m_popSfx", AudioClip.Create("pellet_pop", 0.2f));
+			return root;
+		}
+
+		/// <summary>
+		/// Two waves: two ghosts, then three; the pacman crosses below them while a wave lasts.
+		/// </summary>
+		static BonusModeWaveManager WaveSetPrefab()
+		{
+			GameObject root = GameObject.CreatePrefab("BonusWaveSet1");
+			BonusModeWaveManager manager = root.AddComponent<BonusModeWaveManager>();
+			BonusPacman pacman = PacmanPrefab();
+			GameplayScene.Set(manager, "m_waves", new[]
+			{
+				new BonusModeWave { ghosts = new[] { GhostPrefab("Blinky", -2f, 1f), GhostPrefab("Pinky", 2f, 1f) }, pacman = pacman },
+				new BonusModeWave { ghosts = new[] { GhostPrefab("Inky", -3f, 2f), GhostPrefab("Clyde", 0f, 3f), GhostPrefab("Sue", 3f, 2f) }, pacman = pacman },
+			});
+			GameObject pelletOnBoard = GameObject.CreatePrefab("BonusPelletOnBoard");
+			pelletOnBoard.AddComponent<CircleCollider2D>().isTrigger = true;
+			pelletOnBoard.AddComponent<BonusPelletOnBoard>();
+			GameplayScene.Set(manager, "m_pelletOnBoardPrefab", pelletOnBoard);
+			return manager;
+		}
+
+		static GameObject GhostPrefab(string name, float x, float y)
+		{
+			GameObject ghost = GameObject.CreatePrefab(name);
+			ghost.layer = GhostLayer;
+			ghost.transform.position = new Vector3(x, y, 0f);
+			ghost.AddComponent<CircleCollider2D>().radius = 0.5f;
+			ghost.AddComponent<PacBonusGhost>();
+			return ghost;
+		}
+
+		static BonusPacman PacmanPrefab()
+		{
+			GameObject root = GameObject.CreatePrefab("BonusPacman");
+			root.AddComponent<CircleCollider2D>().radius = 0.5f;
+			root.AddComponent<Rigidbody2D>();
+			BonusPacman pacman = root.AddComponent<BonusPacman>();
+			GameplayScene.Set(pacman, "m_path", new[] { new Vector3(-6f, -3f, 0f), new Vector3(6f, -3f, 0f) });
+			GameplayScene.Set(pacman, "m_maxCount", 240f);
+			GameplayScene.Set(pacman, "m_boneAnimTransform", Child("AnimPlacement", root).transform);
+			GameplayScene.Set(pacman, "m_boneAnimPrefab", GameObject.CreatePrefab("BonusPacmanAnim").AddComponent<BoneAnimation>());
+			return pacman;
+		}
+
+		static GameplayHUDPacAttack HudPrefab()
+		{
+			GameObject root = GameObject.CreatePrefab("GameplayHUDPacAttack");
+			GameplayHUDPacAttack hud = root.AddComponent<GameplayHUDPacAttack>();
+			GameplayScene.Set(hud, "m_scoreText", Child("PacAttackScore", root).AddComponent<Text>());
+			GameplayScene.Set(hud, "m_waveText", Child("PacAttackWave", root).AddComponent<Text>());
+			return hud;
+		}
+
+		static GameObject Child(string name, GameObject parent)
+		{
+			GameObject child = new GameObject(name);
+			child.transform.SetParent(parent.transform);
+			return child;
+		}
+	}
+
+	/// <summary>
+	/// The Gameplay scene on a level whose win leads into the bonus round.
+	/// </summary>
+	public class BonusRoundScene : GameplayScene
+	{
+		public override string Name { get { return "BonusRound"; } }
+
+		public override void Register()
+		{
+			base.Register();
+			int levelIndex = int.Parse(Option("level", "0"));
+			List<PacPopLevelData> fetched = new List<PacPopLevelData>(new PacPopLevelData[levelIndex + 1]);
+			fetched[levelIndex] = LocalLevelLoader.LoadFromResources<PacPopLevelData>(Option("bonusLevel", "level_test_bonus_1"), PlaceholderLevelData.resourcesLoadPath);
+			SetFetchedLevels(fetched);
+		}
+
+		/// <summary>
+		/// The levels the map's level fetch holds (null: none fetched).
+		/// </summary>
+		public static void SetFetchedLevels(List<PacPopLevelData> levels)
+		{
+			typeof(LevelDataSingleton).GetField("m_levelInfoList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, levels);
+		}
+	}
+}
