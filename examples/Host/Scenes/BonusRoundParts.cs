@@ -26,6 +26,7 @@ namespace Host
 
 			Board board = shooterRoot.GetComponentInChildren<Board>();
 			board.gameObject.AddComponent<BoardOnScreenDetector>();
+			GameplayScene.Set(board, "m_walls", Child("Walls", board.gameObject));
 
 			BubbleDatabase database = shooterRoot.GetComponent<FoodBubbleShooter>().bubbleDatabase;
 			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase).GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
@@ -164,6 +165,13 @@ namespace Host
 	public class BonusRoundScene : GameplayScene
 	{
 		public override string Name { get { return "BonusRound"; } }
+
+		protected override void Build()
+		{
+			base.Build();
+			// the service the bonus round listens to for the device's back button
+			QuameVio.ServerService.BaseServiceLoader.Get.gameObject.AddComponent<AndroidBackButtonService>();
+		}
 
 		public override void Register()
 		{
