@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+using QuameVio.PacPop;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The bonus round after a win, played through the host's BonusRound scene (level_test_bonus_1:
+	/// one shot wins; two waves of ghosts, 11 pellets).
+	/// </summary>
+	public class BonusRoundTests
+	{
+		static readonly string[] WinTheLevel = { "BonusRound", "seconds:2", "button:YesButton", "seconds:3", "shoot:-0.5,6", "seconds:3" };
+
+		static string Run(params string[] steps)
+		{
+			Engine.Reset();
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			List<PacPopLevelData> fetched = LevelDataSingleton.levelInfoList;
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(WinTheLevel.Concat(steps).ToArray()));
+			}
+			finally
+			{
+				Console.SetOut(console);
+				Host.BonusRoundScene.SetFetchedLevels(fetched);
+			}
+			string text = output.ToString();
+			Assert.DoesNotContain("Error:", text);
+			return text;
+		}
+
+		[Fact]
+		public void WavesArePlayedThenTheTallyIsAddedAndWhatIsLeftPopsBeforeTheWin()
+		{
+			string text = Run("shoot:-2,1", "shoot:4,1", "shoot:2,1", "shoot:0,3", "seconds:8");
+
+			Assert.Contains("bonus round start, wave set BonusWaveSet1(Clone), bubbles 11", text);
+			Assert.Contains("Ghost eaten: 200 points (combo 1)", text);
+			Assert.Contains("Pellet missed", text);
+			Assert.Contains("Ghost eaten: 400 points (combo 2)", text);
+			Assert.Contains("Bonus wave 1 cleared", text);
+			Assert.Contains("Bonus wave 2 ended, ghosts escaped", text);
+			// 40 + 200 + 100 (the miss) + 400 + 800, then 3 hits x 100 and 7 pellets left x 250
+			Assert.Contains("Bonus round over: 4 shot, 3 ghosts hit, 1 missed, 7 left; tally 2050", text);
+			// the 7 bubbles left on the board pop for 10 each after the tally
+			Assert.Contains("popup: Level complete! Score 3660", text);
+			Assert.True(text.IndexOf("tally 2050") < text.IndexOf("Level complete"));
+		}
+
+		[Fact]
+		public void TheComboOfEatenGhostsEndsOneSecondAfterTheLastThrow()
+		{
+			string text = Run("shoot:-2,1", "seconds:1.5", "shoot:2,1");
+
+			Assert.Equal(2, text.Split("Ghost eaten: 200 points (combo 1)").Length - 1);
+		}
+
+		[Fact]
+		public void TheLastPelletEndsTheRoundAsAWinNotALoss()
+		{
+			string text = Run(Enumerable.Repeat("shoot:4,1", 11).Concat(new[] { "seconds:3" }).ToArray());
+
+			Assert.Contains("Bonus round over: 11 shot, 0 ghosts hit, 11 missed, 0 left; tally 0", text);
+			Assert.Contains("popup: Level complete!", text);
+			Assert.DoesNotContain("Out of bubbles", text);
+		}
+	}
+}
