@@ -169,12 +169,7 @@ namespace Host
 		protected override void Build()
 		{
 			base.Build();
-			// the services the title screen started, with the one the bonus round listens to for
-			// the device's back button
-			if (!QuameVio.ServerService.BaseServiceLoader.Exists)
-			{
-				BlankScene.BuildServices(null).AddComponent<PacManAdService>();
-			}
+			// the service the bonus round listens to for the device's back button
 			QuameVio.ServerService.BaseServiceLoader.Get.gameObject.AddComponent<AndroidBackButtonService>();
 		}
 

@@ -6,9 +6,10 @@ namespace QuameVio.BubbleShooter
 	/// <summary>
 	/// The shooter the PlayMaker state machine's bubble-shooter actions drive (they reach it through
 	/// BubbleShooterAction); it plays its turns as BubbleShooter does, but its win is run by the FSM
-	/// on its object (prefab data): at the turn the game is won it hands the FSM its WIN event. The FSM plays the level's bonus round first when
-	/// it has one (play then goes on while the FSM waits in its "Check Win" state), pops what is
-	/// left and starts the win sequence. Without an FSM the win sequence runs at once.
+	/// on its object (prefab data): at the turn the game is won it hands the FSM its WIN event. The
+	/// FSM plays the level's bonus round first when it has one (play then goes on while the FSM
+	/// waits in its "Check Win" state), pops what is left and starts the win sequence. Without an
+	/// FSM the win sequence runs at once.
 	/// </summary>
 	public class PlaymakerBubbleShooter : BubbleShooter
 	{
