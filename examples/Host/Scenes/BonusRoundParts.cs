@@ -42,7 +42,7 @@ namespace Host
 			GameplayScene.Set(launcher, "m_bonusBackground", GameObject.CreatePrefab("BonusBackground"));
 			GameplayScene.Set(launcher, "m_pacAttackHUD", HudPrefab());
 			GameObject title = GameObject.CreatePrefab("PacAttackText");
-			title.AddComponent<Text>().text = "PAC ATTACK!";
+			title.AddComponent<Text>().text = "BONUS ROUND!";
 			GameplayScene.Set(launcher, "m_pacAttackText", title);
 			GameplayScene.Set(launcher, "m_comboPopSFX", Enumerable.Range(1, 4).Select(i => AudioClip.Create("combo_pop_" + i, 0.3f)).ToArray());
 			GameplayScene.Set(launcher, "m_genericPopSFX", AudioClip.Create("generic_pop", 0.2f));
@@ -109,8 +109,8 @@ namespace Host
 			BonusPacman pacman = PacmanPrefab();
 			GameplayScene.Set(manager, "m_waves", new[]
 			{
-				new BonusModeWave { ghosts = new[] { GhostPrefab("Blinky", -2f, 1f), GhostPrefab("Pinky", 2f, 1f) }, pacman = pacman },
-				new BonusModeWave { ghosts = new[] { GhostPrefab("Inky", -3f, 2f), GhostPrefab("Clyde", 0f, 3f), GhostPrefab("Sue", 3f, 2f) }, pacman = pacman },
+				new BonusModeWave { ghosts = new[] { GhostPrefab("Ghost1", -2f, 1f), GhostPrefab("Ghost2", 2f, 1f) }, pacman = pacman },
+				new BonusModeWave { ghosts = new[] { GhostPrefab("Ghost3", -3f, 2f), GhostPrefab("Ghost4", 0f, 3f), GhostPrefab("Ghost5", 3f, 2f) }, pacman = pacman },
 			});
 			GameObject pelletOnBoard = GameObject.CreatePrefab("BonusPelletOnBoard");
 			pelletOnBoard.AddComponent<CircleCollider2D>().isTrigger = true;
@@ -171,6 +171,22 @@ namespace Host
 			base.Build();
 			// the service the bonus round listens to for the device's back button
 			QuameVio.ServerService.BaseServiceLoader.Get.gameObject.AddComponent<AndroidBackButtonService>();
+		}
+
+		public override void Print()
+		{
+			base.Print();
+			foreach (BonusPacman pacman in Object.FindObjectsOfType<BonusPacman>())
+			{
+				System.Console.WriteLine("[bonus] pacman at x " + pacman.transform.position.x.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)
+					+ ", pellets left on its path " + Object.FindObjectsOfType<BonusPelletOnBoard>().Length
+					+ ", ghosts " + Object.FindObjectsOfType<PacBonusGhost>().Length);
+			}
+			PlayMakerFSM fsm = Object.FindObjectOfType<PlayMakerFSM>();
+			if (fsm != null)
+			{
+				System.Console.WriteLine("[fsm] " + fsm.Fsm.ActiveStateName);
+			}
 		}
 
 		public override void Register()
