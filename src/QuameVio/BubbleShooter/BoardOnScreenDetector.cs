@@ -1,14 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using QuameVio.PacPop;
-using QuameVio.ServerService;
-using Utils;
 
 namespace QuameVio.BubbleShooter
 {
-    public class BoardOnScreenDetector : MonoBehaviour
-    {
-    }
+	/// <summary>
+	/// Marks the board as watched for bubbles leaving the screen (a bubble reports it itself when
+	/// its fall ends); the bonus round switches it off, so a shot off the top is no hit.
+	/// </summary>
+	public class BoardOnScreenDetector : MonoBehaviour
+	{
+	}
 }
