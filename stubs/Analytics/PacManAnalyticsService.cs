@@ -19,6 +19,12 @@ namespace QuameVio.PacPop
 			Debug.Log("Analytics stand-in: in-game loading start");
 		}
 
+		public void LevelWin(int levelIndex, int score, int bubblesThrown, int bubblesRemaining, int boostersUsed, int supersUsed)
+		{
+			Debug.Log(string.Format("Analytics stand-in: level win, level {0}, score {1}, thrown {2}, remaining {3}, boosters {4}, supers {5}",
+				levelIndex, score, bubblesThrown, bubblesRemaining, boostersUsed, supersUsed));
+		}
+
 		public void MapLoadingEnd()
 		{
 			Debug.Log("Analytics stand-in: map loading end");
