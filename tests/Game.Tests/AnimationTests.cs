@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class AnimationTests
+	{
+		public static string Run(params string[] args)
+		{
+			Engine.Reset();
+			PlayerPrefs.UseFile(Path.GetTempFileName());
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Assert.True(Host.Program.Run(args));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.Empty(Engine.exceptions);
+			return output.ToString();
+		}
+
+		/// <summary>What came after the n-th "> print" step up to the next one (before the first for 0).</summary>
+		public static string Printed(string output, int n)
+		{
+			return output.Replace("\r", "").Split("> print")[n];
+		}
+
+		[Fact]
+		public void FreedPetLandsOnItsDropLocationAndFlyToBurstFollowsTheAnimatorState()
+		{
+			string output = Run("AnimationExample", "pet:3", "seconds:6", "print", "pet:happy", "seconds:2", "print",
+				"flyto:5,9", "seconds:0.6", "print", "seconds:0.6", "print", "tutorial:Aim", "seconds:0.5", "print", "tutorial:", "seconds:0.5", "print");
+
+			Assert.Contains("pet landed", Printed(output, 0));
+			Assert.Contains("[pet] on DropLocation3, clip Idle_Default playing, PetNormal -> PetLight", Printed(output, 1));
+			Assert.Contains("[pet] on DropLocation3, clip Happy playing", Printed(output, 2));
+			Assert.Contains("state Pop, burst shown", Printed(output, 3));
+			Assert.Contains("state Out, burst hidden", Printed(output, 4));
+			Assert.Contains("[tutorial] shown, pointer animations 1", Printed(output, 5));
+			Assert.Contains("[text] TutorialText: Aim", Printed(output, 5));
+			Assert.Contains("[tutorial] hidden, pointer animations 0", Printed(output, 6));
+		}
+
+		[Fact]
+		public void HeroPlaysATimeoutClipOnlyAfterTenIdleSeconds()
+		{
+			// The clock starts with the scene; a press restarts it.
+			string output = Run("AnimationExample", "hero:Intro", "seconds:8", "press:0,0", "release:0,0", "seconds:8", "print", "seconds:3", "print");
+
+			Assert.Contains("[hero] Idle, clip idle_", Printed(output, 1));
+			Assert.Matches(@"\[hero\] Timeout_\w+, clip (idle_cellphone|idle_juggle|idle_popcorn|super_cabbagepatch) playing", Printed(output, 2));
+		}
+
+		[Fact]
+		public void WinPlaysThreeTimesThenWinIdle()
+		{
+			string output = Run("AnimationExample", "hero:Win", "seconds:2.9", "print", "seconds:0.3", "print");
+
+			Assert.DoesNotContain("hero done", Printed(output, 0));
+			Assert.Contains("[hero] Win, clip win playing", Printed(output, 1));
+			Assert.Contains("hero done: Win", Printed(output, 1));
+			Assert.Contains("[hero] Win_Idle, clip hellothere playing", Printed(output, 2));
+		}
+
+		[Fact]
+		public void ExitClipRaisesItsGhostAndWipeTriggers()
+		{
+			string output = Run("AnimationExample", "hero:Exit", "seconds:2.2");
+
+			Assert.Contains("exit trigger 0\nexit trigger 1\nexit trigger 2\nexit trigger 3\nexit trigger 999\nhero done: Exit", output.Replace("\r", ""));
+		}
+	}
+}
