@@ -49,12 +49,19 @@ namespace QuameVio.PacPop
 			get { return BubblesCanBeThrown && base.canShoot; }
 		}
 
+		protected override bool passesThrough
+		{
+			get { return popSuperThrownBubbleAtTop; }
+		}
+
 		/// <summary>
-		/// Callback of the hero's animation: throwing may start.
+		/// Callback of the hero's intro or super animation: throwing may start (the intro popup
+		/// turned input off until then).
 		/// </summary>
 		public void AllowBubblesToBeThrown(PacManAnimStates state)
 		{
 			BubblesCanBeThrown = true;
+			inputEnabled = true;
 		}
 
 		/// <summary>
