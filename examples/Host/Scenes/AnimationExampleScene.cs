@@ -249,9 +249,7 @@ namespace Host
 
 		public override void Print()
 		{
-			BoneAnimation hero = UnityEngine.Object.FindObjectsOfType<BoneAnimation>().FirstOrDefault(b => b.name == "PacMan(Clone)");
-			BoneAnimation ball = UnityEngine.Object.FindObjectsOfType<BoneAnimation>().FirstOrDefault(b => b.name == "PacManBall(Clone)");
-			Console.WriteLine("[hero] " + m_hero.GetAnimationState() + Clip(hero) + Clip(ball).Replace(" clip", " ball clip"));
+			Console.WriteLine(HeroLine());
 			foreach (PacFriendGround pet in UnityEngine.Object.FindObjectsOfType<PacFriendGround>())
 			{
 				BoneAnimation bones = pet.GetComponentInChildren<PacPetFreeAnimation>().GetComponentInChildren<BoneAnimation>();
@@ -269,9 +267,21 @@ namespace Host
 			base.Print();
 		}
 
+		/// <summary>
+		/// The hero's state and the clips of the hero and its ball (", hidden" when moved off screen).
+		/// </summary>
+		public static string HeroLine()
+		{
+			PacManAnimController controller = UnityEngine.Object.FindObjectOfType<PacManAnimController>();
+			BoneAnimation hero = controller.GetComponentsInChildren<BoneAnimation>().FirstOrDefault(b => b.name == "PacMan(Clone)");
+			BoneAnimation ball = controller.GetComponentsInChildren<BoneAnimation>().FirstOrDefault(b => b.name == "PacManBall(Clone)");
+			return "[hero] " + controller.GetAnimationState() + Clip(hero) + Clip(ball).Replace(" clip", " ball clip");
+		}
+
 		static string Clip(BoneAnimation bones)
 		{
-			return bones == null || bones.clipName == null ? "" : ", clip " + bones.clipName + (bones.isPlaying ? " playing" : " stopped");
+			return bones == null || bones.clipName == null ? "" : ", clip " + bones.clipName + (bones.isPlaying ? " playing" : " stopped")
+				+ (bones.transform.localPosition.x < -9999f ? " (hidden)" : "");
 		}
 	}
 }

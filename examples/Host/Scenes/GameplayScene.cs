@@ -117,10 +117,7 @@ namespace Host
 
 			GameObject hero = New("Hero", root.transform);
 			PacManAnimController animController = hero.AddComponent<PacManAnimController>();
-			Set(animController, "m_pacManPrefab", BonePrefab("PacMan"));
-			Set(animController, "m_pacManPlacement", New("PacManPlacement", hero.transform).transform);
-			Set(animController, "m_pacManBallPrefab", BonePrefab("PacManBall"));
-			Set(animController, "m_pacManBallPlacement", New("PacManBallPlacement", hero.transform).transform);
+			AnimationExampleScene.SetUpHero(animController);
 			PacAnimBubbleShooterExtension animExtension = hero.AddComponent<PacAnimBubbleShooterExtension>();
 			Set(animExtension, "m_pacManAnimController", animController);
 
@@ -161,8 +158,12 @@ namespace Host
 			List<BubbleDatabase.Entry> entries = new List<BubbleDatabase.Entry>();
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.COLORED_BUBBLE, prefab = BubblePrefab<PacColoredBubble>("PacColoredBubble") });
 			GameObject food = BubblePrefab<PacFoodBubble>("PacFoodBubble");
-			Set(food.GetComponent<PacFoodBubble>(), "m_freePetPrefab", PetPrefab());
-			Set(food.GetComponent<PacFoodBubble>(), "m_flyToEffectPrefab", FlyToEffectPrefab());
+			Set(food.GetComponent<PacFoodBubble>(), "m_freePetPrefab", AnimationExampleScene.PetPrefab());
+			Set(food.GetComponent<PacFoodBubble>(), "m_flyToEffectPrefab", AnimationExampleScene.FlyToEffectPrefab());
+			foreach (ColoredBubbleBase.ColorArt art in (ColoredBubbleBase.ColorArt[])typeof(ColoredBubbleBase).GetField("m_colorArts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(food.GetComponent<PacFoodBubble>()))
+			{
+				AnimationExampleScene.FoodPetAnimation(art.art);
+			}
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.FOOD_BUBBLE, prefab = food });
 			Set(database, "m_entries", entries);
 			return database;
@@ -194,42 +195,6 @@ namespace Host
 			art.AddComponent<SpriteRenderer>();
 			art.AddComponent<BubbleArtPoolable>();
 			return art;
-		}
-
-		GameObject PetPrefab()
-		{
-			GameObject root = GameObject.CreatePrefab("PacFriendGround");
-			PacFriendGround pet = root.AddComponent<PacFriendGround>();
-			AnimationCurve curve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
-			Set(pet, "m_lerpCurve", curve);
-			Set(pet, "m_bubbleBurst", New("BubbleBurst", root.transform).AddComponent<ParticleSystem>());
-			Set(pet, "m_popBurst", New("PopBurst", root.transform).AddComponent<ParticleSystem>());
-			GameObject onGround = New("PetOnGround", root.transform);
-			PacPetFreeAnimation petOnGround = onGround.AddComponent<PacPetFreeAnimation>();
-			Set(petOnGround, "m_boneAnimPrefab", BonePrefab("Pet"));
-			Set(petOnGround, "m_boneAnimPlacement", onGround.transform);
-			GameObject floating = New("PetFloat", root.transform);
-			PacFoodBubbleAnimation petFloat = floating.AddComponent<PacFoodBubbleAnimation>();
-			Set(petFloat, "m_boneAnimPrefab", BonePrefab("PetInBubble"));
-			Set(petFloat, "m_boneAnimPlacement", floating.transform);
-			Set(pet, "m_petOnGround", petOnGround);
-			Set(pet, "m_petFloatToGround", petFloat);
-			return root;
-		}
-
-		GameObject FlyToEffectPrefab()
-		{
-			GameObject root = GameObject.CreatePrefab("PacFriendFlyToEffect");
-			PacFriendFlyToEffect effect = root.AddComponent<PacFriendFlyToEffect>();
-			Set(effect, "m_animator", root.AddComponent<Animator>());
-			Set(effect, "m_bubbleArt", New("BubbleArt", root.transform));
-			Set(effect, "m_popEffect", New("PopEffect", root.transform).AddComponent<ParticleSystem>());
-			return root;
-		}
-
-		BoneAnimation BonePrefab(string name)
-		{
-			return GameObject.CreatePrefab(name).AddComponent<BoneAnimation>();
 		}
 
 		GameObject ScoreTextPrefab()
@@ -339,6 +304,7 @@ namespace Host
 			}
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
+			Console.WriteLine(AnimationExampleScene.HeroLine());
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
 				Console.WriteLine("[text] " + text.gameObject.name + ": " + text.text);

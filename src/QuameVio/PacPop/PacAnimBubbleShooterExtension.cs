@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using QuameVio.BubbleShooter;
 
 namespace QuameVio.PacPop
 {
@@ -17,6 +18,7 @@ namespace QuameVio.PacPop
         [SerializeField] private int m_tenLeftCount = 10;
 
         private PacBubbleLauncher m_pacBubbleLauncher;
+        private FoodBubbleShooter m_shooter;
 
         /// <summary>
         /// Bubbles popped or dropped this turn; EndOfTurnMatchAnimCheck reads and clears it.
@@ -37,6 +39,55 @@ namespace QuameVio.PacPop
         {
             m_pacBubbleLauncher = pacBubbleLauncher;
             PacManWowBubbleCount = 0;
+            m_pacBubbleLauncher.BubbleThrownEvent += HandleBubbleThrown;
+            m_pacBubbleLauncher.BubbleLandedEvent += HandleBubbleThrowEnded;
+            m_pacBubbleLauncher.BubbleStoppedEvent += HandleBubbleThrowEnded;
+            m_shooter = GetComponentInParent<FoodBubbleShooter>();
+            if (m_shooter != null)
+            {
+                m_shooter.TutorialBoosterActiveEvent += HandleBoosterClicked;
+            }
+        }
+
+        private void OnDestroy()
+        {
+            if (m_pacBubbleLauncher != null)
+            {
+                m_pacBubbleLauncher.BubbleThrownEvent -= HandleBubbleThrown;
+                m_pacBubbleLauncher.BubbleLandedEvent -= HandleBubbleThrowEnded;
+                m_pacBubbleLauncher.BubbleStoppedEvent -= HandleBubbleThrowEnded;
+            }
+            if (m_shooter != null)
+            {
+                m_shooter.TutorialBoosterActiveEvent -= HandleBoosterClicked;
+            }
+        }
+
+        /// <summary>
+        /// A booster switched on raises the hero's booster pose, held until the throw (switching it
+        /// off again sends the shooter back to the idle).
+        /// </summary>
+        private void HandleBoosterClicked(int boosterType)
+        {
+            if (m_shooter.InGameBoosterActive(boosterType))
+            {
+                m_pacManAnimController.SetAnimationState(PacManAnimStates.Booster_Activate);
+            }
+        }
+
+        private void HandleBubbleThrown(IBubble bubble)
+        {
+            m_pacManAnimController.BubbleThrownStart();
+            PacManAnimStates state = m_pacManAnimController.GetAnimationState();
+            if (state == PacManAnimStates.Booster_Activate || state == PacManAnimStates.Booster_Idle)
+            {
+                m_pacManAnimController.SetAnimationState(PacManAnimStates.Booster_Yaaah);
+            }
+        }
+
+        private void HandleBubbleThrowEnded(IBubble bubble)
+        {
+            m_pacManAnimController.BubbleThrownEnded();
         }
 
         public void Hide(bool hide)

@@ -29,6 +29,18 @@ namespace QuameVio.PacPop
 			m_groundPet = null;
 		}
 
+		/// <summary>
+		/// The pet in the new art starts its idle.
+		/// </summary>
+		protected override void SetArt(GameObject artPrefab, Transform artPlacement)
+		{
+			base.SetArt(artPrefab, artPlacement);
+			if (PetAnimation != null)
+			{
+				PetAnimation.Setup();
+			}
+		}
+
 		public override void Pop()
 		{
 			bool wasPopped = isPopped;
@@ -60,12 +72,13 @@ namespace QuameVio.PacPop
 		/// </summary>
 		public void CreateGroundPet(PacPetsDropZone dropZone, GameObject petIcon)
 		{
-			Transform[] locations = dropZone.gameObject.GetComponentsInChildren<Transform>();
 			petIcon.transform.position = transform.position;
 			petIcon.SetActive(true);
 			m_groundPet = petIcon.GetComponent<PacFriendGround>();
-			// Index 0 is the zone itself; its children are the drop locations.
-			m_groundPet.InitFreeBaby(locations[UnityEngine.Random.Range(1, locations.Length)], null);
+			petIcon.GetComponentInChildren<PacFoodBubbleAnimation>().Setup();
+			// The zone's children are the drop locations (landed pets sit under them).
+			Transform zone = dropZone.transform;
+			m_groundPet.InitFreeBaby(zone.GetChild(UnityEngine.Random.Range(0, zone.childCount)), null);
 		}
 
 		public void MakePetsCry()
