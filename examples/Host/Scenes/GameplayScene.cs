@@ -175,7 +175,7 @@ namespace Host
 			root.AddComponent<CircleCollider2D>().radius = 0.5f;
 			T bubble = root.AddComponent<T>();
 			Set(bubble, "m_artPlacement", New("Art", root.transform).transform);
-			Set(bubble, "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = ArtPrefab(name + "_" + c) }).ToArray());
+			Set(bubble, "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = ArtPrefab(name + "_" + c), colorBlindArt = ArtPrefab(name + "_" + c + "_colorblind") }).ToArray());
 			Set(bubble, "m_popEffectPrefab", PopEffectPrefab(name + "_PopEffect"));
 			Set(bubble, "m_popSfx", AudioClip.Create("pop", 0.2f));
 			return root;
@@ -263,6 +263,14 @@ namespace Host
 
 		public override void Step(string verb, string value)
 		{
+			if (verb == "colorblind")
+			{
+				// The options screen's switch.
+				FoodBubbleShooter.ColorBlindModeActive = value == "on";
+				UnityEngine.Object.FindObjectOfType<FoodBubbleShooter>().UpdateColorBlindMode();
+				Program.Frames(1);
+				return;
+			}
 			if (verb != "shoot")
 			{
 				base.Step(verb, value);
@@ -305,6 +313,7 @@ namespace Host
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
 			Console.WriteLine(AnimationExampleScene.HeroLine());
+			Console.WriteLine("[art] " + string.Join(" ", cells.Concat(shooter.bubbleQueue.bubbles).Where(b => b.bubbleArt != null).Select(b => b.bubbleArt.name.Replace("(Clone)", "")).Distinct()));
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
 				Console.WriteLine("[text] " + text.gameObject.name + ": " + text.text);
