@@ -267,7 +267,11 @@ namespace Host
 			{
 				// The options screen's switch.
 				FoodBubbleShooter.ColorBlindModeActive = value == "on";
-				UnityEngine.Object.FindObjectOfType<FoodBubbleShooter>().UpdateColorBlindMode();
+				FoodBubbleShooter shown = UnityEngine.Object.FindObjectOfType<FoodBubbleShooter>();
+				if (shown != null)
+				{
+					shown.UpdateColorBlindMode();
+				}
 				Program.Frames(1);
 				return;
 			}

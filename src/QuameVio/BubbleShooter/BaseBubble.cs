@@ -235,7 +235,8 @@ namespace QuameVio.BubbleShooter
 		}
 
 		/// <summary>
-		/// Falls off the board: DropEvent, then it falls and goes back to the pool.
+		/// Falls off the board: DropEvent, then it falls (its collider still on, so the pachinko
+		/// field's ghosts and zones see it) and goes back to the pool.
 		/// </summary>
 		public virtual void Drop()
 		{
@@ -257,15 +258,15 @@ namespace QuameVio.BubbleShooter
 		/// </summary>
 		public virtual void Launch()
 		{
+			if (collider2d != null)
+			{
+				collider2d.enabled = false;
+			}
 			StartCoroutine(Fly(new Vector2(UnityEngine.Random.Range(-3f, 3f), UnityEngine.Random.Range(10f, 14f)), m_fallDuration * 2f));
 		}
 
 		private IEnumerator Fly(Vector2 velocity, float duration)
 		{
-			if (collider2d != null)
-			{
-				collider2d.enabled = false;
-			}
 			float time = 0f;
 			while (time < duration && !isPopped)
 			{
