@@ -21,8 +21,8 @@ namespace QuameVio.PacPop
 
 		public void LevelWin(int levelIndex, int score, int bubblesThrown, int bubblesRemaining, int boostersUsed, int supersUsed)
 		{
-			Debug.Log(string.Format("Analytics stand-in: level win, level {0}, score {1}, thrown {2}, remaining {3}, boosters {4}, supers {5}",
-				levelIndex, score, bubblesThrown, bubblesRemaining, boostersUsed, supersUsed));
+			Debug.Log("Analytics stand-in: level win, level " + levelIndex + ", score " + score + ", thrown " + bubblesThrown
+				+ ", remaining " + bubblesRemaining + ", boosters " + boostersUsed + ", supers " + supersUsed);
 		}
 
 		public void MapLoadingEnd()
