@@ -35,6 +35,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void HeroFollowsTheShootersEvents()
+		{
+			string output = Run("Gameplay", "levelFile=level_test_combo", "seconds:4", "button:YesButton", "seconds:0.5", "print", "seconds:1", "print",
+				"button:BoosterButton2", "print", "shoot:-4.5,6", "seconds:0.3", "print");
+
+			Assert.Contains("[hero] Intro, clip intro playing", Printed(output, 1));
+			Assert.Contains("[hero] Idle, clip idle_", Printed(output, 2));
+			Assert.Contains("[hero] Booster_Activate, clip booster_activate playing", Printed(output, 3));
+			// The throw ends the booster pose; the turn's four pops queue the small match reaction.
+			Assert.Contains("[hero] Booster_BackToIdle", Printed(output, 3));
+			Assert.Contains("[hero] Match_Small, clip match_small playing", Printed(output, 4));
+		}
+
+		[Fact]
 		public void FreedPetLandsOnItsDropLocationAndFlyToBurstFollowsTheAnimatorState()
 		{
 			string output = Run("AnimationExample", "pet:3", "seconds:6", "print", "pet:happy", "seconds:2", "print",

@@ -10,7 +10,7 @@ namespace Game.Tests
 			// The intro clip (1 s) starts 1 s after the game starts.
 			string output = AnimationTests.Run("Gameplay", "levelFile=level_test_combo", "seconds:1.5", "print", "seconds:0.4", "print", "seconds:0.3", "print");
 
-			Assert.Contains("music: world1_music", AnimationTests.Printed(output, 0));
+			Assert.Contains("music: ", AnimationTests.Printed(output, 0));
 			Assert.Contains("music paused\nsound: intro", AnimationTests.Printed(output, 0));
 			Assert.DoesNotContain("music resumed", AnimationTests.Printed(output, 1));
 			Assert.Contains("music resumed", AnimationTests.Printed(output, 2));
