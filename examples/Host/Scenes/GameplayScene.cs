@@ -139,10 +139,7 @@ namespace Host
 
 			GameObject hero = New("Hero", root.transform);
 			PacManAnimController animController = hero.AddComponent<PacManAnimController>();
-			Set(animController, "m_pacManPrefab", BonePrefab("PacMan", HeroClips));
-			Set(animController, "m_pacManPlacement", New("PacManPlacement", hero.transform).transform);
-			Set(animController, "m_pacManBallPrefab", BonePrefab("PacManBall", BallClips));
-			Set(animController, "m_pacManBallPlacement", New("PacManBallPlacement", hero.transform).transform);
+			AnimationExampleScene.SetUpHero(animController);
 			PacAnimBubbleShooterExtension animExtension = hero.AddComponent<PacAnimBubbleShooterExtension>();
 			Set(animExtension, "m_pacManAnimController", animController);
 
@@ -184,8 +181,12 @@ namespace Host
 			List<BubbleDatabase.Entry> entries = new List<BubbleDatabase.Entry>();
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.COLORED_BUBBLE, prefab = BubblePrefab<PacColoredBubble>("PacColoredBubble") });
 			GameObject food = BubblePrefab<PacFoodBubble>("PacFoodBubble");
-			Set(food.GetComponent<PacFoodBubble>(), "m_freePetPrefab", PetPrefab());
-			Set(food.GetComponent<PacFoodBubble>(), "m_flyToEffectPrefab", FlyToEffectPrefab());
+			Set(food.GetComponent<PacFoodBubble>(), "m_freePetPrefab", AnimationExampleScene.PetPrefab());
+			Set(food.GetComponent<PacFoodBubble>(), "m_flyToEffectPrefab", AnimationExampleScene.FlyToEffectPrefab());
+			foreach (ColoredBubbleBase.ColorArt art in (ColoredBubbleBase.ColorArt[])typeof(ColoredBubbleBase).GetField("m_colorArts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(food.GetComponent<PacFoodBubble>()))
+			{
+				AnimationExampleScene.FoodPetAnimation(art.art);
+			}
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.FOOD_BUBBLE, prefab = food });
 			Set(database, "m_entries", entries);
 			return database;
@@ -197,7 +198,7 @@ namespace Host
 			root.AddComponent<CircleCollider2D>().radius = 0.5f;
 			T bubble = root.AddComponent<T>();
 			Set(bubble, "m_artPlacement", New("Art", root.transform).transform);
-			Set(bubble, "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = ArtPrefab(name + "_" + c) }).ToArray());
+			Set(bubble, "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = ArtPrefab(name + "_" + c), colorBlindArt = ArtPrefab(name + "_" + c + "_colorblind") }).ToArray());
 			Set(bubble, "m_popEffectPrefab", PopEffectPrefab(name + "_PopEffect"));
 			Set(bubble, "m_popSfx", AudioClip.Create("pop", 0.2f));
 			return root;
@@ -218,46 +219,6 @@ namespace Host
 			art.AddComponent<BubbleArtPoolable>();
 			return art;
 		}
-
-		GameObject PetPrefab()
-		{
-			GameObject root = GameObject.CreatePrefab("PacFriendGround");
-			PacFriendGround pet = root.AddComponent<PacFriendGround>();
-			AnimationCurve curve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
-			Set(pet, "m_lerpCurve", curve);
-			Set(pet, "m_bubbleBurst", New("BubbleBurst", root.transform).AddComponent<ParticleSystem>());
-			Set(pet, "m_popBurst", New("PopBurst", root.transform).AddComponent<ParticleSystem>());
-			GameObject onGround = New("PetOnGround", root.transform);
-			PacPetFreeAnimation petOnGround = onGround.AddComponent<PacPetFreeAnimation>();
-			Set(petOnGround, "m_boneAnimPrefab", BonePrefab("Pet", PetClips));
-			Set(petOnGround, "m_boneAnimPlacement", onGround.transform);
-			Set(petOnGround, "m_normalMaterial", new Material { name = "PetNormal" });
-			Set(petOnGround, "m_darkMaterial", new Material { name = "PetDark" });
-			Set(petOnGround, "m_lightMaterial", new Material { name = "PetLight" });
-			GameObject floating = New("PetFloat", root.transform);
-			PacFoodBubbleAnimation petFloat = floating.AddComponent<PacFoodBubbleAnimation>();
-			Set(petFloat, "m_boneAnimPrefab", BonePrefab("PetInBubble", PetClips));
-			Set(petFloat, "m_boneAnimPlacement", floating.transform);
-			Set(pet, "m_petOnGround", petOnGround);
-			Set(pet, "m_petFloatToGround", petFloat);
-			return root;
-		}
-
-		GameObject FlyToEffectPrefab()
-		{
-			GameObject root = GameObject.CreatePrefab("PacFriendFlyToEffect");
-			PacFriendFlyToEffect effect = root.AddComponent<PacFriendFlyToEffect>();
-			Set(effect, "m_animator", root.AddComponent<Animator>());
-			Set(effect, "m_bubbleArt", New("BubbleArt", root.transform));
-			Set(effect, "m_popEffect", New("PopEffect", root.transform).AddComponent<ParticleSystem>());
-			return root;
-		}
-
-		static readonly string[] HeroClips = { "intro", "idle_default", "idle_mouthclose", "idle_lookaround", "idle_lookLt", "idle_lookRt", "win", "hellothere", "lose", "lose_idle",
-			"booster_activate", "booster_idle", "booster_yaaaah", "booster_back2idle", "idle_01left", "idle_10left", "match_small", "match_med", "match_large", "duck&cover",
-			"idle_cellphone", "idle_juggle", "idle_popcorn", "super_cabbagepatch", "super_transform", "super_fingerpoint", "exit" };
-		static readonly string[] BallClips = { "aim_up", "aim_lt", "aim_rt", "chomp_up", "chomp_lt", "chomp_rt", "pop_flyaway", "pop_transform" };
-		static readonly string[] PetClips = { "Happy", "Idle_Default", "Sad", "Idle_Alternate", "IdletoHappy", "IdletoSad", "BreakOut", "BreakOut_loop", "BreakOut_shrink", "SadtoIdle" };
 
 		/// <summary>
 		/// A bone animation prefab with its clips, one second each.
@@ -338,6 +299,18 @@ namespace Host
 
 		public override void Step(string verb, string value)
 		{
+			if (verb == "colorblind")
+			{
+				// The options screen's switch.
+				FoodBubbleShooter.ColorBlindModeActive = value == "on";
+				FoodBubbleShooter shown = UnityEngine.Object.FindObjectOfType<FoodBubbleShooter>();
+				if (shown != null)
+				{
+					shown.UpdateColorBlindMode();
+				}
+				Program.Frames(1);
+				return;
+			}
 			if (verb != "shoot")
 			{
 				base.Step(verb, value);
@@ -380,6 +353,8 @@ namespace Host
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
 			SpecialBubblePrefabs.Print(shooter);
+			Console.WriteLine(AnimationExampleScene.HeroLine());
+			Console.WriteLine("[art] " + string.Join(" ", cells.Concat(shooter.bubbleQueue.bubbles).Where(b => b.bubbleArt != null).Select(b => b.bubbleArt.name.Replace("(Clone)", "")).Distinct()));
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
 				Console.WriteLine("[text] " + text.gameObject.name + ": " + text.text);
