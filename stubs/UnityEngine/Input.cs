@@ -22,6 +22,12 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27
+    }
+
     /// <summary>
     /// The host drives it: SetMouse(position, held) sets the mouse (button 0); the button's down/up edges
     /// are computed at the start of each frame from the held state of the previous frame. SetTouches sets
@@ -36,6 +42,8 @@ namespace UnityEngine
         private static bool s_up;
         private static Touch[] s_touches = new Touch[0];
         private static int s_touchesSetAt;
+        private static KeyCode s_keyDown;
+        private static int s_keyDownAt;
         public static bool mousePresent { get; set; } = true;
         public static Vector3 mousePosition => s_mousePosition;
 
@@ -58,6 +66,14 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && s_up;
         public static int touchCount => s_touches.Length;
         public static Touch GetTouch(int index) => s_touches[index];
+        public static bool GetKeyDown(KeyCode key) => key == s_keyDown && s_keyDownAt == Time.frameCount;
+
+        /// <summary>Host-only: the key pressed in the next frame.</summary>
+        public static void SetKeyDown(KeyCode key)
+        {
+            s_keyDown = key;
+            s_keyDownAt = Time.frameCount + 1;
+        }
         public static Touch[] touches => (Touch[])s_touches.Clone();
 
         internal static void BeginFrame()
@@ -84,6 +100,7 @@ namespace UnityEngine
             s_up = false;
             s_touches = new Touch[0];
             s_touchesSetAt = 0;
+            s_keyDownAt = 0;
             mousePresent = true;
         }
     }

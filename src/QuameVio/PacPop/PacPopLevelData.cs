@@ -29,6 +29,11 @@ namespace QuameVio.PacPop
 		/// </summary>
 		public System.Collections.Generic.List<System.Collections.Generic.List<BubbleTypeBubbleDataPair>> Segments { get; set; }
 
+		/// <summary>
+		/// A win of this level leads into the bonus round.
+		/// </summary>
+		public bool BonusModeEnabled { get; set; }
+
 		public string SmallBossRotation1 { get; set; } = string.Empty;
 		public string SmallBossRotation2 { get; set; } = string.Empty;
 		public string SmallBossRotation3 { get; set; } = string.Empty;
