@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using UnityEngine;
 
 /// <summary>
 /// Label for marked-up text: links written as &lt;a href="target"&gt;words&lt;/a&gt; are kept

@@ -1,5 +1,3 @@
-using QuameVio.PacPop;
-
 namespace QuameVio.BubbleShooter
 {
     /// <summary>
