@@ -14,20 +14,7 @@ namespace Game.Tests
 	{
 		static List<Vector2> RunExample(string map)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(new[] { "AStarExample", "map=" + map }));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return Regex.Matches(output.ToString(), @"point\((-?\d+), (-?\d+)\)")
+			return Regex.Matches(HostRun.Run("AStarExample", "map=" + map), @"point\((-?\d+), (-?\d+)\)")
 				.Select(m => new Vector2(float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToList();
 		}
 

@@ -11,21 +11,7 @@ namespace Game.Tests
 	{
 		public static string Run(params string[] args)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			Assert.Empty(Engine.exceptions);
-			return output.ToString();
+			return HostRun.Run(args);
 		}
 
 		/// <summary>What came after the n-th "> print" step up to the next one (before the first for 0).</summary>

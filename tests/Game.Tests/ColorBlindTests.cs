@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 
 using UnityEngine;
 using Xunit;
@@ -10,24 +11,7 @@ namespace Game.Tests
 	{
 		static string Start(string prefs, params string[] steps)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(prefs);
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				string[] args = new string[steps.Length + 2];
-				args[0] = "Gameplay";
-				args[1] = "levelFile=level_test_combo";
-				steps.CopyTo(args, 2);
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString().Replace("\r", "");
+			return HostRun.RunWithPrefs(prefs, new[] { "Gameplay", "levelFile=level_test_combo" }.Concat(steps).ToArray()).Replace("\r", "");
 		}
 
 		[Fact]

@@ -12,19 +12,7 @@ namespace Game.Tests
 	{
 		static string Run(params string[] args)
 		{
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString();
+			return HostRun.Run(args);
 		}
 
 		static bool Shown(string name)

@@ -13,22 +13,7 @@ namespace Game.Tests
 	{
 		static string Run(params string[] args)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			string text = output.ToString();
-			Assert.DoesNotContain("Error:", text);
-			return text;
+			return HostRun.Run(args);
 		}
 
 		static string[] Play(string levelFile, params string[] steps)

@@ -19,20 +19,8 @@ namespace Game.Tests
 		/// </summary>
 		static string[] Run(string level, params string[] steps)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(new[] { "GhostAttack", "levelFile=" + level, "seed=3", "seconds:4", "button:YesButton", "seconds:4" }.Concat(steps).ToArray()));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString().Split('\n').Select(l => l.TrimEnd()).ToArray();
+			return HostRun.Run(new[] { "GhostAttack", "levelFile=" + level, "seed=3", "seconds:4", "button:YesButton", "seconds:4" }.Concat(steps).ToArray())
+				.Split('\n').Select(l => l.TrimEnd()).ToArray();
 		}
 
 		static GhostAttackBubbleShooter Shooter()

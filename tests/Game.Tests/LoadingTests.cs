@@ -16,20 +16,7 @@ namespace Game.Tests
 		/// </summary>
 		internal static string Run(params string[] args)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString();
+			return HostRun.Run(args);
 		}
 
 		static void AssertInOrder(string text, params string[] parts)

@@ -14,21 +14,7 @@ namespace Game.Tests
 		[InlineData("HelpShiftExample", "gui:ShowFAQ", "Support SDK stand-in: init api key appKey, domain appDomain, app id appID", "Support SDK stand-in: show FAQ")]
 		public void ClicksReachTheServiceStandIn(string scene, string steps, string init, string answer)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run((scene + "|" + steps).Split('|')));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-
-			string text = output.ToString();
+			string text = HostRun.Run((scene + "|" + steps).Split('|'));
 			Assert.Contains(init, text);
 			Assert.Contains(answer, text);
 			Assert.True(text.IndexOf(init) < text.IndexOf(answer));

@@ -11,22 +11,9 @@ namespace Game.Tests
 	{
 		static string RunScene(params string[] args)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
 			// A fresh start of the program: the service MBIAPService picks is kept in a static.
 			typeof(MBIAPService).GetField("m_ralrenorIAPService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString();
+			return HostRun.Run(args);
 		}
 
 		[Fact]

@@ -16,20 +16,7 @@ namespace Game.Tests
 		/// </summary>
 		internal static string Play(string args)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				Assert.True(Host.Program.Run(("Gameplay " + args).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString();
+			return HostRun.Run(("Gameplay " + args).Split(' ', StringSplitOptions.RemoveEmptyEntries));
 		}
 
 		static string After(string output, string step)

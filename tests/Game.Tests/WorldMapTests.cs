@@ -18,17 +18,7 @@ namespace Game.Tests
 
 		static MapCamera Run(params string[] args)
 		{
-			PlayerPrefs.UseFile(Path.GetTempFileName());
-			TextWriter console = Console.Out;
-			Console.SetOut(TextWriter.Null);
-			try
-			{
-				Assert.True(Host.Program.Run(args));
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
+			HostRun.Run(args);
 			return UnityEngine.Object.FindObjectOfType<MapCamera>();
 		}
 
