@@ -1,8 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests

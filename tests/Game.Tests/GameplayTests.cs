@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests

@@ -1,8 +1,4 @@
-using System;
-using System.IO;
 using System.Reflection;
-
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
