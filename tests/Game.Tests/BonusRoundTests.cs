@@ -74,5 +74,24 @@ namespace Game.Tests
 			Assert.Contains("popup: Level complete!", text);
 			Assert.DoesNotContain("Out of bubbles", text);
 		}
+
+		[Fact]
+		public void AnAimOffTheWallShowsThreePointsAndTheReleaseFliesThePelletToTheLastOne()
+		{
+			string output = AnimationTests.Run("PacAttackLauncher", "press:924,576", "print", "release:924,576", "seconds:0.5");
+
+			Assert.Contains("[aim] (0.00, -4.00) (2.30, -1.70) (1.38, -0.78)", AnimationTests.Printed(output, 1));
+			Assert.Contains("[launcher] shot BonusModePellet(Clone)", output);
+			Assert.Contains("[launcher] BonusModePellet(Clone) at its last waypoint (-0.70, 1.30)", output);
+		}
+
+		[Fact]
+		public void AnAimTooLowClearsTheLineAndTheReleaseFiresNothing()
+		{
+			string output = AnimationTests.Run("PacAttackLauncher", "press:924,576", "mouse:924,96", "print", "release:924,96", "seconds:0.5");
+
+			Assert.Contains("[aim] no line", AnimationTests.Printed(output, 1));
+			Assert.DoesNotContain("[launcher] shot", output);
+		}
 	}
 }
