@@ -4,11 +4,6 @@ namespace Game.Tests
 {
 	public class AnimationTests
 	{
-		public static string Run(params string[] args)
-		{
-			return HostRun.Run(args);
-		}
-
 		/// <summary>What came after the n-th "> print" step up to the next one (before the first for 0).</summary>
 		public static string Printed(string output, int n)
 		{
@@ -18,7 +13,7 @@ namespace Game.Tests
 		[Fact]
 		public void HeroFollowsTheShootersEvents()
 		{
-			string output = Run("Gameplay", "levelFile=level_test_combo", "seconds:4", "button:YesButton", "seconds:0.5", "print", "seconds:1", "print",
+			string output = HostRun.Run("Gameplay", "levelFile=level_test_combo", "seconds:4", "button:YesButton", "seconds:0.5", "print", "seconds:1", "print",
 				"button:BoosterButton2", "print", "shoot:-4.5,6", "seconds:0.3", "print");
 
 			Assert.Contains("[hero] Intro, clip intro playing", Printed(output, 1));
@@ -32,7 +27,7 @@ namespace Game.Tests
 		[Fact]
 		public void FreedPetLandsOnItsDropLocationAndFlyToBurstFollowsTheAnimatorState()
 		{
-			string output = Run("AnimationExample", "pet:3", "seconds:6", "print", "pet:happy", "seconds:2", "print",
+			string output = HostRun.Run("AnimationExample", "pet:3", "seconds:6", "print", "pet:happy", "seconds:2", "print",
 				"flyto:5,9", "seconds:0.6", "print", "seconds:0.6", "print", "tutorial:Aim", "seconds:0.5", "print", "tutorial:", "seconds:0.5", "print");
 
 			Assert.Contains("pet landed", Printed(output, 0));
@@ -49,7 +44,7 @@ namespace Game.Tests
 		public void HeroPlaysATimeoutClipOnlyAfterTenIdleSeconds()
 		{
 			// The clock starts with the scene; a press restarts it.
-			string output = Run("AnimationExample", "hero:Intro", "seconds:8", "press:0,0", "release:0,0", "seconds:8", "print", "seconds:3", "print");
+			string output = HostRun.Run("AnimationExample", "hero:Intro", "seconds:8", "press:0,0", "release:0,0", "seconds:8", "print", "seconds:3", "print");
 
 			Assert.Contains("[hero] Idle, clip idle_", Printed(output, 1));
 			Assert.Matches(@"\[hero\] Timeout_\w+, clip (idle_cellphone|idle_juggle|idle_popcorn|super_cabbagepatch) playing", Printed(output, 2));
@@ -58,7 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void WinPlaysThreeTimesThenWinIdle()
 		{
-			string output = Run("AnimationExample", "hero:Win", "seconds:2.9", "print", "seconds:0.3", "print");
+			string output = HostRun.Run("AnimationExample", "hero:Win", "seconds:2.9", "print", "seconds:0.3", "print");
 
 			Assert.DoesNotContain("hero done", Printed(output, 0));
 			Assert.Contains("[hero] Win, clip win playing", Printed(output, 1));
@@ -69,7 +64,7 @@ namespace Game.Tests
 		[Fact]
 		public void ExitClipRaisesItsGhostAndWipeTriggers()
 		{
-			string output = Run("AnimationExample", "hero:Exit", "seconds:2.2");
+			string output = HostRun.Run("AnimationExample", "hero:Exit", "seconds:2.2");
 
 			Assert.Contains("exit trigger 0\nexit trigger 1\nexit trigger 2\nexit trigger 3\nexit trigger 999\nhero done: Exit", output.Replace("\r", ""));
 		}

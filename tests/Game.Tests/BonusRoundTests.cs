@@ -19,24 +19,15 @@ namespace Game.Tests
 
 		static string Run(params string[] steps)
 		{
-			Engine.Reset();
-			PlayerPrefs.UseFile(Path.GetTempFileName());
 			List<PacPopLevelData> fetched = LevelDataSingleton.levelInfoList;
-			StringWriter output = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(output);
 			try
 			{
-				Assert.True(Host.Program.Run(WinTheLevel.Concat(steps).ToArray()));
+				return HostRun.Run(WinTheLevel.Concat(steps).ToArray());
 			}
 			finally
 			{
-				Console.SetOut(console);
 				Host.BonusRoundScene.SetFetchedLevels(fetched);
 			}
-			string text = output.ToString();
-			Assert.DoesNotContain("Error:", text);
-			return text;
 		}
 
 		[Fact]
@@ -78,7 +69,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnAimOffTheWallShowsThreePointsAndTheReleaseFliesThePelletToTheLastOne()
 		{
-			string output = AnimationTests.Run("PacAttackLauncher", "press:924,576", "print", "release:924,576", "seconds:0.5");
+			string output = HostRun.Run("PacAttackLauncher", "press:924,576", "print", "release:924,576", "seconds:0.5");
 
 			Assert.Contains("[aim] (0.00, -4.00) (2.30, -1.70) (1.38, -0.78)", AnimationTests.Printed(output, 1));
 			Assert.Contains("[launcher] shot BonusModePellet(Clone)", output);
@@ -88,7 +79,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnAimTooLowClearsTheLineAndTheReleaseFiresNothing()
 		{
-			string output = AnimationTests.Run("PacAttackLauncher", "press:924,576", "mouse:924,96", "print", "release:924,96", "seconds:0.5");
+			string output = HostRun.Run("PacAttackLauncher", "press:924,576", "mouse:924,96", "print", "release:924,96", "seconds:0.5");
 
 			Assert.Contains("[aim] no line", AnimationTests.Printed(output, 1));
 			Assert.DoesNotContain("[launcher] shot", output);

@@ -6,11 +6,6 @@ namespace Game.Tests
 {
 	public class EulaTests
 	{
-		static string Run(params string[] args)
-		{
-			return HostRun.Run(args);
-		}
-
 		static bool Shown(string name)
 		{
 			return UnityEngine.Object.FindObjectsOfType<Button>().Any(b => b.gameObject.name == name && b.gameObject.activeInHierarchy);
@@ -19,7 +14,7 @@ namespace Game.Tests
 		[Fact]
 		public void TextsFilledAndAcceptReturnsTheResponse()
 		{
-			string output = Run("EULAPopup", "territory=EU", "seconds:1", "button:AgreeCheck", "button:Accept");
+			string output = HostRun.Run("EULAPopup", "territory=EU", "seconds:1", "button:AgreeCheck", "button:Accept");
 
 			Assert.Contains("[text] ShortEula: Bitte lies und akzeptiere die Bedingungen.", output);
 			Assert.Contains("[text] AcceptLabel: SPIELEN", output);
@@ -29,16 +24,16 @@ namespace Game.Tests
 		[Fact]
 		public void CheckboxEnablesAccept()
 		{
-			Run("EULAPopup", "seconds:1");
+			HostRun.Run("EULAPopup", "seconds:1");
 			Assert.True(Shown("AcceptInactive"));
 			Assert.False(Shown("Accept"));
 
-			Run("EULAPopup", "seconds:1", "button:AgreeCheck");
+			HostRun.Run("EULAPopup", "seconds:1", "button:AgreeCheck");
 			Assert.True(Shown("Accept"));
 			Assert.True(Shown("AgreeUncheck"));
 			Assert.False(Shown("AcceptInactive"));
 
-			Run("EULAPopup", "seconds:1", "button:AgreeCheck", "button:AgreeUncheck");
+			HostRun.Run("EULAPopup", "seconds:1", "button:AgreeCheck", "button:AgreeUncheck");
 			Assert.False(Shown("Accept"));
 			Assert.True(Shown("AgreeCheck"));
 		}
@@ -46,14 +41,14 @@ namespace Game.Tests
 		[Fact]
 		public void RejectAndCloseGiveNoResponse()
 		{
-			Assert.Contains("CloseThisPopupEvent accepted=False response=null", Run("EULAPopup", "seconds:1", "button:Reject"));
-			Assert.Contains("CloseThisPopupEvent accepted=False response=null", Run("EULAPopup", "seconds:1", "button:Close"));
+			Assert.Contains("CloseThisPopupEvent accepted=False response=null", HostRun.Run("EULAPopup", "seconds:1", "button:Reject"));
+			Assert.Contains("CloseThisPopupEvent accepted=False response=null", HostRun.Run("EULAPopup", "seconds:1", "button:Close"));
 		}
 
 		[Fact]
 		public void EulaOnlyAcceptsWhenTheEulaCloses()
 		{
-			string output = Run("EULAPopup", "eulaOnly=true", "territory=EU", "seconds:1", "print", "button:CloseEula");
+			string output = HostRun.Run("EULAPopup", "eulaOnly=true", "territory=EU", "seconds:1", "print", "button:CloseEula");
 
 			// " >" collapsed, <BR> and <br> turned into new lines, the links kept apart from the shown words.
 			Assert.Contains("[text] Agreement: NUTZUNGSBEDINGUNGEN\nMit dem Spielen akzeptierst du die Nutzungsbedingungen\nund die Datenschutzerklaerung.", output);
@@ -65,7 +60,7 @@ namespace Game.Tests
 		[Fact]
 		public void EulaAndPrivacyButtonsOpenTheSupportPages()
 		{
-			string output = Run("EULAPopup", "seconds:1", "button:ShowEula", "button:Privacy");
+			string output = HostRun.Run("EULAPopup", "seconds:1", "button:ShowEula", "button:Privacy");
 
 			Assert.Contains("show EULA page", output);
 			Assert.Contains("show privacy policy page", output);
@@ -75,7 +70,7 @@ namespace Game.Tests
 		[Fact]
 		public void ScrollbarEndsAtOneAfterTheIntro()
 		{
-			Run("EULAPopup");
+			HostRun.Run("EULAPopup");
 			Scrollbar scrollbar = UnityEngine.Object.FindObjectOfType<Scrollbar>();
 			Assert.Equal(0f, scrollbar.value);
 

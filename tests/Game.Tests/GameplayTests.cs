@@ -7,11 +7,6 @@ namespace Game.Tests
 	/// </summary>
 	public class GameplayTests
 	{
-		static string Run(params string[] args)
-		{
-			return HostRun.Run(args);
-		}
-
 		static string[] Play(string levelFile, params string[] steps)
 		{
 			string[] start = { "Gameplay", "levelFile=" + levelFile, "seconds:1.5", "print", "button:YesButton", "seconds:2" };
@@ -24,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void LevelStartsWithTheIntroPopupThenTheHeroLetsThrowingBegin()
 		{
-			string text = Run(Play("level_test_combo", "print"));
+			string text = HostRun.Run(Play("level_test_combo", "print"));
 
 			Assert.Contains("popup: Test level level_test_combo: free 3 pets with 8 bubbles", text);
 			Assert.Contains("[board] b b g g r r y y o o\n[board]  B . G . R . . . .\n[board] . . p . . . . . . .", text.Replace("\r", ""));
@@ -40,7 +35,7 @@ namespace Game.Tests
 		[Fact]
 		public void ThreeOfAColourPopCutOffBubblesDropAndTheComboRaisesTheScore()
 		{
-			string text = Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1")).Replace("\r", "");
+			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1")).Replace("\r", "");
 
 			// Shot 1: blue pair + blue food + the shot pop, 4 x 10.
 			Assert.Contains("[board] . . g g r r y y o o\n[board]  . . G . R . . . .\n[board] . . p . . . . . . .\n[queue] g r  shots left 7\n[score] 40  food 2", text);
@@ -55,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void LastFoodPoppedWinsAndTheFireworksScoreWhatIsLeft()
 		{
-			string text = Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1", "shoot:0,5")).Replace("\r", "");
+			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1", "shoot:0,5")).Replace("\r", "");
 
 			// Shot 3 at combo 2: 4 x 20; then combo 3 and the four bubbles left go up as fireworks, 4 x 30.
 			Assert.Contains("popup: Level complete! Score 300", text);
@@ -66,7 +61,7 @@ namespace Game.Tests
 		[Fact]
 		public void EmptyQueueLosesAndGivingUpEndsTheLevel()
 		{
-			string text = Run(Play("level_test_lose", "shoot:3,5", "shoot:-3,5", "button:NoButton"));
+			string text = HostRun.Run(Play("level_test_lose", "shoot:3,5", "shoot:-3,5", "button:NoButton"));
 
 			Assert.Contains("sound: lose", text);
 			Assert.Contains("popup: Out of bubbles! Play on with 5 more?", text);
@@ -77,7 +72,7 @@ namespace Game.Tests
 		[Fact]
 		public void SecondChanceAddsBubblesAndPlayGoesOnToTheWin()
 		{
-			string text = Run(Play("level_test_second", "shoot:3,5", "button:YesButton", "seconds:1", "shoot:-4,5"));
+			string text = HostRun.Run(Play("level_test_second", "shoot:3,5", "button:YesButton", "seconds:1", "shoot:-4,5"));
 
 			Assert.Contains("[queue]   shots left 0", text);
 			Assert.Contains("popup: Out of bubbles! Play on with 5 more?", text);

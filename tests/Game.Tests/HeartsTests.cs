@@ -18,7 +18,7 @@ namespace Game.Tests
 			// The interval is kept once read from the server.
 			typeof(HeartReplenishTimer).GetField("s_restoreDurationInSecs", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, -1f);
 
-			string text = LoadingTests.Run("HeartsExample", refill, life, ago, "frames:3");
+			string text = HostRun.Run("HeartsExample", refill, life, ago, "frames:3");
 
 			Assert.Contains("After: " + after, text);
 		}

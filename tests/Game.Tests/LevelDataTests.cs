@@ -13,7 +13,7 @@ namespace Game.Tests
 		static string Run(params string[] args)
 		{
 			typeof(LevelDataSingleton).GetField("m_firstTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-			return LoadingTests.Run(args);
+			return HostRun.Run(args);
 		}
 
 		[Fact]

@@ -12,15 +12,10 @@ namespace Game.Tests
 {
 	public class LevelEditorTests
 	{
-		static string Run(params string[] args)
-		{
-			return HostRun.Run(args);
-		}
-
 		[Fact]
 		public void DirectionFlipsWithEitherButton()
 		{
-			string output = Run("LevelEditor", "leftclick:DirectionButton", "rightclick:DirectionButton", "rightclick:DirectionButton");
+			string output = HostRun.Run("LevelEditor", "leftclick:DirectionButton", "rightclick:DirectionButton", "rightclick:DirectionButton");
 
 			LeftRightButton button = UnityEngine.Object.FindObjectOfType<LeftRightButton>();
 			Assert.True(button.isRight);
@@ -31,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void ColoursCycleForwardAndBack()
 		{
-			string output = Run("LevelEditor", "print:", "leftclick:StartingBubbleButton", "rightclick:StartingBubbleButton", "rightclick:StartingBubbleButton");
+			string output = HostRun.Run("LevelEditor", "print:", "leftclick:StartingBubbleButton", "rightclick:StartingBubbleButton", "rightclick:StartingBubbleButton");
 
 			Assert.Contains("[starting bubble] BLUE icon=Icon_blue", output);
 			Assert.Contains("ColorChangedEvent green", output);
@@ -43,7 +38,7 @@ namespace Game.Tests
 		[Fact]
 		public void WildcardPlacedThenUpdated()
 		{
-			string output = Run("LevelEditor", "lives=3", "paint:2,1", "print:", "lives:5", "paint:2,1", "paint:4,0");
+			string output = HostRun.Run("LevelEditor", "lives=3", "paint:2,1", "print:", "lives:5", "paint:2,1", "paint:4,0");
 
 			Assert.Contains("[cell] 2,1 MultiHitWildcardBubble lives=3", output);
 			MultiHitWildcardBubble[] wildcards = UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>();
@@ -57,7 +52,7 @@ namespace Game.Tests
 		[Fact]
 		public void HoverShowsABubbleThatLeavesWithThePointer()
 		{
-			Run("LevelEditor", "hover:3,0", "hover:5,2");
+			HostRun.Run("LevelEditor", "hover:3,0", "hover:5,2");
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>());
 			Assert.Empty(UnityEngine.Object.FindObjectOfType<Board>().cells);
 

@@ -10,14 +10,6 @@ namespace Game.Tests
 {
 	public class LoadingTests
 	{
-		/// <summary>
-		/// Runs a host scene with the given steps and returns what it printed.
-		/// </summary>
-		internal static string Run(params string[] args)
-		{
-			return HostRun.Run(args);
-		}
-
 		static void AssertInOrder(string text, params string[] parts)
 		{
 			int at = 0;
@@ -32,7 +24,7 @@ namespace Game.Tests
 		[Fact]
 		public void LoadLevelPassesTheBlankSceneStepsAndBuildsTheTarget()
 		{
-			string text = Run("LoadingExample", "button:LoadButton", "watch:40");
+			string text = HostRun.Run("LoadingExample", "button:LoadButton", "watch:40");
 
 			AssertInOrder(text, "scene LoadingExample, step -, slider 0, loading True",
 				"scene Blank, step eCleanUpPool", "step eUnloadScene > eWaitToUnloadScene", "step eUnloadAssets", "step eCallGC",

@@ -10,7 +10,7 @@ namespace Game.Tests
 		public void DroppedBubbleFallsIntoAZoneThatPlaysItsSoundAndEffect()
 		{
 			// Popping the three reds drops the yellow hanging under them onto zone 3 (past ghost 1).
-			string output = AnimationTests.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2", "shoot:-2,6");
+			string output = HostRun.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2", "shoot:-2,6");
 
 			Assert.Matches(@"pachinko: bubble \d+ fell into zone 3\nsound: zone3", output.Replace("\r", ""));
 			Assert.Contains("[effect] ZoneEffect3 under PachinkoZone3", output);
@@ -21,7 +21,7 @@ namespace Game.Tests
 		public void WallBouncesAddUpOnOneScoreTextPerZoneUntilItEnds()
 		{
 			// Left, right, left, right: two bounces a wall, 50 points each.
-			string output = AnimationTests.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2", "shoot:-9,-4", "seconds:2.5", "print");
+			string output = HostRun.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2", "shoot:-9,-4", "seconds:2.5", "print");
 
 			string shot = output.Substring(output.IndexOf("> shoot"), output.IndexOf("> seconds:2.5") - output.IndexOf("> shoot"));
 			Assert.Contains("[score] 200", shot);

@@ -8,7 +8,7 @@ namespace Game.Tests
 		public void IntroJingleKeepsTheMusicPausedUntilItEnds()
 		{
 			// The intro clip (1 s) starts 1 s after the game starts.
-			string output = AnimationTests.Run("Gameplay", "levelFile=level_test_combo", "seconds:1.5", "print", "seconds:0.4", "print", "seconds:0.3", "print");
+			string output = HostRun.Run("Gameplay", "levelFile=level_test_combo", "seconds:1.5", "print", "seconds:0.4", "print", "seconds:0.3", "print");
 
 			Assert.Contains("music: ", AnimationTests.Printed(output, 0));
 			Assert.Contains("music paused\nsound: intro", AnimationTests.Printed(output, 0));
@@ -19,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void ComponentSoundPlaysItsDatabaseClipOnEnableAndDisable()
 		{
-			string output = AnimationTests.Run("AnimationExample", "show:Chime", "print", "hide:Chime", "print");
+			string output = HostRun.Run("AnimationExample", "show:Chime", "print", "hide:Chime", "print");
 
 			Assert.Contains("> show:Chime\nsound: chime\n", AnimationTests.Printed(output, 0));
 			Assert.Contains("> hide:Chime\nsound: chime\n", AnimationTests.Printed(output, 1));
