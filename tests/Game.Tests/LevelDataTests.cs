@@ -41,5 +41,16 @@ namespace Game.Tests
 			Assert.DoesNotContain("level_challenge_2 ", text);
 			Assert.Contains("challenge levels loaded: 0 of 10", text);
 		}
+
+		[Fact]
+		public void CurrentLevelLoadsFirstThenTheLevelsBeforeIt()
+		{
+			string text = Run("LevelDataExample", "highest=1", "fetch:current", "watch:4");
+
+			Assert.Contains("frame 0: level_3 ", text);
+			Assert.Contains("frame 0: level_1 ", text);
+			Assert.Contains("frame 1: level_2 ", text);
+			Assert.Contains("Levels loaded: 3 of 280 slots", text);
+		}
 	}
 }

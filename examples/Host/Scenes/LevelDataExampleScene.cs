@@ -36,6 +36,7 @@ namespace Host
 			SaveService saveService = new GameObject("SaveService").AddComponent<SaveService>();
 			saveService.playerData.highestLevelCompletedIndex = int.Parse(Option("highest", "-1"));
 			saveService.playerData.currentEventNumber = Option("event", "1");
+			new GameObject("LevelDataSingleton").AddComponent<LevelDataSingleton>();
 		}
 
 		public override void Step(string verb, string value)

@@ -140,9 +140,8 @@ namespace QuameVio.PacPop
         }
 
         /// <summary>
-        /// Loads from the next level to play up to levelsToFetch first, then fills the earlier
-        /// levels in a second coroutine. Asking for one level still makes the first coroutine run
-        /// from currentLevel to 1, which does nothing once the player has progressed.
+        /// Loads levelsToFetch levels from the next level to play first, then fills the earlier
+        /// levels in a second coroutine.
         /// </summary>
         static void FetchLevelData(int levelsToFetch)
         {
@@ -167,7 +166,7 @@ namespace QuameVio.PacPop
                 m_currentToHighestCoroutine = null;
             }
 
-            m_currentToHighestCoroutine = FetchLevels(currentLevel, levelsToFetch);
+            m_currentToHighestCoroutine = FetchLevels(currentLevel, Mathf.Min(currentLevel + levelsToFetch, m_worldCount * m_levelsPerWorld));
             Instance.StartCoroutine(m_currentToHighestCoroutine);
 
             if( currentLevel > 0)
