@@ -31,6 +31,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EachClearedWaveIsReportedAsItself()
+		{
+			string text = Run("shoot:-2,1", "shoot:2,1", "shoot:-3,2", "shoot:0,3", "shoot:3,2", "seconds:8");
+
+			Assert.Contains("Bonus wave 2 cleared", text);
+			Assert.Contains("waves cleared True/True/False/False", text);
+		}
+
+		[Fact]
 		public void WavesArePlayedThenTheTallyIsAddedAndWhatIsLeftPopsBeforeTheWin()
 		{
 			string text = Run("shoot:-2,1", "shoot:4,1", "shoot:2,1", "shoot:0,3", "seconds:8");

@@ -17,12 +17,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ComponentSoundPlaysItsDatabaseClipOnEnableAndDisable()
+		public void ComponentSoundPlaysItsDatabaseClipOnEnableAndDisableAsItsFlagsSay()
 		{
-			string output = HostRun.Run("AnimationExample", "show:Chime", "print", "hide:Chime", "print");
+			string output = HostRun.Run("AnimationExample", "show:Chime", "print", "hide:Chime", "print", "show:HideChime", "print", "hide:HideChime", "print");
 
 			Assert.Contains("> show:Chime\nsound: chime\n", AnimationTests.Printed(output, 0));
 			Assert.Contains("> hide:Chime\nsound: chime\n", AnimationTests.Printed(output, 1));
+			Assert.DoesNotContain("sound: chime", AnimationTests.Printed(output, 2));
+			Assert.Contains("> hide:HideChime\nsound: chime\n", AnimationTests.Printed(output, 3));
 		}
 	}
 }

@@ -47,6 +47,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SplitChompCountsOnlyTheRowsItGrabbed()
+		{
+			// Landing under the last full row, it grabs that row and nothing in its own or the next.
+			string output = Play("levelFile=level_test_super_split " + Start + "shoot:0,5 button:SuperButton seconds:3 shoot:0,5");
+
+			Assert.Contains("Split Chomp was not able to grab two rows of bubbles: 1", output);
+		}
+
+		[Fact]
 		public void SuperButtonDoesNothingBeforeTheMeterIsFull()
 		{
 			string output = Play("levelFile=level_test_super_chomp " + Start + "button:SuperButton print");
@@ -65,6 +74,15 @@ namespace Game.Tests
 			string second = first.Substring(first.IndexOf("> button:BoosterButton1", 5));
 			Assert.Contains("[queue] r g", second);
 			Assert.Contains("BoosterLabel1: 99", second);
+		}
+
+		[Fact]
+		public void SuperAimLastsThreeThrows()
+		{
+			string output = Play("levelFile=level_test_boosters " + Start + "button:BoosterButton2 shoot:-4,5 shoot:4,5 shoot:-4,5");
+
+			Assert.Contains("BoosterLabel2: 98 on", After(output, "shoot:4,5"));
+			Assert.DoesNotContain("BoosterLabel2: 98 on", output.Substring(output.LastIndexOf("> shoot:-4,5")));
 		}
 
 		[Fact]

@@ -6,6 +6,7 @@
 // DropLocationN), pet:happy, pet:cry, flyto:x,y, tutorial:Text, tutorial: (closes it), show:Chime, hide:Chime.
 // The prefab builders are public for the Gameplay scene.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -26,7 +27,7 @@ namespace Host
 		GameObject m_petPrefab;
 		GameObject m_flyToPrefab;
 		TutorialTextPopup m_tutorial;
-		GameObject m_chime;
+		List<GameObject> m_chimes = new List<GameObject>();
 
 		protected override void Build()
 		{
@@ -67,12 +68,18 @@ namespace Host
 			Set(colorAnimator, "m_activeSprite", glow.AddComponent<SpriteRenderer>());
 			Set(colorAnimator, "m_duration", 1f);
 
-			m_chime = new GameObject("Chime");
-			m_chime.SetActive(false);
-			ComponentAudioAssisstant assistant = m_chime.AddComponent<ComponentAudioAssisstant>();
-			Set(assistant, "m_audioDB", audioDB);
-			assistant.sfxNameToPlay = "chime";
-			assistant.playOnGameObjectDisable = true;
+			// Chime sounds on show and hide, HideChime only on hide.
+			foreach (string name in new[] { "Chime", "HideChime" })
+			{
+				GameObject chime = new GameObject(name);
+				chime.SetActive(false);
+				ComponentAudioAssisstant assistant = chime.AddComponent<ComponentAudioAssisstant>();
+				Set(assistant, "m_audioDB", audioDB);
+				assistant.sfxNameToPlay = "chime";
+				assistant.playOnGameObjectEnable = name == "Chime";
+				assistant.playOnGameObjectDisable = true;
+				m_chimes.Add(chime);
+			}
 		}
 
 		// ---- prefabs ----
@@ -238,7 +245,7 @@ namespace Host
 					break;
 				case "show":
 				case "hide":
-					m_chime.SetActive(verb == "show");
+					m_chimes.Find(c => c.name == value).SetActive(verb == "show");
 					break;
 				default:
 					base.Step(verb, value);

@@ -25,8 +25,9 @@ namespace QuameVio.PacPop
 		/// Called on Enable
 		/// </summary>
 		private void OnEnable() {
-			// Plays on every enable; the playOnGameObjectEnable flag is not checked here.
-			PlaySoundEffect ();
+			if (playOnGameObjectEnable) {
+				PlaySoundEffect ();
+			}
 		}
 
 		/// <summary>
@@ -536,11 +537,11 @@ namespace QuameVio.PacPop
 		private void HandleWaveEnd(int waveCount, bool clearedAll) {
 			isWaveOver = true;
 
-			// A waveCount of 0 marks wave 1 and 2 marks wave 2; every other cleared count, 1
-			// included, sets wave3Cleared.
+			// A waveCount of 0 marks wave 1 and 1 marks wave 2; every later cleared wave sets
+			// wave3Cleared.
 			if (waveCount == 0 && clearedAll) {
 				wave1Cleared = true;
-			} else if (waveCount == 2 && clearedAll) {
+			} else if (waveCount == 1 && clearedAll) {
 				wave2Cleared = true;
 			} else if (clearedAll) {
 				wave3Cleared = true;

@@ -349,9 +349,8 @@ namespace QuameVio.PacPop
 
         private int RemainingAimLineThrows
         {
-            // The getter always returns 1 and never reads m_remainingAimLineThrows. The setter
-            // still stores the value and reports it through BoosterCountdownUpdatedEvent.
-            get { return 1; }
+            // The setter reports the count through BoosterCountdownUpdatedEvent.
+            get { return m_remainingAimLineThrows; }
             set
             {
                 m_remainingAimLineThrows = value;

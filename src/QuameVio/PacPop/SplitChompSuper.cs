@@ -45,13 +45,12 @@ namespace QuameVio.PacPop
             // Scans the row above, this row and the row below, in that order.
             for (int i = row - 1; i <= row + 1; i++)
             {
+                rowAdded = false;
                 for (int j = 0; j < board.colCount; j++)
                 {
                     bool addedRow = false;
                     List<IBubble> t_target = board.GetCells(j, i);
                     GrabBubbles(t_target, out addedRow);
-                    // rowAdded is never reset between rows, so once any row has added a bubble
-                    // every later row also counts toward rowCount.
                     rowAdded = rowAdded || addedRow;
                 }
                 if (rowAdded)
