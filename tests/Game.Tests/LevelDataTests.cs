@@ -48,6 +48,7 @@ namespace Game.Tests
 			string text = Run("LevelDataExample", "highest=1", "fetch:current", "watch:4");
 
 			Assert.Contains("frame 0: level_3 ", text);
+			Assert.Contains("Done loading normal levels 2 to 3 ", text);
 			Assert.Contains("frame 0: level_1 ", text);
 			Assert.Contains("frame 1: level_2 ", text);
 			Assert.Contains("Levels loaded: 3 of 280 slots", text);

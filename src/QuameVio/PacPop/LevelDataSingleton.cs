@@ -190,6 +190,7 @@ namespace QuameVio.PacPop
         static IEnumerator FetchLevels( int startIndex, int lastIndex)
         {
             var startTime = Time.time;
+            var firstIndex = startIndex;
             QuameVioLogger.Log("Start fetching levels " + startIndex + " to " + lastIndex);
             while (startIndex < lastIndex)
             {
@@ -272,8 +273,7 @@ namespace QuameVio.PacPop
             var endTime = Time.time;
             var deltaTime = endTime - startTime;
 
-            // startIndex has reached lastIndex here, so the first number logged is always 0.
-            QuameVioLogger.Log("Done loading normal levels " + (lastIndex - startIndex) + " to " + lastIndex + " in: " + deltaTime);
+            QuameVioLogger.Log("Done loading normal levels " + firstIndex + " to " + lastIndex + " in: " + deltaTime);
         }
 
         /// <summary>
