@@ -40,9 +40,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WavesArePlayedThenTheTallyIsAddedAndWhatIsLeftPopsBeforeTheWin()
+		public void WavesArePlayedThenTheTallyIsAddedAndWhatIsLeftGoesUpAsFireworks()
 		{
-			string text = Run("shoot:-2,1", "shoot:4,1", "shoot:2,1", "shoot:0,3", "seconds:8");
+			string text = Run("shoot:-2,1", "shoot:4,1", "shoot:2,1", "shoot:0,3", "seconds:12");
 
 			Assert.Contains("bonus round start, wave set BonusWaveSet1(Clone), bubbles 11", text);
 			Assert.Contains("Ghost eaten: 200 points (combo 1)", text);
@@ -52,8 +52,9 @@ namespace Game.Tests
 			Assert.Contains("Bonus wave 2 ended, ghosts escaped", text);
 			// 40 + 200 + 100 (the miss) + 400 + 800, then 3 hits x 100 and 7 pellets left x 250
 			Assert.Contains("Bonus round over: 4 shot, 3 ghosts hit, 1 missed, 7 left; tally 2050", text);
-			// the 7 bubbles left on the board pop for 10 each after the tally
+			// the bubbles left on the board go up as fireworks after the tally
 			Assert.Contains("popup: Level complete! Score 3660", text);
+			Assert.True(text.IndexOf("tally 2050") < text.IndexOf("firework: "));
 			Assert.True(text.IndexOf("tally 2050") < text.IndexOf("Level complete"));
 		}
 

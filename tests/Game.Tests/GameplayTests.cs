@@ -53,7 +53,7 @@ namespace Game.Tests
 			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1", "shoot:0,5")).Replace("\r", "");
 
 			// Shot 3 at combo 2: 4 x 20; then combo 3 and the four bubbles left go up as fireworks, 4 x 30.
-			Assert.Contains("popup: Level complete! Score 300", text);
+			Assert.Contains("firework: y\nfirework: y\nfirework: o\nfirework: o\npopup: Level complete! Score 300", text);
 			Assert.Contains("[board] . . . . . . . . . .\n[board]  . . . . . . . . .", text);
 			Assert.Contains("[score] 300  food 0  input off", text);
 		}

@@ -53,7 +53,8 @@ namespace Host
 
 		/// <summary>
 		/// The shooter's FSM: at the win, the bonus round is set up (if the level has one) and play
-		/// goes on until it is over; then what is left pops and the win sequence starts.
+		/// goes on until it is over; then the win sequence launches what is left as fireworks, and once
+		/// they have popped anything still on the board pops.
 		/// </summary>
 		static void AddFsm(GameObject shooterRoot)
 		{
@@ -79,10 +80,10 @@ namespace Host
 			fsm.AddTransition("Next Bubble", "FINISHED", "In Bonus Mode?");
 			fsm.AddTransition("In Bonus Mode?", "YES", PlaymakerBubbleShooter.PLAY_ON_STATE);
 			fsm.AddTransition("In Bonus Mode?", "NO", "Play");
-			fsm.AddTransition(PlaymakerBubbleShooter.PLAY_ON_STATE, "YES", "Pop All");
-			fsm.AddTransition("Pop All", "FINISHED", "Wait Popping");
-			fsm.AddTransition("Wait Popping", "FINISHED", "Win");
-			fsm.AddTransition("Win", "FINISHED", "Won");
+			fsm.AddTransition(PlaymakerBubbleShooter.PLAY_ON_STATE, "YES", "Win");
+			fsm.AddTransition("Win", "FINISHED", "Wait Popping");
+			fsm.AddTransition("Wait Popping", "FINISHED", "Pop All");
+			fsm.AddTransition("Pop All", "FINISHED", "Won");
 			fsm.SetStartState("Play");
 		}
 

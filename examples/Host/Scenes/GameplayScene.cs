@@ -298,6 +298,8 @@ namespace Host
 
 		// ---- steps and print ----
 
+		BubbleFireworkLauncher m_shownFireworks;
+
 		public override void Step(string verb, string value)
 		{
 			if (verb == "colorblind")
@@ -316,6 +318,13 @@ namespace Host
 			{
 				base.Step(verb, value);
 				return;
+			}
+			BubbleFireworkLauncher fireworks = UnityEngine.Object.FindObjectOfType<BubbleFireworkLauncher>();
+			if (fireworks != m_shownFireworks)
+			{
+				// What the player sees of the fireworks: each bubble going up.
+				m_shownFireworks = fireworks;
+				fireworks.BubbleLaunchedEvent += b => Console.WriteLine("firework: " + Cell(new List<IBubble> { b }));
 			}
 			Vector3 screen = Camera.main.WorldToScreenPoint(Program.Point(value));
 			Input.SetMouse(screen, true);
