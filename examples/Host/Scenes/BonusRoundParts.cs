@@ -30,7 +30,7 @@ namespace Host
 
 			BubbleDatabase database = shooterRoot.GetComponent<FoodBubbleShooter>().bubbleDatabase;
 			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase).GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
-			entries.Add(new BubbleDatabase.Entry { bubbleType = 999, prefab = PelletPrefab() });
+			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.BONUS_PELLET, prefab = PelletPrefab() });
 
 			GameObject launcherObject = new GameObject("BonusModeLauncher");
 			launcherObject.transform.SetParent(shooterRoot.transform);

@@ -27,11 +27,6 @@ namespace QuameVio.BubbleShooter
             }
         }
 
-        public string text
-        {
-            get { return m_label.text; }
-        }
-
         protected virtual void OnBubbleCountChanged(int bubbleCount)
         {
             m_label.text = bubbleCount.ToString();

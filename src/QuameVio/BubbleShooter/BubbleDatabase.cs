@@ -11,7 +11,6 @@ namespace QuameVio.BubbleShooter
 	{
 		public const int COLORED_BUBBLE = 1;
 		public const int FOOD_BUBBLE = 2;
-		public const int COLORLESS_FOOD_BUBBLE = 3;
 		public const int LINE_CHOMP = 9;
 		public const int SUPER_CHOMP = 46;
 		public const int SPLIT_CHOMP = 58;

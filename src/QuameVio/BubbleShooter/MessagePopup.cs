@@ -21,11 +21,6 @@ namespace QuameVio.BubbleShooter
 
         public event Action<MessagePopup> ClosedEvent;
 
-        public string message
-        {
-            get { return m_messageLabel.text; }
-        }
-
         /// <summary>
         /// Without a noLabel the second button is hidden.
         /// </summary>
