@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace QuameVio.BubbleShooter
@@ -28,10 +29,11 @@ namespace QuameVio.BubbleShooter
 		/// </summary>
 		public static List<IBubble> Around(Board board, int col, int row)
 		{
+			GridPosition[] cells = new GridPosition[6];
+			board.GetNeighborIndices(col, row, cells);
 			List<IBubble> around = new List<IBubble>();
-			for (int i = 0; i < 6; i++)
+			foreach (GridPosition cell in cells)
 			{
-				GridPosition cell = Board.GetNeighborIndex(col, row, (HexDirection)i, 1);
 				around.AddRange(board.GetCells(cell));
 			}
 			return around;
@@ -40,17 +42,33 @@ namespace QuameVio.BubbleShooter
 		/// <summary>
 		/// True when the two bubbles sit in neighbouring cells.
 		/// </summary>
-		public static bool AreNextTo(IBubble a, IBubble b)
+		public static bool AreNextTo(BaseBubble a, IBubble b)
 		{
-			for (int i = 0; i < 6; i++)
+			GridPosition[] cells = new GridPosition[6];
+			a.board.GetNeighborIndices(a.col, a.row, cells);
+			return Array.Exists(cells, cell => cell.col == b.col && cell.row == b.row);
+		}
+
+		/// <summary>
+		/// The start and the poppable bubbles of its colour a super may hit, joined to it through
+		/// neighbouring cells, nearest first.
+		/// </summary>
+		public static List<IBubble> ColorGroup(Board board, IBubble start)
+		{
+			List<IBubble> group = new List<IBubble> { start };
+			HashSet<IBubble> visited = new HashSet<IBubble> { start };
+			for (int i = 0; i < group.Count; i++)
 			{
-				GridPosition cell = Board.GetNeighborIndex(a.col, a.row, (HexDirection)i, 1);
-				if (cell.col == b.col && cell.row == b.row)
+				foreach (IBubble next in Around(board, group[i].col, group[i].row))
 				{
-					return true;
+					if (next is ColoredBubbleBase && next.bubbleColorMask == start.bubbleColorMask
+						&& next.isPoppable && CanBeHit(next) && visited.Add(next))
+					{
+						group.Add(next);
+					}
 				}
 			}
-			return false;
+			return group;
 		}
 	}
 }

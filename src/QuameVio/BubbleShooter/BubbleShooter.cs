@@ -30,7 +30,6 @@ namespace QuameVio.BubbleShooter
         private bool m_isSecondChanceDecided;
         private int m_secondChanceQuantity;
         private List<IBubble> m_droppingBubbles = new List<IBubble>();
-        private readonly GridPosition[] m_neighbors = new GridPosition[6];
 
         public event Action<int> ScoreChangedEvent;
         public event Action TurnStartEvent;
@@ -414,34 +413,12 @@ namespace QuameVio.BubbleShooter
         /// </summary>
         public void OnBubbleActivated(IBubble bubble)
         {
-            ColoredBubbleBase colored = bubble as ColoredBubbleBase;
-            if (colored == null)
+            if (!(bubble is ColoredBubbleBase))
             {
                 return;
             }
 
-            List<IBubble> match = new List<IBubble> { bubble };
-            HashSet<IBubble> visited = new HashSet<IBubble> { bubble };
-            for (int i = 0; i < match.Count; i++)
-            {
-                board.GetNeighborIndices(match[i].col, match[i].row, m_neighbors);
-                foreach (GridPosition neighbor in m_neighbors)
-                {
-                    if (neighbor == null)
-                    {
-                        continue;
-                    }
-                    foreach (IBubble next in board.GetCells(neighbor))
-                    {
-                        if (next is ColoredBubbleBase && next.bubbleColorMask == bubble.bubbleColorMask
-                            && next.isPoppable && !next.isPopped && !next.isScheduledToPop && visited.Add(next))
-                        {
-                            match.Add(next);
-                        }
-                    }
-                }
-            }
-
+            List<IBubble> match = BubbleNeighbors.ColorGroup(board, bubble);
             if (match.Count < m_minimumMatchCount)
             {
                 return;
@@ -522,19 +499,23 @@ namespace QuameVio.BubbleShooter
         {
             bubble.PopEvent -= HandleFireworkBubblePop;
             bubble.PopEndEvent += PoolPoppedBubble;
-            int points = CalculateScore(bubble.popScore);
-            score += points;
-            SpawnScoreAtPosition(points, bubble.gameObject.transform.position);
+            AwardPoints(bubble);
         }
 
         /// <summary>
-        /// A bubble was set on the board: its pop, drop and activation are followed from now on.
+        /// A bubble was set on the board: its pop, drop and activation are followed from now on,
+        /// and one that orders its own art does so.
         /// </summary>
         protected virtual void OnBubbleAddedOnBoard(IBubble bubble)
         {
             bubble.PopEvent += HandleBubblePop;
             bubble.DropEvent += HandleBubbleDrop;
             bubble.ActivateEvent += OnBubbleActivated;
+            IHandleZOrderOnBoard zOrder = bubble as IHandleZOrderOnBoard;
+            if (zOrder != null)
+            {
+                zOrder.HandleZOrderingOnBoard();
+            }
         }
 
         protected virtual void OnBubbleRemovedOnBoard(IBubble bubble)

@@ -30,7 +30,7 @@ namespace QuameVio.BubbleShooter
 			{
 				if (neighbor is ColoredBubbleBase && !matched.Contains(neighbor) && neighbor.isPoppable && BubbleNeighbors.CanBeHit(neighbor))
 				{
-					List<IBubble> group = ColorGroup(neighbor);
+					List<IBubble> group = BubbleNeighbors.ColorGroup(board, neighbor);
 					if (group.Count + 1 >= MINIMUM_MATCH)
 					{
 						for (int i = 0; i < group.Count; i++)
@@ -46,27 +46,6 @@ namespace QuameVio.BubbleShooter
 				SchedulePop();
 			}
 			base.Activate();
-		}
-
-		/// <summary>
-		/// The poppable bubbles of the start's colour joined to it through neighbouring cells.
-		/// </summary>
-		private List<IBubble> ColorGroup(IBubble start)
-		{
-			List<IBubble> group = new List<IBubble> { start };
-			HashSet<IBubble> visited = new HashSet<IBubble> { start };
-			for (int i = 0; i < group.Count; i++)
-			{
-				foreach (IBubble next in BubbleNeighbors.Around(board, group[i].col, group[i].row))
-				{
-					if (next is ColoredBubbleBase && next.bubbleColorMask == start.bubbleColorMask
-						&& next.isPoppable && BubbleNeighbors.CanBeHit(next) && visited.Add(next))
-					{
-						group.Add(next);
-					}
-				}
-			}
-			return group;
 		}
 	}
 }
