@@ -86,6 +86,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SuperAimMakesTheAimLineReachTheBoard()
+		{
+			// Held aim up and left from the launcher at (0, -8): the basic line is 4 long, Super Aim's runs to the board.
+			string output = Play("levelFile=level_test_boosters " + Start + "press:156,1440 print button:BoosterButton2 print");
+
+			Assert.Contains("[aim] 2 points, ends at (-1.18, -4.18)", After(output, "print"));
+			Assert.Contains("[aim] 2 points, ends at (-3.60, 3.71)", After(output, "button:BoosterButton2"));
+		}
+
+		[Fact]
 		public void SuperBlastFliesToTheTouchAndBlastsItsRings()
 		{
 			string output = Play("levelFile=level_test_boosters " + Start + "button:BoosterButton3 shoot:0,4");

@@ -7,6 +7,7 @@
 // turn is over.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -362,6 +363,13 @@ namespace Host
 			}
 			Console.WriteLine("[queue] " + string.Join(" ", shooter.bubbleQueue.bubbles.Select(b => Cell(new List<IBubble> { b }))) + "  shots left " + shooter.bubbleQueue.bubbleCount);
 			Console.WriteLine("[score] " + shooter.score + "  food " + shooter.FoodCount + "  input " + (shooter.inputEnabled ? "on" : "off"));
+			BubbleLauncher launcher = shooter.bubbleLauncher;
+			if (launcher.isAiming)
+			{
+				// The aim line on screen while the player holds the aim.
+				Vector2 end = launcher.aimPoints[launcher.aimPoints.Count - 1];
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[aim] {0} points, ends at ({1:0.00}, {2:0.00})", launcher.aimPoints.Count, end.x, end.y));
+			}
 			SpecialBubblePrefabs.Print(shooter);
 			Console.WriteLine(AnimationExampleScene.HeroLine());
 			Console.WriteLine("[art] " + string.Join(" ", cells.Concat(shooter.bubbleQueue.bubbles).Where(b => b.bubbleArt != null).Select(b => b.bubbleArt.name.Replace("(Clone)", "")).Distinct()));
