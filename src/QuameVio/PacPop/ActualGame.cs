@@ -8,20 +8,17 @@ using Utils;
 namespace QuameVio.PacPop
 {
     /// <summary>
-    /// The real game of a map level: loads the level by its index, builds the food shooter with
-    /// the save data, tutorial and pre-game boosters, opens the intro popup, and answers a win or a
-    /// loss (second chance offer, result popup).
+    /// The real game of a map level: loads the level by its index and builds the food shooter with
+    /// the save data, tutorial and pre-game boosters.
     /// </summary>
-    public class ActualGame : Game
+    public class ActualGame : FoodGame
     {
-        [SerializeField] private int m_secondChanceBubbleCount = 5;
         [SerializeField] private float m_pacAttackTextTime = 2f;
 
         private int m_levelIndex;
         private bool m_isChallengeModeLevel;
         private bool m_isPaused;
         private SaveService m_saveService;
-        private Camera m_gameCamera;
         private TutorialService m_tutorialService;
         private BackgroundMusicSetup m_bgmSetup;
         private List<BoosterType.EditorBoosterTypesPreGame> m_preGameBoosters = new List<BoosterType.EditorBoosterTypesPreGame>();
@@ -46,9 +43,9 @@ namespace QuameVio.PacPop
             get { return m_isPaused; }
         }
 
-        public FoodBubbleShooter foodBubbleShooter
+        protected override GameType gameType
         {
-            get { return bubbleShooter as FoodBubbleShooter; }
+            get { return m_isChallengeModeLevel ? GameType.Challenge : GameType.Normal; }
         }
 
         /// <summary>
@@ -79,7 +76,7 @@ namespace QuameVio.PacPop
         {
             m_levelIndex = levelIndex;
             m_saveService = saveService;
-            m_gameCamera = gameCamera;
+            this.gameCamera = gameCamera;
             m_tutorialService = tutorialService;
             m_bgmSetup = bgmSetup;
             m_isChallengeModeLevel = isChallengeModeLevel;
@@ -90,13 +87,9 @@ namespace QuameVio.PacPop
 
         protected override BubbleShooter.BubbleShooter InitializeBubbleShooter()
         {
-            FoodBubbleShooter shooter = (FoodBubbleShooter)Instantiate(bubbleShooterPrefab);
-            shooter.m_game = this;
+            FoodBubbleShooter shooter = (FoodBubbleShooter)base.InitializeBubbleShooter();
             shooter.SaveService = m_saveService;
             shooter.TutorialService = m_tutorialService;
-            shooter.GameCamera = m_gameCamera;
-            shooter.UICamera = uiCamera;
-            shooter.CurGameMode = m_isChallengeModeLevel ? GameType.Challenge : GameType.Normal;
             foreach (BoosterType.EditorBoosterTypesPreGame booster in m_preGameBoosters)
             {
                 shooter.AddPreGameBooster(booster);
@@ -127,7 +120,6 @@ namespace QuameVio.PacPop
         protected override BaseGameplayHUD InitializeHUD()
         {
             GameplayHUDCommon hud = (GameplayHUDCommon)base.InitializeHUD();
-            foodBubbleShooter.HudInstance = hud;
             hud.PauseButtonClickEvent += TogglePause;
             return hud;
         }
@@ -138,21 +130,14 @@ namespace QuameVio.PacPop
             shooter.IsBonusModeEnabled = shooter.PacPopLevelData.BonusModeEnabled;
             shooter.AwardPlusTenBubbles();
             shooter.AwardSuperPellet();
-            shooter.PacManShowIntroPopupEvent += ShowIntroPopup;
-            shooter.GameWonEvent += HandleGameWon;
-            shooter.GameLostEvent += HandleGameLost;
-            shooter.GameOverEvent += HandleGameOver;
 
             base.StartGame();
-
-            shooter.ShowIntroPopup();
         }
 
-        private void ShowIntroPopup()
+        protected override string IntroMessage()
         {
             FoodBubbleShooter shooter = foodBubbleShooter;
-            string message = string.Format("Level {0}: free {1} pets with {2} bubbles", m_levelIndex + 1, shooter.FoodCount, shooter.bubbleQueue.bubbleCount);
-            popupService.ShowMessage(message, "Play", shooter.IntroPopupClosed);
+            return string.Format("Level {0}: free {1} pets with {2} bubbles", m_levelIndex + 1, shooter.FoodCount, shooter.bubbleQueue.bubbleCount);
         }
 
         /// <summary>
@@ -195,25 +180,13 @@ namespace QuameVio.PacPop
             Time.timeScale = m_isPaused ? 0f : 1f;
         }
 
-        private void HandleGameWon()
+        protected override void HandleGameWon()
         {
             if (!foodBubbleShooter.IsBonusModeEnabled)
             {
                 ReportAnalyticsForLevelWin();
             }
-            popupService.ShowMessage("Level complete! Score " + foodBubbleShooter.score, "OK", null);
-        }
-
-        private void HandleGameLost()
-        {
-            FoodBubbleShooter shooter = foodBubbleShooter;
-            popupService.ShowMessage(string.Format("Out of bubbles! Play on with {0} more?", m_secondChanceBubbleCount),
-                "Play on", () => shooter.GrantSecondChance(m_secondChanceBubbleCount), "Give up", shooter.DeclineSecondChance);
-        }
-
-        private void HandleGameOver()
-        {
-            popupService.ShowMessage("Level failed. Score " + foodBubbleShooter.score, "OK", null);
+            base.HandleGameWon();
         }
     }
 }
