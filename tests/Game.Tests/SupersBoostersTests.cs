@@ -111,6 +111,7 @@ namespace Game.Tests
 		{
 			// The map fetches the level before it starts the scene.
 			System.Reflection.FieldInfo fetched = typeof(QuameVio.PacPop.LevelDataSingleton).GetField("m_levelInfoList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+			object before = fetched.GetValue(null);
 			fetched.SetValue(null, new System.Collections.Generic.List<QuameVio.PacPop.PacPopLevelData>
 				{
 					QuameVio.BubbleShooter.LocalLevelLoader.LoadFromResources<QuameVio.PacPop.PacPopLevelData>("level_test_boosters", QuameVio.BubbleShooter.PlaceholderLevelData.resourcesLoadPath)
@@ -122,7 +123,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				fetched.SetValue(null, null);
+				fetched.SetValue(null, before);
 			}
 
 			MatchCollection queues = Regex.Matches(output.Substring(output.IndexOf("> print")), @"\[queue\] (\S) (\S)");

@@ -192,11 +192,11 @@ namespace Host
 
 		public override void Register()
 		{
-			base.Register();
 			int levelIndex = int.Parse(Option("level", "0"));
 			List<PacPopLevelData> fetched = new List<PacPopLevelData>(new PacPopLevelData[levelIndex + 1]);
 			fetched[levelIndex] = LocalLevelLoader.LoadFromResources<PacPopLevelData>(Option("bonusLevel", "level_test_bonus_1"), PlaceholderLevelData.resourcesLoadPath);
 			SetFetchedLevels(fetched);
+			base.Register();
 		}
 
 		/// <summary>

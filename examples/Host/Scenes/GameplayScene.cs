@@ -29,10 +29,18 @@ namespace Host
 		public override void Register()
 		{
 			base.Register();
+			// The services the title screen and the map started (they live on across scenes).
+			GameObject services = New("Services", null);
+			services.AddComponent<PacManServiceLoader>();
+			services.AddComponent<PacManAnalyticsService>();
+			services.AddComponent<PacManAdService>();
+
 			// What the map sets before it loads the scene.
+			int levelIndex = int.Parse(Option("level", "0"));
+			bool challenge = Option("challenge", "false") == "true";
 			BaseGameInitializer.ClearLevelConfiguration();
-			BaseGameInitializer.SetLevelConfiguration(BaseGameInitializer.levelIndexKey, int.Parse(Option("level", "0")));
-			BaseGameInitializer.SetLevelConfiguration(GameInitializer.isChallengeModeLevelKey, Option("challenge", "false") == "true");
+			BaseGameInitializer.SetLevelConfiguration(BaseGameInitializer.levelIndexKey, levelIndex);
+			BaseGameInitializer.SetLevelConfiguration(GameInitializer.isChallengeModeLevelKey, challenge);
 			BaseGameInitializer.SetLevelConfiguration(GameInitializer.rainbowBoosterKey, Option("rainbow", "false") == "true");
 			BaseGameInitializer.SetLevelConfiguration(GameInitializer.superBoosterKey, Option("super", "false") == "true");
 			BaseGameInitializer.SetLevelConfiguration(GameInitializer.obstacleBoosterKey, Option("obstacle", "false") == "true");
@@ -42,16 +50,39 @@ namespace Host
 				BaseGameInitializer.SetLevelConfiguration(BaseGameInitializer.isTestGameKey, true);
 				BaseGameInitializer.SetLevelConfiguration(BaseGameInitializer.levelFileNameKey, Option("levelFile", null));
 			}
+			else
+			{
+				FetchLevel(levelIndex, challenge);
+			}
+		}
+
+		/// <summary>
+		/// What the map does before it loads the scene for a level it has not fetched yet: the level
+		/// data singleton fetches the levels (the map's save gives the challenge event) and the map
+		/// runs on until the level is in.
+		/// </summary>
+		static void FetchLevel(int levelIndex, bool challenge)
+		{
+			Func<PacPopLevelData> level = () =>
+			{
+				List<PacPopLevelData> levels = challenge ? LevelDataSingleton.challengeLevelInfoList : LevelDataSingleton.levelInfoList;
+				return levels != null && levelIndex < levels.Count ? levels[levelIndex] : null;
+			};
+			if (level() != null)
+			{
+				return;
+			}
+			New("MapSaveService", null).AddComponent<SaveService>();
+			UnityEngine.Object.DontDestroyOnLoad(New("LevelDataSingleton", null).AddComponent<LevelDataSingleton>());
+			LevelDataSingleton.FetchAllLevelData();
+			for (int frame = 0; frame < 300 && level() == null; frame++)
+			{
+				Program.Frames(1);
+			}
 		}
 
 		protected override void Build()
 		{
-			// The services the title screen and the map started (they live on across scenes).
-			GameObject services = New("Services", null);
-			services.AddComponent<PacManServiceLoader>();
-			services.AddComponent<PacManAnalyticsService>();
-			services.AddComponent<PacManAdService>();
-
 			Camera gameCamera = New("GameCamera", null).AddComponent<Camera>();
 			gameCamera.gameObject.tag = "MainCamera";
 			gameCamera.orthographicSize = 10f;

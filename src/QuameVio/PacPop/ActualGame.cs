@@ -98,23 +98,12 @@ namespace QuameVio.PacPop
         }
 
         /// <summary>
-        /// The level as the level data singleton fetched it; a level it has not fetched (the scene
-        /// started without the map) is read from the bundled level files.
+        /// The level as the level data singleton fetched it (the map fetches it before it loads the
+        /// scene).
         /// </summary>
         protected override ILevelData LoadLevelData()
         {
-            List<PacPopLevelData> levels = m_isChallengeModeLevel ? LevelDataSingleton.challengeLevelInfoList : LevelDataSingleton.levelInfoList;
-            if (levels != null && m_levelIndex < levels.Count && levels[m_levelIndex] != null)
-            {
-                return levels[m_levelIndex];
-            }
-
-            string levelName = "level_" + (m_levelIndex + 1);
-            if (m_isChallengeModeLevel)
-            {
-                levelName = LevelDataSingleton.GetChallengeLevelName(m_levelIndex, m_saveService.playerData.currentEventNumber);
-            }
-            return LocalLevelLoader.LoadFromResources<PacPopLevelData>(levelName, PlaceholderLevelData.resourcesLoadPath);
+            return (m_isChallengeModeLevel ? LevelDataSingleton.challengeLevelInfoList : LevelDataSingleton.levelInfoList)[m_levelIndex];
         }
 
         protected override BaseGameplayHUD InitializeHUD()
