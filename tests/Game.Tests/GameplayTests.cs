@@ -33,6 +33,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MapLevelStartsWithTheAdAnalyticsMusicIntroAndTutorial()
+		{
+			string text = HostRun.Run("Gameplay", "level=0", "seconds:1.5", "button:YesButton", "seconds:2");
+
+			Assert.Contains("Ad stand-in: level start ad asked, no ad shown", text);
+			Assert.Contains("Analytics stand-in: in-game loading end", text);
+			Assert.Contains("music: World_1.mp3", text);
+			Assert.Contains("popup: Level 1: free 3 pets with 30 bubbles", text);
+			Assert.Contains("[text] TutorialText: Aim at bubbles of your colour and let go to throw.", text);
+		}
+
+		[Fact]
 		public void ThreeOfAColourPopCutOffBubblesDropAndTheComboRaisesTheScore()
 		{
 			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1")).Replace("\r", "");
