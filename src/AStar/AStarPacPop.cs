@@ -51,13 +51,13 @@ namespace AStar
         {
             List<string> rows = new List<string>();
 
-            // Rows 0..endPoint.y and columns 0..colCount are both inclusive. Example: rowCount 10
-            // and colCount 10 give 13 rows of 11 cells.
+            // Rows 0..endPoint.y inclusive, columns 0..colCount - 1. Example: rowCount 10 and
+            // colCount 10 give 13 rows of 10 cells.
             for (int rowIndex = 0; rowIndex <= (int)endPoint.y; ++rowIndex)
             {
                 string rowChars = string.Empty;
 
-                for (int colIndex = 0; colIndex <= activeBoard.colCount; ++colIndex)
+                for (int colIndex = 0; colIndex < activeBoard.colCount; ++colIndex)
                 {
                     // Start and exit cells are marked before bubbles are checked, so they are
                     // never blocked.
@@ -125,7 +125,7 @@ namespace AStar
                     for (int charIndex = 0; charIndex < row.Length; charIndex++)
                     {
                         // Row-major index matching LocToIndex: row r, column c gives r * Width +
-                        // c. Example: Width 11 and (3, 2) give 25.
+                        // c. Example: Width 10 and (3, 2) give 23.
                         mapIndex++;
 
                         // check character at this location in the row

@@ -85,6 +85,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RowsWalledFromSideToSideLeaveNoWayOut()
+		{
+			Run("level_test_ghost_segment");
+			Board board = Shooter().board;
+			for (int row = 2; row <= 3; row++)
+			{
+				for (int col = 0; col < board.GetRowLength(row); col++)
+				{
+					if (board.GetCells(col, row).Count == 0)
+					{
+						board.SetCell(new GridPosition(col, row), new GameObject("Wall").AddComponent<PacColoredBubble>());
+					}
+				}
+			}
+
+			Assert.False(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
+		}
+
+		[Fact]
 		public void BigGhostCellsLeaveTheWayOpen()
 		{
 			// The medium boss's body (big ghosts) lies between it and its outer ring: one gap in
