@@ -1,6 +1,7 @@
 // A test screen for the loading screen: its "LoadButton" calls LoadingScreen.LoadLevel(target)
 // (option target=Scene, default LoadingTarget, a small scene of this run; any host scene name
-// works). Step watch:N runs N frames and prints the loader's state each time it changes.
+// works). Step watch:N runs N frames and prints the loader's state each time it changes; step
+// load:Scene calls LoadingScreen.LoadLevel(Scene) from whatever scene is showing.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -45,6 +46,12 @@ namespace Host
 
 		public override void Step(string verb, string value)
 		{
+			if (verb == "load")
+			{
+				// What a button of whatever scene is showing would call.
+				LoadingScreen.LoadLevel(value);
+				return;
+			}
 			if (verb != "watch")
 			{
 				base.Step(verb, value);

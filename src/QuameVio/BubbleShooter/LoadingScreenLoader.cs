@@ -154,6 +154,7 @@ namespace QuameVio.BubbleShooter
             {
                 Log("poppac: Coroutine LoadLevel 6 - ");
                 m_slider.value = 1f;
+                SceneManager.sceneLoaded += HandleSceneLoadedEvent;
                 AsyncOperation tempOperation = SceneManager.LoadSceneAsync(LoadingScreen.GAME_PLAY_SCENE);
                 yield return endOfFrameWait;
 
@@ -162,11 +163,6 @@ namespace QuameVio.BubbleShooter
                     yield return endOfFrameWait;
                 }
 
-                // Subscribed only after the load finishes, so this handler fires on the next scene
-                // load and runs FinishLoading a second time.
-                SceneManager.sceneLoaded += HandleSceneLoadedEvent;
-
-                StartCoroutine(FinishLoading());
                 Log("poppac: Coroutine LoadLevel 6 - E");
             }
             else
