@@ -32,17 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public int length => m_keys.Length;
-
-        public int AddKey(float time, float value)
-        {
-            Keyframe[] k = new Keyframe[m_keys.Length + 1];
-            m_keys.CopyTo(k, 0);
-            k[m_keys.Length] = new Keyframe(time, value);
-            keys = k;
-            return Array.FindIndex(m_keys, key => key.time == time);
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));

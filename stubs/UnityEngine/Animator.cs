@@ -12,7 +12,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [NonSerialized] private readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
-        [NonSerialized] private readonly HashSet<string> m_triggers = new HashSet<string>();
 
         public void SetBool(string name, bool value)
         {
@@ -23,16 +22,6 @@ namespace UnityEngine
                 Play(transition.state);
             }
         }
-        public bool GetBool(string name) { return m_parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { m_parameters[name] = value; }
-        public int GetInteger(string name) { return m_parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { m_parameters[name] = value; }
-        public float GetFloat(string name) { return m_parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetTrigger(string name) { m_triggers.Add(name); }
-        public void ResetTrigger(string name) { m_triggers.Remove(name); }
-
-        /// <summary>Whether a trigger was set and not reset (never consumed: there is no state machine).</summary>
-        public bool IsTriggerSet(string name) { return m_triggers.Contains(name); }
 
         [Serializable]
         private class StateBehaviour

@@ -5,8 +5,7 @@ namespace UnityEngine
     {
         Low = 0,
         BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        Normal = 2
     }
 
     public enum SendMessageOptions
@@ -18,7 +17,6 @@ namespace UnityEngine
     public class Application
     {
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
-        public static bool isPlaying => true;
         internal static void Reset() => backgroundLoadingPriority = ThreadPriority.BelowNormal;
     }
 }

@@ -7,10 +7,6 @@ namespace UnityEngine
     {
         [NonSerialized] private readonly string m_text;
 
-        public TextAsset() : this("")
-        {
-        }
-
         public TextAsset(string text) => m_text = text ?? "";
         public string text => m_text;
         public override string ToString() => m_text;
@@ -33,26 +29,14 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material()
-        {
-        }
-
-        public Material(Material source) => name = source.name;
     }
 
     public class Texture : Object
     {
-        public int width { get; set; }
-        public int height { get; set; }
     }
 
     public sealed class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     public class ScriptableObject : Object

@@ -53,6 +53,5 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public bool isKinematic;
-        public Vector2 velocity;
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_awoken;
         public GameObject gameObject => m_gameObject;
         public Transform transform => m_gameObject is null ? null : m_gameObject.m_transform;
-        public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
-        public bool CompareTag(string tag) => m_gameObject.CompareTag(tag);
         internal override string GetNameInternal() => m_gameObject is null ? base.GetNameInternal() : m_gameObject.name;
 
         internal override void SetNameInternal(string value)
@@ -30,18 +28,13 @@ namespace UnityEngine
         {
         }
 
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, SendMessageOptions options) => m_gameObject.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component

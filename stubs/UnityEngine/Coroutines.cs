@@ -174,30 +174,9 @@ namespace UnityEngine
         internal float m_progress;
         internal int m_ticks;
         internal Action m_finish;
-        private Action<AsyncOperation> m_completed;
         public bool isDone => m_isDone;
         public float progress => m_progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_isDone)
-                {
-                    value?.Invoke(this);
-                }
-                else
-                {
-                    m_completed += value;
-                }
-            }
-            remove
-            {
-                m_completed -= value;
-            }
-        }
 
         internal static AsyncOperation Done()
         {
@@ -237,9 +216,6 @@ namespace UnityEngine
             m_finish?.Invoke();
             m_progress = 1f;
             m_isDone = true;
-            Action<AsyncOperation> handlers = m_completed;
-            m_completed = null;
-            handlers?.Invoke(this);
         }
     }
 }

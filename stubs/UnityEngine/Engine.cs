@@ -23,7 +23,6 @@ namespace UnityEngine
         internal static bool s_inFrame;
         internal static bool s_inEndOfFrame;
         internal static int s_suspend;
-        private static int s_order;
         private static readonly Dictionary<(Type, string, int), MethodInfo> s_methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>Exceptions thrown by messages and coroutines (they are also logged).</summary>
@@ -112,7 +111,6 @@ namespace UnityEngine
 
         internal static void RegisterGameObject(GameObject go)
         {
-            go.m_order = ++s_order;
             s_gameObjects.Add(go);
         }
 

@@ -7,7 +7,6 @@
 // live copy in the active scene, which receives Awake/OnEnable at once and Start on the next frame.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -22,11 +21,6 @@ namespace UnityEngine
         internal SceneData m_scene;      // meaningful on root objects only
         internal bool m_isAsset;         // meaningful on root objects only
         internal bool m_pendingDestroy;
-        internal int m_order;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, false)
         {
@@ -54,7 +48,6 @@ namespace UnityEngine
         public int layer { get => m_layer; set => m_layer = value; }
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
         public bool CompareTag(string tag) => m_tag == tag;
-        public Scene scene => new Scene(Root.m_scene);
         internal GameObject Root => m_transform.root.gameObject;
         internal bool IsAsset => Root.m_isAsset;
 
@@ -114,16 +107,6 @@ namespace UnityEngine
             {
                 Debug.LogError("AddComponent: cannot add " + componentType.Name);
                 return null;
-            }
-            foreach (RequireComponent req in componentType.GetCustomAttributes<RequireComponent>(true))
-            {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) is null)
-                    {
-                        AddComponent(t);
-                    }
-                }
             }
             Component c = (Component)Cloner.CreateInstance(componentType);
             c.m_gameObject = this;
@@ -236,7 +219,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

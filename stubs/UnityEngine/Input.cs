@@ -18,13 +18,11 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -74,7 +72,6 @@ namespace UnityEngine
             s_keyDown = key;
             s_keyDownAt = Time.frameCount + 1;
         }
-        public static Touch[] touches => (Touch[])s_touches.Clone();
 
         internal static void BeginFrame()
         {

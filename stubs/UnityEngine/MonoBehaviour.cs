@@ -36,26 +36,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (!(routine is null) && ReferenceEquals(routine.m_owner, this))
-            {
-                routine.Stop();
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Engine.s_coroutines.ToArray())
-            {
-                if (ReferenceEquals(c.m_owner, this))
-                {
-                    c.Stop();
-                }
-            }
-        }
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public string name { get => GetNameInternal(); set => SetNameInternal(value); }
         internal virtual string GetNameInternal() => m_name;
         internal virtual void SetNameInternal(string value) => m_name = value ?? "";
-        public int GetInstanceID() => m_instanceId;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public override bool Equals(object other)
@@ -51,11 +50,6 @@ namespace UnityEngine
             return Cloner.Instantiate(original, null, false, position, rotation, true);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity, false);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);
@@ -64,11 +58,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent);
         }
 
         // ---- Destroy ----

@@ -12,8 +12,6 @@ namespace UnityEngine
         public Vector2 centroid { get; set; }
         public float distance { get; set; }
         public float fraction { get; set; }
-        public Transform transform => collider ? collider.transform : null;
-        public static implicit operator bool(RaycastHit2D hit) => !(hit.collider is null);
     }
 
     /// <summary>
@@ -26,7 +24,6 @@ namespace UnityEngine
     /// </summary>
     public class Physics2D
     {
-        public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         private static Dictionary<(int, int), (Collider2D, Collider2D)> s_contacts = new Dictionary<(int, int), (Collider2D, Collider2D)>();
 

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         private static System.Random s_random = new System.Random();
         public static void InitState(int seed) => s_random = new System.Random(seed);
-        public static float value => (float)s_random.NextDouble();
 
         public static int Range(int min, int max)
         {
@@ -21,21 +20,6 @@ namespace UnityEngine
         }
 
         public static float Range(float min, float max) => min + (float)s_random.NextDouble() * (max - min);
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f)
-                    {
-                        return v;
-                    }
-                }
-            }
-        }
 
         internal static void Reset() => s_random = new System.Random();
     }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         /// <summary>Host-only: makes an asset (usually a prefab from GameObject.CreatePrefab) loadable by path.</summary>
         public static void Register(string path, Object asset) => s_registered[path] = asset;
-        public static Object Load(string path) => (Object)LoadText(path) ?? Registered(path);
 
         public static Object Load(string path, Type systemTypeInstance)
         {

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
         public static float timeScale { get => s_timeScale; set => s_timeScale = value < 0f ? 0f : value; }
 
         internal static void Advance(float dt)

@@ -135,7 +135,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
         public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
-        public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => m_parent is null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
 
         public Quaternion rotation
@@ -143,8 +142,6 @@ namespace UnityEngine
             get { return m_parent is null ? m_localRotation : m_parent.rotation * m_localRotation; }
             set { m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
-
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {

@@ -66,7 +66,6 @@ namespace Host
 			GameObject cameraObject = new GameObject("MapCamera");
 			cameraObject.SetActive(false);
 			Camera camera = cameraObject.AddComponent<Camera>();
-			camera.orthographic = true;
 			MapCamera mapCamera = challenge ? cameraObject.AddComponent<ChallengeModeMapCamera>() : cameraObject.AddComponent<MapCamera>();
 			Set(mapCamera, "m_camera", camera);
 			Set(mapCamera, "m_mapWidth", 6.4f);

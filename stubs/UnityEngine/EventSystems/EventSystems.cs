@@ -16,18 +16,14 @@ namespace UnityEngine.EventSystems
         public enum InputButton
         {
             Left = 0,
-            Right = 1,
-            Middle = 2
+            Right = 1
         }
 
         public InputButton button { get; set; }
-        public Vector2 position { get; set; }
-        public int clickCount { get; set; } = 1;
     }
 
     /// <summary>Base of the UI components; adding one gives its GameObject a RectTransform.</summary>
     public abstract class UIBehaviour : MonoBehaviour
     {
-        public bool IsActive() => isActiveAndEnabled;
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine.Events
         private List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => m_calls.Add(call);
         public void RemoveListener(UnityAction call) => m_calls.RemoveAll(c => c == call);
-        public void RemoveAllListeners() => m_calls.Clear();
-        public int listenerCount => m_calls.Count;
 
         public void Invoke()
         {

@@ -7,24 +7,15 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     internal sealed class SceneData
     {
         private static int s_nextHandle = 0;
         internal readonly string name;
-        internal readonly int buildIndex;
         internal readonly int handle = ++s_nextHandle;
-        internal bool isLoaded;
-        internal bool unloaded;
-
-        internal SceneData(string name, int buildIndex)
-        {
-            this.name = name;
-            this.buildIndex = buildIndex;
-        }
+        internal SceneData(string name) => this.name = name;
     }
 
     public struct Scene
@@ -32,10 +23,7 @@ namespace UnityEngine.SceneManagement
         internal readonly SceneData m_data;
         internal Scene(SceneData data) => m_data = data;
         public string name => m_data?.name;
-        public bool isLoaded => !(m_data is null) && m_data.isLoaded;
-        public int buildIndex => m_data is null ? -1 : m_data.buildIndex;
         public int handle => m_data is null ? 0 : m_data.handle;
-        public bool IsValid() => !(m_data is null) && !m_data.unloaded;
         public GameObject[] GetRootGameObjects()
         {
             List<GameObject> roots = new List<GameObject>();
@@ -70,7 +58,6 @@ namespace UnityEngine.SceneManagement
     public class SceneManager
     {
         private static readonly Dictionary<string, Action> s_builders = new Dictionary<string, Action>();
-        private static readonly List<string> s_buildOrder = new List<string>();
         private static readonly List<SceneData> s_loaded = new List<SceneData>();
         private static readonly List<AsyncOperation> s_operations = new List<AsyncOperation>();
         private static SceneData s_active;
@@ -85,8 +72,7 @@ namespace UnityEngine.SceneManagement
             {
                 if (s_active is null)
                 {
-                    s_active = new SceneData("Untitled", -1);
-                    s_active.isLoaded = true;
+                    s_active = new SceneData("Untitled");
                     s_loaded.Add(s_active);
                 }
                 return s_active;
@@ -101,43 +87,16 @@ namespace UnityEngine.SceneManagement
             {
                 if (s_dontDestroy is null)
                 {
-                    s_dontDestroy = new SceneData("DontDestroyOnLoad", -1);
-                    s_dontDestroy.isLoaded = true;
+                    s_dontDestroy = new SceneData("DontDestroyOnLoad");
                 }
                 return s_dontDestroy;
             }
         }
 
         /// <summary>Host-only: registers the builder that creates a scene's objects.</summary>
-        public static void RegisterScene(string name, Action build)
-        {
-            if (!s_builders.ContainsKey(name))
-            {
-                s_buildOrder.Add(name);
-            }
-            s_builders[name] = build;
-        }
-
-        public static int sceneCount
-        {
-            get
-            {
-                SceneData unused = ActiveData;
-                return s_loaded.Count;
-            }
-        }
+        public static void RegisterScene(string name, Action build) => s_builders[name] = build;
 
         public static Scene GetActiveScene() => new Scene(ActiveData);
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded || !s_loaded.Contains(scene.m_data))
-            {
-                return false;
-            }
-            s_active = scene.m_data;
-            return true;
-        }
 
         public static Scene GetSceneByName(string name)
         {
@@ -215,7 +174,7 @@ namespace UnityEngine.SceneManagement
 
         private static void DoLoad(string name, LoadSceneMode mode)
         {
-            SceneData sd = new SceneData(name, s_buildOrder.IndexOf(name));
+            SceneData sd = new SceneData(name);
             if (mode == LoadSceneMode.Single)
             {
                 SceneData unused = ActiveData;
@@ -245,7 +204,6 @@ namespace UnityEngine.SceneManagement
                 Engine.s_suspend--;
                 s_building = previous;
             }
-            sd.isLoaded = true;
             Engine.WakeScene(sd);
             sceneLoaded?.Invoke(new Scene(sd), mode);
         }
@@ -261,8 +219,6 @@ namespace UnityEngine.SceneManagement
                 Engine.DestroyNow(go);
             }
             Engine.s_gameObjects.RemoveAll(g => g.m_destroyed);
-            sd.isLoaded = false;
-            sd.unloaded = true;
             s_loaded.Remove(sd);
             if (ReferenceEquals(s_active, sd))
             {
@@ -274,7 +230,6 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             s_builders.Clear();
-            s_buildOrder.Clear();
             s_loaded.Clear();
             s_operations.Clear();
             s_active = null;
