@@ -8,7 +8,7 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Keeps its parameters so callers and the host can read back what was set.</summary>
+    /// <summary>Keeps the parameters set on it.</summary>
     public class Animator : Behaviour
     {
         [NonSerialized] private readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();

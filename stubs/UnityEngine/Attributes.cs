@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: inspector and component attributes (SerializeField, HideInInspector, Header, Space, Range, Tooltip, RequireComponent).
+// Stand-in for the Unity engine: inspector attributes (SerializeField, HideInInspector, Header, Space).
 using System;
 
 namespace UnityEngine

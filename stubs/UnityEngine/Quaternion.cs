@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Quaternion (rotations; Euler angles in Unity's Z, X, Y order).
+// Stand-in for the Unity engine: Quaternion (rotations).
 using System;
 using System.Globalization;
 

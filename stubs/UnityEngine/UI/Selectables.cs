@@ -37,7 +37,7 @@ namespace UnityEngine.UI
         [SerializeField] private float m_MaxValue = 1f;
         [SerializeField] private float m_Value = 0f;
 
-        /// <summary>Clamped to [minValue, maxValue].</summary>
+        /// <summary>Clamped to the slider's range (0 to 1).</summary>
         public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
     }
 
