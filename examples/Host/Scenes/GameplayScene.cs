@@ -1,10 +1,10 @@
 // The Gameplay scene: the GameInitializer with its prefabs (the game prefabs holding the shooter,
 // board, queue, launcher, firework launcher and hero; the HUD; bubble, score text and popup
 // prefabs, all with blank art), the popup service, save, audio, music and tutorial objects and the
-// two cameras. Options: level=N (index, the bundled level_N+1), levelFile=NAME (a test level of
-// Resources/PlaceholderLevelData through TestGame), challenge=true, rainbow/super/obstacle/plusTen=true
-// (pre-game boosters). Step shoot:x,y aims at the world point x,y, releases, and plays until the
-// turn is over.
+// two cameras. Options: level=N (index, the bundled level_N+1, fetched first as the map does),
+// levelFile=NAME (a test level of Resources/PlaceholderLevelData through TestGame), challenge=true,
+// rainbow/super/obstacle/plusTen=true (pre-game boosters). Step shoot:x,y aims at the world point x,y,
+// releases, and plays until the turn is over; print shows the aim line while press:x,y holds the aim.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
