@@ -81,5 +81,15 @@ namespace Game.Tests
 			Assert.Equal("First", SceneManager.GetActiveScene().name);
 			Assert.False(LoadingScreen.isLoading);
 		}
+
+		[Fact]
+		public void AGameplayReloadFinishesOnceAndSoDoesTheNextLoad()
+		{
+			string text = HostRun.Run("LoadingExample", "target=Gameplay", "levelFile=level_test_combo",
+				"load:Gameplay", "watch:80", "load:Gameplay", "watch:80", "load:LoadingTarget", "watch:80");
+
+			Assert.Equal(3, text.Split("scene load time").Length - 1);
+			Assert.Contains("Active scene: LoadingTarget", text);
+		}
 	}
 }

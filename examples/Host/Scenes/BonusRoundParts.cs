@@ -167,13 +167,6 @@ namespace Host
 	{
 		public override string Name { get { return "BonusRound"; } }
 
-		protected override void Build()
-		{
-			base.Build();
-			// the service the bonus round listens to for the device's back button
-			QuameVio.ServerService.BaseServiceLoader.Get.gameObject.AddComponent<AndroidBackButtonService>();
-		}
-
 		public override void Print()
 		{
 			base.Print();

@@ -34,6 +34,7 @@ namespace Host
 			services.AddComponent<PacManServiceLoader>();
 			services.AddComponent<PacManAnalyticsService>();
 			services.AddComponent<PacManAdService>();
+			services.AddComponent<AndroidBackButtonService>();
 
 			// What the map sets before it loads the scene.
 			int levelIndex = int.Parse(Option("level", "0"));
