@@ -135,15 +135,25 @@ namespace QuameVio.BubbleShooter
         {
             PlaceholderLevelData placeholderLevelData = (PlaceholderLevelData)levelData;
             board.rowCount = placeholderLevelData.rowCount;
+            FillBoard(placeholderLevelData.bubbles);
+            bubbleQueue.Load(placeholderLevelData);
+        }
+
+        /// <summary>
+        /// Puts the bubbles of a level's cell list on the board, row by row from the ceiling, odd
+        /// rows one cell shorter; bubble type 0 leaves a cell empty.
+        /// </summary>
+        protected void FillBoard(List<BubbleTypeBubbleDataPair> bubbles)
+        {
             int index = 0;
             int coveredCol = 0;
             int coveredRow = 0;
-            for (int row = 0; index < placeholderLevelData.bubbles.Count; row++)
+            for (int row = 0; index < bubbles.Count; row++)
             {
                 int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
-                for (int col = 0; col < rowLength && index < placeholderLevelData.bubbles.Count; col++, index++)
+                for (int col = 0; col < rowLength && index < bubbles.Count; col++, index++)
                 {
-                    BubbleTypeBubbleDataPair pair = placeholderLevelData.bubbles[index];
+                    BubbleTypeBubbleDataPair pair = bubbles[index];
                     if (pair.bubbleType <= 0)
                     {
                         continue;
@@ -169,8 +179,6 @@ namespace QuameVio.BubbleShooter
                     }
                 }
             }
-
-            bubbleQueue.Load(placeholderLevelData);
         }
 
         public virtual void StartGame()

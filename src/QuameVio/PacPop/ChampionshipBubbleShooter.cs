@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using QuameVio.BubbleShooter;
 
 namespace QuameVio.PacPop
@@ -44,26 +43,8 @@ namespace QuameVio.PacPop
                 PoolManager.PoolObject(bubble.gameObject);
             }
 
-            // The segment's cells run row by row like the level's own, odd rows one cell shorter.
-            List<BubbleTypeBubbleDataPair> segment = PacPopLevelData.Segments[m_segmentIndex];
+            FillBoard(PacPopLevelData.Segments[m_segmentIndex]);
             m_segmentIndex++;
-            int index = 0;
-            for (int row = 0; index < segment.Count; row++)
-            {
-                int rowLength = row % 2 == 0 ? board.colCount : board.colCount - 1;
-                for (int col = 0; col < rowLength && index < segment.Count; col++, index++)
-                {
-                    BubbleTypeBubbleDataPair pair = segment[index];
-                    if (pair == null || pair.bubbleType <= 0)
-                        continue;
-
-                    BaseBubble bubble = PoolManager.GetInstance(bubbleDatabase.GetBubblePrefab(pair.bubbleType)).GetComponent<BaseBubble>();
-                    bubble.board = board;
-                    bubble.bubbleType = pair.bubbleType;
-                    bubble.LoadBubbleData(pair.bubbleData);
-                    board.SetCell(col, row, bubble, bubble.layer);
-                }
-            }
 
             // As on the level's load, the new food joins the shown totals.
             foreach (IBubble bubble in board.cells)
