@@ -34,9 +34,23 @@ namespace Game.Tests
 			string turn2 = After(output, "shoot:2,5");
 			Assert.Contains("BlinkyBubble 0,1 layer 2 hasShrunk False, under blue open", turn2);
 			Assert.Contains("MovingSteelBubble 6,1 layer 3", turn2);
+			// The blue shot matches the blue drain and fill lanterns: the drain pops first, then
+			// the fill fills the meter.
 			string turn3 = After(output, "shoot:-1,5");
 			Assert.DoesNotContain("MagicBubble", turn3);
 			Assert.DoesNotContain("SuperDrainBubble", turn3);
+			Assert.DoesNotContain("SuperFillBubble", turn3);
+			Assert.Contains("[super] SuperChomp meter 1.00", turn3);
+		}
+
+		[Fact]
+		public void EachHitTakesAWildcardLifeAndTheLastOnePopsIt()
+		{
+			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-1,4 button:BoosterButton3 shoot:-1,4");
+
+			string first = After(output, "shoot:-1,4");
+			Assert.Contains("[special] MultiHitWildcardBubble 3,1 lives 1", first);
+			Assert.DoesNotContain("MultiHitWildcardBubble", first.Substring(first.IndexOf("> shoot:-1,4", 5)));
 		}
 	}
 }

@@ -57,10 +57,10 @@ namespace Host
 			Entry(entries, BLINKY, blinky);
 
 			Entry(entries, STEEL_CHOMP, Colored<SteelChompBubble>("SteelChompBubble"));
-			GameObject fill = Bubble<SuperFillBubble>("SuperFillBubble", "m_artPrefab");
+			GameObject fill = Colored<SuperFillBubble>("SuperFillBubble");
 			GameplayScene.Set(fill.GetComponent<SuperFillBubble>(), "fillEffectVFX", Art("FillTrail"));
 			Entry(entries, SUPER_FILL, fill);
-			GameObject drain = Bubble<SuperDrainBubble>("SuperDrainBubble", "m_artPrefab");
+			GameObject drain = Colored<SuperDrainBubble>("SuperDrainBubble");
 			GameplayScene.Set(drain.GetComponent<SuperDrainBubble>(), "drainEffectVFX", Art("DrainTrail"));
 			Entry(entries, SUPER_DRAIN, drain);
 			Entry(entries, MULTI_HIT_WILDCARD, Bubble<MultiHitWildcardBubble>("MultiHitWildcardBubble", null));
@@ -121,9 +121,10 @@ namespace Host
 				}
 				if (bubble is SuperPowerModifierBubble)
 				{
-					state = ((SuperPowerModifierBubble)bubble).MySuperType.ToString();
+					state = bubble.bubbleColorMask + " " + ((SuperPowerModifierBubble)bubble).MySuperType;
 				}
-				if (bubble is SuperPowerPellet || (bubble.layer >= 666 && bubble.layer < SuperPowerPellet.LAYER_OFFSET))
+				// A super's power pellet and the bubble parked under it are left out.
+				if (shooter.board.GetCells(bubble.col, bubble.row).Any(b => b is SuperPowerPellet))
 				{
 					continue;
 				}

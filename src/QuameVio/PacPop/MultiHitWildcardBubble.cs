@@ -5,10 +5,10 @@ using QuameVio.BubbleShooter;
 namespace QuameVio.PacPop
 {
 	/// <summary>
-	/// Wildcard bubble that takes several hits; its lives come from the level data. Every shot
-	/// landing next to it takes a life, and it pops when none is left.
+	/// Wildcard bubble that takes several hits; its lives come from the level data. Each pop takes
+	/// a life, and only the pop on its last life really pops it.
 	/// </summary>
-	public class MultiHitWildcardBubble : BaseBubble, IHandleBubbleLanded
+	public class MultiHitWildcardBubble : BaseBubble
 	{
 		[SerializeField]
 		private int m_livesLeft = 1;
@@ -31,15 +31,11 @@ namespace QuameVio.PacPop
 			base.Pop();
 		}
 
-		public void OnBubbleLanded(IBubble thrownBubble)
+		public override void Pop()
 		{
-			if (!isPopped && !isScheduledToPop && BubbleNeighbors.AreNextTo(this, thrownBubble))
+			if (!isPopped && isPoppable && --m_livesLeft <= 0)
 			{
-				m_livesLeft--;
-				if (m_livesLeft <= 0)
-				{
-					SchedulePop();
-				}
+				base.Pop();
 			}
 		}
 

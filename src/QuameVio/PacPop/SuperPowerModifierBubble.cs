@@ -1,18 +1,15 @@
-using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
 
 namespace QuameVio.PacPop
 {
 	/// <summary>
-	/// A lantern that fills (SuperFillBubble) or drains (SuperDrainBubble) the level's super meter
-	/// when it pops; it pops when a shot lands next to it. A level may mark one with IgnoreEffect,
-	/// so its pop leaves the meter alone.
+	/// A coloured lantern that pops in a colour match like any coloured bubble and then fills
+	/// (SuperFillBubble) or drains (SuperDrainBubble) the super meter of its colour. One set to
+	/// ignore its effect leaves the meter alone.
 	/// </summary>
-	public class SuperPowerModifierBubble : BaseBubble, IHandleBubbleLanded
+	public class SuperPowerModifierBubble : ColoredBubble
 	{
-		[SerializeField]
-		private GameObject m_artPrefab;
 		[SerializeField]
 		private bool m_ignoreEffect;
 
@@ -21,37 +18,15 @@ namespace QuameVio.PacPop
 		public bool IgnoreEffect
 		{
 			get { return m_ignoreEffect; }
-			set { m_ignoreEffect = value; }
 		}
 
 		/// <summary>
-		/// The level's super, which this lantern fills or drains.
+		/// The level's super, set when the lantern is put on the board.
 		/// </summary>
 		public SuperType MySuperType
 		{
 			get { return m_mySuperType; }
 			set { m_mySuperType = value; }
-		}
-
-		public override void OnSpawn()
-		{
-			base.OnSpawn();
-			SetArt(m_artPrefab, artPlacement);
-		}
-
-		public void OnBubbleLanded(IBubble thrownBubble)
-		{
-			if (!isPopped && !isScheduledToPop && BubbleNeighbors.AreNextTo(this, thrownBubble))
-			{
-				SchedulePop();
-			}
-		}
-
-		protected override Dictionary<string, string> KeyAndPropertyNameMapping()
-		{
-			Dictionary<string, string> mapping = base.KeyAndPropertyNameMapping();
-			mapping.Add("ignoreEffect", PropertyHelper<SuperPowerModifierBubble>.GetProperty(x => x.IgnoreEffect).Name);
-			return mapping;
 		}
 	}
 }
