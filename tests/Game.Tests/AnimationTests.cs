@@ -62,6 +62,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CabbagePatchPlaysItsSixTimes()
+		{
+			// Its clip lasts half a second.
+			string output = HostRun.Run("AnimationExample", "hero:Timeout_CabbagePatch", "seconds:2.9", "print", "seconds:0.3", "print");
+
+			Assert.DoesNotContain("hero done", Printed(output, 0));
+			Assert.Contains("hero done: Timeout_CabbagePatch", Printed(output, 1));
+		}
+
+		[Fact]
 		public void ExitClipRaisesItsGhostAndWipeTriggers()
 		{
 			string output = HostRun.Run("AnimationExample", "hero:Exit", "seconds:2.2");

@@ -434,9 +434,7 @@ namespace QuameVio.PacPop {
 				}
 				else if (m_animationToPlayForState[State].TimesToPlay > 1)
 				{
-					// Counter is compared after each finished play. For super_cabbagepatch, 6
-					// gives 5, so the state completes when the clip stops for the fifth time.
-					m_animLoopNumerOfTimes = m_animationToPlayForState[State].TimesToPlay - 1;
+					m_animLoopNumerOfTimes = m_animationToPlayForState[State].TimesToPlay;
 				}
 				else if (m_animLoopNumerOfTimes >= 99)
 				{
