@@ -5,49 +5,15 @@ using UnityEngine;
 /// Audio singleton: plays sound effects by id, keeps them "playing" for the clip's length and
 /// pauses or resumes the background music. The output is printed ("sound: clip").
 /// </summary>
-public class AudioManager : MonoBehaviour
+public class AudioManager : Utils.MBSingleton<AudioManager>
 {
-    private static AudioManager s_instance;
-
     private int m_nextSoundEffectId;
     private Dictionary<int, float> m_soundEffectEndTimes = new Dictionary<int, float>();
-    private string m_bkgMusicName;
     private bool m_bkgMusicPaused;
 
     public static AudioManager instance
     {
-        get { return s_instance; }
-    }
-
-    public string bkgMusicName
-    {
-        get { return m_bkgMusicName; }
-    }
-
-    public bool isBkgMusicPaused
-    {
-        get { return m_bkgMusicPaused; }
-    }
-
-    protected virtual void Awake()
-    {
-        // The first manager stays for the whole session; one brought in by a later scene removes
-        // itself.
-        if (s_instance != null && s_instance != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        s_instance = this;
-        DontDestroyOnLoad(gameObject);
-    }
-
-    protected virtual void OnDestroy()
-    {
-        if (s_instance == this)
-        {
-            s_instance = null;
-        }
+        get { return Get; }
     }
 
     /// <summary>
@@ -88,7 +54,6 @@ public class AudioManager : MonoBehaviour
 
     public void PlayBkgMusic(string musicName)
     {
-        m_bkgMusicName = musicName;
         m_bkgMusicPaused = false;
         Debug.Log("music: " + musicName);
     }

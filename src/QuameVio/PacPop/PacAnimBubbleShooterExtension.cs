@@ -30,11 +30,6 @@ namespace QuameVio.PacPop
             set { m_pacManAnimController.SuperActiveType = value; }
         }
 
-        public PacBubbleLauncher pacBubbleLauncher
-        {
-            get { return m_pacBubbleLauncher; }
-        }
-
         public void Init(PacBubbleLauncher pacBubbleLauncher)
         {
             m_pacBubbleLauncher = pacBubbleLauncher;
