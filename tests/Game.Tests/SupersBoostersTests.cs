@@ -35,24 +35,18 @@ namespace Game.Tests
 			Assert.Contains("[super] SuperChomp meter 0.00, power pellets on the board 0", after);
 		}
 
+		// The split chomp lands under the last full row: it grabs that row and nothing in its own
+		// or the next.
 		[Theory]
-		[InlineData("split", "[board]  . . . . . . . . .")]
-		[InlineData("line", "[board] G y t g . t g y t g")]
-		[InlineData("bounce", "[board] G y t g y t . y t g")]
-		public void EachSuperGoesOffWhereItLands(string super, string boardLine)
+		[InlineData("split", "[board]  . . . . . . . . .", "Split Chomp was not able to grab two rows of bubbles: 1")]
+		[InlineData("line", "[board] G y t g . t g y t g", "")]
+		[InlineData("bounce", "[board] G y t g y t . y t g", "")]
+		public void EachSuperGoesOffWhereItLands(string super, string boardLine, string log)
 		{
 			string output = Play("levelFile=level_test_super_" + super + " " + Start + "shoot:0,5 button:SuperButton seconds:3 shoot:0,5");
 
 			Assert.Contains(boardLine, After(output, "button:SuperButton"));
-		}
-
-		[Fact]
-		public void SplitChompCountsOnlyTheRowsItGrabbed()
-		{
-			// Landing under the last full row, it grabs that row and nothing in its own or the next.
-			string output = Play("levelFile=level_test_super_split " + Start + "shoot:0,5 button:SuperButton seconds:3 shoot:0,5");
-
-			Assert.Contains("Split Chomp was not able to grab two rows of bubbles: 1", output);
+			Assert.Contains(log, output);
 		}
 
 		[Fact]
@@ -94,6 +88,17 @@ namespace Game.Tests
 			Assert.Contains("[board]  y t g . . . y t g", blast);
 			Assert.Contains("BoosterLabel3: 98", blast);
 			Assert.Contains("[queue] g y  shots left 9", blast);
+		}
+
+		[Fact]
+		public void PreGameBoostersFillTheMeterAddTenShotsAndSwapInASuperChomp()
+		{
+			string output = Play("level=0 plusTen=true super=true obstacle=true " + Start + "print");
+
+			string start = After(output, "print");
+			Assert.Contains("shots left 40", start);
+			Assert.Contains("[super] SuperChomp meter 1.00", start);
+			Assert.Contains("[special] SuperChompBubble ", start);
 		}
 
 		[Fact]
