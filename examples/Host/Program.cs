@@ -4,6 +4,8 @@
 //
 //   dotnet run --project examples/Host -- <Scene> [key=value ...] [step ...]
 //
+// Option seed=N seeds Random (0 by default).
+//
 // Steps: frames:N (N frames of 1/30 s), seconds:S, gui:Label (click a GUI button),
 // button:ObjectName (click a UI button), mouse:x,y (move), press:x,y, release:x,y,
 // touch:x,y / touchmove:x,y / touchend:x,y, print.
@@ -47,6 +49,8 @@ namespace Host
 				options[arg.Substring(0, arg.IndexOf('='))] = arg.Substring(arg.IndexOf('=') + 1);
 			}
 			scene.Options = options;
+			// The same seed gives the same run (option seed=N, 0 by default).
+			UnityEngine.Random.InitState(int.Parse(scene.Option("seed", "0")));
 			scene.Register();
 			SceneManager.LoadScene(scene.Name, LoadSceneMode.Single);
 			Frames(1);

@@ -28,10 +28,8 @@ namespace Host
 		protected override void Build()
 		{
 			base.Build();
-			if (Options.ContainsKey("seed"))
-			{
-				UnityEngine.Random.InitState(int.Parse(Options["seed"]));
-			}
+			// The rings' turns draw from the seed from the scene's build on.
+			UnityEngine.Random.InitState(int.Parse(Option("seed", "0")));
 
 			GameInitializer initializer = UnityEngine.Object.FindObjectOfType<GameInitializer>();
 			Component[] games = { (Component)Get(initializer, "gamePrefab"), (Component)Get(initializer, "challengeModePrefab"), (Component)Get(initializer, "testPrefab") };
