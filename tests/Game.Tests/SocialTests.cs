@@ -19,7 +19,7 @@ namespace Game.Tests
 			Engine.Reset();
 			PlayerPrefs.UseFile(Path.GetTempFileName());
 			GameObject services = Host.BlankScene.BuildServices(Host.BlankScene.ServerFolder("social-server", "GameConfigDefault.json", "{\"NumberOfLevels\": 5}"));
-			Host.BlankScene.SetField(services.AddComponent<MBFakeSocialService>(), "m_fakeSocialPlayerData", new[]
+			Host.HostScene.Set(services.AddComponent<MBFakeSocialService>(), "m_fakeSocialPlayerData", new[]
 			{
 				new FakeSocialPlayerData { FacebookID = "f1", Name = "Ann", Score = 1200, HighestLevelCompleted = 1000 },
 				new FakeSocialPlayerData { FacebookID = "f2", Name = "Bob", Score = 800, HighestLevelCompleted = 2000 },

@@ -1,7 +1,5 @@
 // The path-finding examples: option map=TwoD|Hex (default TwoD) builds that example map and logs the
 // path it finds from S to E, as a script calling Init() then DoIt() would.
-using System;
-
 using AStar;
 
 namespace Host

@@ -1,7 +1,4 @@
 // The Adjust SDK test screen: the service object and the example controller whose GUI drives it.
-using System;
-using System.Reflection;
-
 using UnityEngine;
 
 namespace Host
@@ -16,7 +13,7 @@ namespace Host
 			holder.SetActive(false);
 			MBAdjustService service = holder.AddComponent<MBAdjustService>();
 			AdjustExamplePrefabController controller = holder.AddComponent<AdjustExamplePrefabController>();
-			typeof(AdjustExamplePrefabController).GetField("m_AdjustService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, service);
+			Set(controller, "m_AdjustService", service);
 			holder.SetActive(true);
 		}
 	}

@@ -8,7 +8,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -95,7 +94,7 @@ namespace Host
 				("booster_yaaaah", 0.5f), ("booster_back2idle", 0.5f), ("idle_01left", 1f), ("idle_10left", 1f), ("match_small", 0.8f),
 				("match_med", 0.8f), ("match_large", 0.8f), ("duck&cover", 0.8f), ("idle_cellphone", 2f), ("idle_juggle", 2f),
 				("idle_popcorn", 2f), ("super_cabbagepatch", 0.5f), ("super_transform", 1f), ("super_fingerpoint", 1f)));
-			BoneAnimation hero = (BoneAnimation)GetField(controller, "m_pacManPrefab");
+			BoneAnimation hero = (BoneAnimation)Get(controller, "m_pacManPrefab");
 			hero.AddClip("exit", 2f, (0.3f, "ghostexit1"), (0.6f, "ghostexit2"), (0.9f, "ghostexit3"), (1.2f, "ghostexit4"), (1.6f, "screenwipe"));
 			Set(controller, "m_pacManBallPrefab", Bones("PacManBall", ("aim_up", 1f), ("aim_lt", 1f), ("aim_rt", 1f),
 				("chomp_up", 0.5f), ("chomp_lt", 0.5f), ("chomp_rt", 0.5f), ("pop_flyaway", 1f), ("pop_transform", 1f)));
@@ -182,29 +181,6 @@ namespace Host
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(parent, false);
 			return child;
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			FieldOf(target, field).SetValue(target, value);
-		}
-
-		static object GetField(object target, string field)
-		{
-			return FieldOf(target, field).GetValue(target);
-		}
-
-		static FieldInfo FieldOf(object target, string field)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					return info;
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + field);
 		}
 
 		// ---- steps and print ----

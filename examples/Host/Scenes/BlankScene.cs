@@ -2,7 +2,6 @@
 // the loading, level data and hearts runs share: the loading screen prefab, the services object
 // and serialized field values.
 using System.IO;
-using System.Reflection;
 
 using QuameVio.BubbleShooter;
 using QuameVio.PacPop;
@@ -40,9 +39,9 @@ namespace Host
 			transition.SetActive(false);
 			Slider slider = Child(prefab, "Progress").AddComponent<Slider>();
 			LoadingScreenLoader loader = prefab.AddComponent<LoadingScreenLoader>();
-			SetField(loader, "popup", popup);
-			SetField(loader, "uiBlocker", prefab.AddComponent<GraphicRaycaster>());
-			SetField(loader, "m_slider", slider);
+			Set(loader, "popup", popup);
+			Set(loader, "uiBlocker", prefab.AddComponent<GraphicRaycaster>());
+			Set(loader, "m_slider", slider);
 			Resources.Register("Loading/LoadingScreen", prefab);
 		}
 
@@ -87,23 +86,6 @@ namespace Host
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(parent.transform);
 			return child;
-		}
-
-		/// <summary>
-		/// Sets a serialized field as the scene file would.
-		/// </summary>
-		public static void SetField(object target, string field, object value)
-		{
-			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					info.SetValue(target, value);
-					return;
-				}
-			}
-			throw new System.MissingFieldException(target.GetType().Name, field);
 		}
 	}
 }

@@ -26,29 +26,29 @@ namespace Host
 
 			Board board = shooterRoot.GetComponentInChildren<Board>();
 			board.gameObject.AddComponent<BoardOnScreenDetector>();
-			GameplayScene.Set(board, "m_walls", Child("Walls", board.gameObject));
+			HostScene.Set(board, "m_walls", Child("Walls", board.gameObject));
 
 			BubbleDatabase database = shooterRoot.GetComponent<FoodBubbleShooter>().bubbleDatabase;
-			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase).GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
+			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)HostScene.Get(database, "m_entries");
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.BONUS_PELLET, prefab = PelletPrefab() });
 
 			GameObject launcherObject = new GameObject("BonusModeLauncher");
 			launcherObject.transform.SetParent(shooterRoot.transform);
 			BonusModeLauncher launcher = launcherObject.AddComponent<BonusModeLauncher>();
 			BonusModeDatabase bonusDatabase = ScriptableObject.CreateInstance<BonusModeDatabase>();
-			GameplayScene.Set(bonusDatabase, "m_bonusModeSets", new[] { WaveSetPrefab() });
-			GameplayScene.Set(launcher, "m_pacManAnimController", shooterRoot.GetComponentInChildren<PacManAnimController>());
-			GameplayScene.Set(launcher, "m_bonusModeDatabase", bonusDatabase);
-			GameplayScene.Set(launcher, "m_bonusBackground", GameObject.CreatePrefab("BonusBackground"));
-			GameplayScene.Set(launcher, "m_pacAttackHUD", HudPrefab());
+			HostScene.Set(bonusDatabase, "m_bonusModeSets", new[] { WaveSetPrefab() });
+			HostScene.Set(launcher, "m_pacManAnimController", shooterRoot.GetComponentInChildren<PacManAnimController>());
+			HostScene.Set(launcher, "m_bonusModeDatabase", bonusDatabase);
+			HostScene.Set(launcher, "m_bonusBackground", GameObject.CreatePrefab("BonusBackground"));
+			HostScene.Set(launcher, "m_pacAttackHUD", HudPrefab());
 			GameObject title = GameObject.CreatePrefab("PacAttackText");
 			title.AddComponent<Text>().text = "BONUS ROUND!";
-			GameplayScene.Set(launcher, "m_pacAttackText", title);
-			GameplayScene.Set(launcher, "m_comboPopSFX", Enumerable.Range(1, 4).Select(i => AudioClip.Create("combo_pop_" + i, 0.3f)).ToArray());
-			GameplayScene.Set(launcher, "m_genericPopSFX", AudioClip.Create("generic_pop", 0.2f));
-			GameplayScene.Set(launcher, "m_waveSFX", AudioClip.Create("wave", 0.5f));
-			GameplayScene.Set(launcher, "m_pacAttackTextSFX", AudioClip.Create("pac_attack", 1f));
-			GameplayScene.Set(launcher, "m_tallyScorePrefab", GameObject.CreatePrefab("PacAttackTally").AddComponent<PacAttackTallyHUD>());
+			HostScene.Set(launcher, "m_pacAttackText", title);
+			HostScene.Set(launcher, "m_comboPopSFX", Enumerable.Range(1, 4).Select(i => AudioClip.Create("combo_pop_" + i, 0.3f)).ToArray());
+			HostScene.Set(launcher, "m_genericPopSFX", AudioClip.Create("generic_pop", 0.2f));
+			HostScene.Set(launcher, "m_waveSFX", AudioClip.Create("wave", 0.5f));
+			HostScene.Set(launcher, "m_pacAttackTextSFX", AudioClip.Create("pac_attack", 1f));
+			HostScene.Set(launcher, "m_tallyScorePrefab", GameObject.CreatePrefab("PacAttackTally").AddComponent<PacAttackTallyHUD>());
 		}
 
 		/// <summary>
@@ -95,8 +95,8 @@ namespace Host
 			art.AddComponent<SpriteRenderer>();
 			art.AddComponent<BubbleArtPoolable>();
 			pellet.artPrefab = art;
-			GameplayScene.Set(pellet, "m_artPlacement", Child("Art", root).transform);
-			GameplayScene.Set(pellet, "m_popSfx", AudioClip.Create("pellet_pop", 0.2f));
+			HostScene.Set(pellet, "m_artPlacement", Child("Art", root).transform);
+			HostScene.Set(pellet, "m_popSfx", AudioClip.Create("pellet_pop", 0.2f));
 			return root;
 		}
 
@@ -108,7 +108,7 @@ namespace Host
 			GameObject root = GameObject.CreatePrefab("BonusWaveSet1");
 			BonusModeWaveManager manager = root.AddComponent<BonusModeWaveManager>();
 			BonusPacman pacman = PacmanPrefab();
-			GameplayScene.Set(manager, "m_waves", new[]
+			HostScene.Set(manager, "m_waves", new[]
 			{
 				new BonusModeWave { ghosts = new[] { GhostPrefab("Ghost1", -2f, 1f), GhostPrefab("Ghost2", 2f, 1f) }, pacman = pacman },
 				new BonusModeWave { ghosts = new[] { GhostPrefab("Ghost3", -3f, 2f), GhostPrefab("Ghost4", 0f, 3f), GhostPrefab("Ghost5", 3f, 2f) }, pacman = pacman },
@@ -116,7 +116,7 @@ namespace Host
 			GameObject pelletOnBoard = GameObject.CreatePrefab("BonusPelletOnBoard");
 			pelletOnBoard.AddComponent<CircleCollider2D>().isTrigger = true;
 			pelletOnBoard.AddComponent<BonusPelletOnBoard>();
-			GameplayScene.Set(manager, "m_pelletOnBoardPrefab", pelletOnBoard);
+			HostScene.Set(manager, "m_pelletOnBoardPrefab", pelletOnBoard);
 			return manager;
 		}
 
@@ -136,10 +136,10 @@ namespace Host
 			root.AddComponent<CircleCollider2D>().radius = 0.5f;
 			root.AddComponent<Rigidbody2D>();
 			BonusPacman pacman = root.AddComponent<BonusPacman>();
-			GameplayScene.Set(pacman, "m_path", new[] { new Vector3(-6f, -3f, 0f), new Vector3(6f, -3f, 0f) });
-			GameplayScene.Set(pacman, "m_maxCount", 240f);
-			GameplayScene.Set(pacman, "m_boneAnimTransform", Child("AnimPlacement", root).transform);
-			GameplayScene.Set(pacman, "m_boneAnimPrefab", GameObject.CreatePrefab("BonusPacmanAnim").AddComponent<BoneAnimation>());
+			HostScene.Set(pacman, "m_path", new[] { new Vector3(-6f, -3f, 0f), new Vector3(6f, -3f, 0f) });
+			HostScene.Set(pacman, "m_maxCount", 240f);
+			HostScene.Set(pacman, "m_boneAnimTransform", Child("AnimPlacement", root).transform);
+			HostScene.Set(pacman, "m_boneAnimPrefab", GameObject.CreatePrefab("BonusPacmanAnim").AddComponent<BoneAnimation>());
 			return pacman;
 		}
 
@@ -147,8 +147,8 @@ namespace Host
 		{
 			GameObject root = GameObject.CreatePrefab("GameplayHUDPacAttack");
 			GameplayHUDPacAttack hud = root.AddComponent<GameplayHUDPacAttack>();
-			GameplayScene.Set(hud, "m_scoreText", Child("PacAttackScore", root).AddComponent<Text>());
-			GameplayScene.Set(hud, "m_waveText", Child("PacAttackWave", root).AddComponent<Text>());
+			HostScene.Set(hud, "m_scoreText", Child("PacAttackScore", root).AddComponent<Text>());
+			HostScene.Set(hud, "m_waveText", Child("PacAttackWave", root).AddComponent<Text>());
 			return hud;
 		}
 

@@ -1,7 +1,4 @@
 // The DeltaDNA SDK test screen: the service object and the example controller whose GUI drives it.
-using System;
-using System.Reflection;
-
 using UnityEngine;
 
 namespace Host
@@ -16,7 +13,7 @@ namespace Host
 			holder.SetActive(false);
 			MBDeltaDNAService service = holder.AddComponent<MBDeltaDNAService>();
 			DeltaDNAExamplePrefabController controller = holder.AddComponent<DeltaDNAExamplePrefabController>();
-			typeof(DeltaDNAExamplePrefabController).GetField("m_deltaDNAService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, service);
+			Set(controller, "m_deltaDNAService", service);
 			holder.SetActive(true);
 		}
 	}

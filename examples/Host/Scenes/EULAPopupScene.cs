@@ -4,13 +4,10 @@
 // mode. Buttons: AgreeCheck, AgreeUncheck, Accept, Reject, Close, ShowEula, Privacy, CloseEula.
 using System;
 using System.Linq;
-using System.Reflection;
 
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-
-using QuameVio.BubbleShooter;
 using QuameVio.PacPop;
 
 namespace Host
@@ -48,33 +45,33 @@ namespace Host
 			root.SetActive(false);
 			root.AddComponent<Animator>();
 			EULAPopup popup = root.AddComponent<EULAPopup>();
-			BlankScene.SetField(popup, "openSFX", AudioClip.Create("popup_open", 0.5f));
-			BlankScene.SetField(popup, "closeSFX", AudioClip.Create("popup_close", 0.5f));
+			HostScene.Set(popup, "openSFX", AudioClip.Create("popup_open", 0.5f));
+			HostScene.Set(popup, "closeSFX", AudioClip.Create("popup_close", 0.5f));
 
 			GameObject eulaText = Child(root, "EulaText");
 			GameObject nonEulaText = Child(root, "NonEulaText");
 			nonEulaText.SetActive(false);
-			BlankScene.SetField(popup, "m_eulaTextGO", eulaText);
-			BlankScene.SetField(popup, "m_nonEulaTextGO", nonEulaText);
+			HostScene.Set(popup, "m_eulaTextGO", eulaText);
+			HostScene.Set(popup, "m_nonEulaTextGO", nonEulaText);
 
-			BlankScene.SetField(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
-			BlankScene.SetField(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
+			HostScene.Set(popup, "m_pTextAgreement", Child(eulaText, "Agreement").AddComponent<TextWithEvents>());
+			HostScene.Set(popup, "m_closeEULAButton", Child(eulaText, "CloseEula").AddComponent<Button>());
 
-			BlankScene.SetField(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
-			BlankScene.SetField(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
-			BlankScene.SetField(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
-			BlankScene.SetField(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
-			BlankScene.SetField(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
+			HostScene.Set(popup, "m_pTextShortEula", Child(nonEulaText, "ShortEula").AddComponent<Text>());
+			HostScene.Set(popup, "m_pVScrollShortEula", Child(nonEulaText, "ShortEulaScrollbar").AddComponent<Scrollbar>());
+			HostScene.Set(popup, "m_agreeCheck", Child(nonEulaText, "AgreeCheck").AddComponent<Button>());
+			HostScene.Set(popup, "m_agreeUncheck", Child(nonEulaText, "AgreeUncheck").AddComponent<Button>());
+			HostScene.Set(popup, "m_pTextAgree", Child(nonEulaText, "AgreeLabel").AddComponent<Text>());
 			GameObject accept = Child(nonEulaText, "Accept");
-			BlankScene.SetField(popup, "m_acceptButton", accept.AddComponent<Button>());
-			BlankScene.SetField(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
+			HostScene.Set(popup, "m_acceptButton", accept.AddComponent<Button>());
+			HostScene.Set(popup, "m_pTextContinue", Child(accept, "AcceptLabel").AddComponent<Text>());
 			GameObject acceptInactive = Child(nonEulaText, "AcceptInactive");
-			BlankScene.SetField(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
-			BlankScene.SetField(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
-			BlankScene.SetField(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
-			BlankScene.SetField(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
-			BlankScene.SetField(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
-			BlankScene.SetField(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
+			HostScene.Set(popup, "m_acceptInactiveButton", acceptInactive.AddComponent<Button>());
+			HostScene.Set(popup, "m_pTextContinueInactive", Child(acceptInactive, "AcceptInactiveLabel").AddComponent<Text>());
+			HostScene.Set(popup, "m_rejectButton", Child(nonEulaText, "Reject").AddComponent<Button>());
+			HostScene.Set(popup, "m_supportButton", Child(nonEulaText, "Privacy").AddComponent<Button>());
+			HostScene.Set(popup, "m_showEULAButton", Child(nonEulaText, "ShowEula").AddComponent<Button>());
+			HostScene.Set(popup, "m_closeButton", Child(root, "Close").AddComponent<Button>());
 
 			root.SetActive(true);
 			m_popup = popup;

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 
 using UnityEngine;
@@ -217,7 +216,7 @@ namespace Host
 			GameObject food = BubblePrefab<PacFoodBubble>("PacFoodBubble");
 			Set(food.GetComponent<PacFoodBubble>(), "m_freePetPrefab", AnimationExampleScene.PetPrefab());
 			Set(food.GetComponent<PacFoodBubble>(), "m_flyToEffectPrefab", AnimationExampleScene.FlyToEffectPrefab());
-			foreach (ColoredBubbleBase.ColorArt art in (ColoredBubbleBase.ColorArt[])typeof(ColoredBubbleBase).GetField("m_colorArts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(food.GetComponent<PacFoodBubble>()))
+			foreach (ColoredBubbleBase.ColorArt art in (ColoredBubbleBase.ColorArt[])Get(food.GetComponent<PacFoodBubble>(), "m_colorArts"))
 			{
 				AnimationExampleScene.FoodPetAnimation(art.art);
 			}
@@ -439,23 +438,6 @@ namespace Host
 				gameObject.transform.SetParent(parent);
 			}
 			return gameObject;
-		}
-
-		/// <summary>
-		/// Sets a serialized field as the scene or prefab file would (private fields of base classes too).
-		/// </summary>
-		public static void Set(object target, string field, object value)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					info.SetValue(target, value);
-					return;
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + field);
 		}
 	}
 }

@@ -109,18 +109,5 @@ namespace Host
 			}
 			return "  changed";
 		}
-
-		static object Get(object target, string field)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					return info.GetValue(target);
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + field);
-		}
 	}
 }

@@ -1,7 +1,4 @@
 // The HelpShift SDK test screen: the service object and the example controller whose GUI drives it.
-using System;
-using System.Reflection;
-
 using UnityEngine;
 
 namespace Host
@@ -16,7 +13,7 @@ namespace Host
 			holder.SetActive(false);
 			MBHelpShiftService service = holder.AddComponent<MBHelpShiftService>();
 			HelpShiftExamplePrefabController controller = holder.AddComponent<HelpShiftExamplePrefabController>();
-			typeof(HelpShiftExamplePrefabController).GetField("m_HelpShiftService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, service);
+			Set(controller, "m_HelpShiftService", service);
 			holder.SetActive(true);
 		}
 	}

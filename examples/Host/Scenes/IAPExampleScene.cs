@@ -1,7 +1,5 @@
 // The in-app purchase test screen: one object holding MBIAPService and the IAPExample GUI wired to it.
 // Option useStub=true|false picks the editor stub store or the app store (default true).
-using System;
-
 using UnityEngine;
 
 namespace Host

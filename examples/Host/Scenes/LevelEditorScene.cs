@@ -54,13 +54,13 @@ namespace Host
 			GameObject boardObject = new GameObject("Board");
 			boardObject.SetActive(false);
 			Board board = boardObject.AddComponent<Board>();
-			BlankScene.SetField(board, "m_bubbleContainer", Child(boardObject, "Bubbles").transform);
+			HostScene.Set(board, "m_bubbleContainer", Child(boardObject, "Bubbles").transform);
 			boardObject.SetActive(true);
 
 			GameObject editorObject = new GameObject("LevelEditor");
 			editorObject.SetActive(false);
 			m_editor = editorObject.AddComponent<LevelEditor>();
-			BlankScene.SetField(m_editor, "m_board", board);
+			HostScene.Set(m_editor, "m_board", board);
 			editorObject.SetActive(true);
 
 			m_tool = new MultiHitWildBubblePaintable();

@@ -40,9 +40,9 @@ namespace Host
 			AimLine aimLine = new GameObject("AimLine").AddComponent<AimLine>();
 			aimLine.transform.SetParent(launcherObject.transform);
 			PacAttackBubbleLauncher launcher = launcherObject.AddComponent<PacAttackBubbleLauncher>();
-			GameplayScene.Set(launcher, "m_aimLine", aimLine);
-			GameplayScene.Set(launcher, "m_pacAttackBubble", PelletPrefab());
-			GameplayScene.Set(launcher, "m_spawnPoint", spawn.transform);
+			HostScene.Set(launcher, "m_aimLine", aimLine);
+			HostScene.Set(launcher, "m_pacAttackBubble", PelletPrefab());
+			HostScene.Set(launcher, "m_spawnPoint", spawn.transform);
 			launcher.allowBubblesToBeThrown = true;
 			launcher.BubbleShotEvent += bubble =>
 			{
@@ -79,7 +79,7 @@ namespace Host
 			pellet.artPrefab = art;
 			GameObject placement = new GameObject("Art");
 			placement.transform.SetParent(root.transform);
-			GameplayScene.Set(pellet, "m_artPlacement", placement.transform);
+			HostScene.Set(pellet, "m_artPlacement", placement.transform);
 			return root;
 		}
 

@@ -4,7 +4,6 @@
 // ghost pegs above them. Same options and steps as Gameplay; print adds the floating score texts.
 using System;
 using System.Linq;
-using System.Reflection;
 
 using UnityEngine;
 using QuameVio.BubbleShooter;
@@ -83,19 +82,6 @@ namespace Host
 				Set(zone, "m_bubbleFallOffBoardSfx", AudioClip.Create("zone" + id, 0.3f));
 			}
 			return zone;
-		}
-
-		static object Get(object target, string field)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					return info.GetValue(target);
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + field);
 		}
 
 		public override void Print()

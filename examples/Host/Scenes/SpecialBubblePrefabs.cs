@@ -30,8 +30,7 @@ namespace Host
 		/// </summary>
 		public static void Add(BubbleDatabase database, FoodBubbleShooter shooter)
 		{
-			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)typeof(BubbleDatabase)
-				.GetField("m_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(database);
+			List<BubbleDatabase.Entry> entries = (List<BubbleDatabase.Entry>)HostScene.Get(database, "m_entries");
 
 			GameObject pellet = Bubble<SuperPowerPellet>("SuperPowerPellet", null);
 			pellet.GetComponent<SuperPowerPellet>().artPrefab = Art("PowerPelletArt");
@@ -44,31 +43,31 @@ namespace Host
 			Entry(entries, BubbleDatabase.LINE_CHOMP, Bubble<PacPopVerticalStrikeBubble>("PacPopVerticalStrikeBubble", "m_artPrefab"));
 			Entry(entries, BubbleDatabase.RAINBOW, Bubble<RainbowBubble>("RainbowBubble", "m_artPrefab"));
 			GameObject blast = Bubble<SuperBlastBubble>("SuperBlastBubble", "artPrefab");
-			GameplayScene.Set(blast.GetComponent<SuperBlastBubble>(), "m_radius", 3);
+			HostScene.Set(blast.GetComponent<SuperBlastBubble>(), "m_radius", 3);
 			Entry(entries, BubbleDatabase.SUPER_BLAST, blast);
 
 			GameObject blinky = Bubble<BlinkyBubble>("BlinkyBubble", null);
 			GameObject shrinkArt = Art("BlinkyArt");
 			shrinkArt.AddComponent<Animator>();
-			GameplayScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_shrinkArt", shrinkArt);
+			HostScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_shrinkArt", shrinkArt);
 			GameObject label = new GameObject("EditorLabel");
 			label.transform.SetParent(blinky.transform);
-			GameplayScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_editorLabel", label.AddComponent<TextMesh>());
+			HostScene.Set(blinky.GetComponent<BlinkyBubble>(), "m_editorLabel", label.AddComponent<TextMesh>());
 			Entry(entries, BLINKY, blinky);
 
 			Entry(entries, STEEL_CHOMP, Colored<SteelChompBubble>("SteelChompBubble"));
 			GameObject fill = Colored<SuperFillBubble>("SuperFillBubble");
-			GameplayScene.Set(fill.GetComponent<SuperFillBubble>(), "fillEffectVFX", Art("FillTrail"));
+			HostScene.Set(fill.GetComponent<SuperFillBubble>(), "fillEffectVFX", Art("FillTrail"));
 			Entry(entries, SUPER_FILL, fill);
 			GameObject drain = Colored<SuperDrainBubble>("SuperDrainBubble");
-			GameplayScene.Set(drain.GetComponent<SuperDrainBubble>(), "drainEffectVFX", Art("DrainTrail"));
+			HostScene.Set(drain.GetComponent<SuperDrainBubble>(), "drainEffectVFX", Art("DrainTrail"));
 			Entry(entries, SUPER_DRAIN, drain);
 			Entry(entries, MULTI_HIT_WILDCARD, Bubble<MultiHitWildcardBubble>("MultiHitWildcardBubble", null));
 			Entry(entries, MOVING_STEEL, Bubble<MovingSteelBubble>("MovingSteelBubble", "m_artPrefab"));
 			Entry(entries, GLITCH, Colored<GlitchBubble>("GlitchBubble"));
 			Entry(entries, MATCH_CLOUD, Bubble<MatchCloudBubble>("MatchCloudBubble", "m_artPrefab"));
 			GameObject plus = Colored<PlusBubble>("PlusBubble");
-			GameplayScene.Set(plus.GetComponent<PlusBubble>(), "m_trailEffect", Art("PlusTrail"));
+			HostScene.Set(plus.GetComponent<PlusBubble>(), "m_trailEffect", Art("PlusTrail"));
 			Entry(entries, PLUS, plus);
 			Entry(entries, MIRROR, Colored<MirrorBubble>("MirrorBubble"));
 			Entry(entries, MAGIC, Bubble<MagicBubble>("MagicBubble", "m_artPrefab"));
@@ -77,7 +76,7 @@ namespace Host
 			PacManAnimController hero = shooter.GetComponentInChildren<PacManAnimController>();
 			foreach (string effect in new[] { "m_superChompBallEffect", "m_superSplitBallEffect", "m_superBounceBallEffect", "m_superLineBallEffect" })
 			{
-				GameplayScene.Set(hero, effect, Art(effect.Substring(2)));
+				HostScene.Set(hero, effect, Art(effect.Substring(2)));
 			}
 		}
 
@@ -144,13 +143,13 @@ namespace Host
 			T bubble = root.AddComponent<T>();
 			GameObject placement = new GameObject("Art");
 			placement.transform.SetParent(root.transform);
-			GameplayScene.Set(bubble, "m_artPlacement", placement.transform);
-			GameplayScene.Set(bubble, "m_popSfx", AudioClip.Create("pop", 0.2f));
+			HostScene.Set(bubble, "m_artPlacement", placement.transform);
+			HostScene.Set(bubble, "m_popSfx", AudioClip.Create("pop", 0.2f));
 			foreach (string field in artFields ?? new string[0])
 			{
 				if (field != null)
 				{
-					GameplayScene.Set(bubble, field, Art(name + "_" + field));
+					HostScene.Set(bubble, field, Art(name + "_" + field));
 				}
 			}
 			return root;
@@ -159,7 +158,7 @@ namespace Host
 		static GameObject Colored<T>(string name) where T : ColoredBubbleBase
 		{
 			GameObject root = Bubble<T>(name, null);
-			GameplayScene.Set(root.GetComponent<T>(), "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = Art(name + "_" + c) }).ToArray());
+			HostScene.Set(root.GetComponent<T>(), "m_colorArts", Colors.Select(c => new ColoredBubbleBase.ColorArt { color = c, art = Art(name + "_" + c) }).ToArray());
 			return root;
 		}
 

@@ -29,11 +29,6 @@ namespace Host
 			new BlankScene().Register();
 		}
 
-		static void Set(object target, string field, object value)
-		{
-			BlankScene.SetField(target, field, value);
-		}
-
 		static string ServerConfig(int worlds)
 		{
 			return "{\"NumberOfWorlds\": " + worlds + "}";
