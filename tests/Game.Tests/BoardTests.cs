@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using QuameVio.BubbleShooter;
 using QuameVio.PacPop;
 using UnityEngine;
@@ -14,28 +13,14 @@ namespace Game.Tests
 {
 	public class BoardTests
 	{
-		static void Set(object target, string field, object value)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (f != null)
-				{
-					f.SetValue(target, value);
-					return;
-				}
-			}
-			throw new ArgumentException(field);
-		}
-
 		static Board NewBoard(int colCount)
 		{
 			Engine.Reset();
 			PlayerPrefs.UseFile(Path.GetTempFileName());
 			PoolManager.CleanUpPool();
 			Board board = new GameObject("Board").AddComponent<Board>();
-			Set(board, "m_colCount", colCount);
-			Set(board, "m_bubbleContainer", board.transform);
+			Host.HostScene.Set(board, "m_colCount", colCount);
+			Host.HostScene.Set(board, "m_bubbleContainer", board.transform);
 			return board;
 		}
 
@@ -92,10 +77,10 @@ namespace Game.Tests
 		static BubbleQueue NewQueue(Board board, int bubbleCount, params BubbleColorMask[] weightedColors)
 		{
 			BubbleDatabase database = ScriptableObject.CreateInstance<BubbleDatabase>();
-			Set(database, "m_entries", new List<BubbleDatabase.Entry> { new BubbleDatabase.Entry { bubbleType = BubbleDatabase.COLORED_BUBBLE, prefab = BubblePrefab() } });
+			Host.HostScene.Set(database, "m_entries", new List<BubbleDatabase.Entry> { new BubbleDatabase.Entry { bubbleType = BubbleDatabase.COLORED_BUBBLE, prefab = BubblePrefab() } });
 			BubbleQueue queue = new GameObject("Queue").AddComponent<BubbleQueue>();
-			Set(queue, "m_bubbleDatabase", database);
-			Set(queue, "m_board", board);
+			Host.HostScene.Set(queue, "m_bubbleDatabase", database);
+			Host.HostScene.Set(queue, "m_board", board);
 			PlaceholderLevelData level = new PlaceholderLevelData();
 			level.bubbleCount = bubbleCount;
 			level.startingBubbles[0] = BubbleColorMask.teal;
@@ -140,8 +125,8 @@ namespace Game.Tests
 			BubbleLauncher launcher = new GameObject("Launcher").AddComponent<BubbleLauncher>();
 			launcher.transform.position = new Vector3(0f, -8f, 0f);
 			queue.transform.position = launcher.transform.position;
-			Set(launcher, "m_board", board);
-			Set(launcher, "m_bubbleQueue", queue);
+			Host.HostScene.Set(launcher, "m_board", board);
+			Host.HostScene.Set(launcher, "m_bubbleQueue", queue);
 			launcher.inputEnabled = true;
 			IBubble thrown = null;
 			IBubble landed = null;

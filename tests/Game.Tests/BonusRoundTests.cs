@@ -1,10 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 
 using QuameVio.PacPop;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
