@@ -87,7 +87,7 @@ namespace Host
 			fsm.SetStartState("Play");
 		}
 
-		static GameObject PelletPrefab()
+		internal static GameObject PelletPrefab()
 		{
 			GameObject root = GameObject.CreatePrefab("BonusModePellet");
 			BonusModePellet pellet = root.AddComponent<BonusModePellet>();

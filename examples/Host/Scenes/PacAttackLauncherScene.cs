@@ -69,17 +69,13 @@ namespace Host
 			ghost.AddComponent<PacBonusGhost>().KilledEvent += g => Console.WriteLine("[ghost] " + g.gameObject.name + " eaten");
 		}
 
+		/// <summary>
+		/// The bonus round's pellet, silent: this screen holds no audio manager.
+		/// </summary>
 		static GameObject PelletPrefab()
 		{
-			GameObject root = GameObject.CreatePrefab("BonusModePellet");
-			BonusModePellet pellet = root.AddComponent<BonusModePellet>();
-			GameObject art = GameObject.CreatePrefab("PelletArt");
-			art.AddComponent<SpriteRenderer>();
-			art.AddComponent<BubbleArtPoolable>();
-			pellet.artPrefab = art;
-			GameObject placement = new GameObject("Art");
-			placement.transform.SetParent(root.transform);
-			HostScene.Set(pellet, "m_artPlacement", placement.transform);
+			GameObject root = BonusRoundParts.PelletPrefab();
+			HostScene.Set(root.GetComponent<BonusModePellet>(), "m_popSfx", null);
 			return root;
 		}
 
