@@ -45,6 +45,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LevelPastTheThirdStartsAndPlaysATurn()
+		{
+			string text = HostRun.Run("Gameplay", "level=10", "seconds:1.5", "button:YesButton", "seconds:2", "shoot:-4,5");
+
+			Assert.Contains("popup: Level 11: free 1 pets with 10 bubbles", text);
+			Assert.Contains("[score] 30  food 0", text);
+		}
+
+		[Fact]
 		public void ThreeOfAColourPopCutOffBubblesDropAndTheComboRaisesTheScore()
 		{
 			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1")).Replace("\r", "");

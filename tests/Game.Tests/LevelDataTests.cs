@@ -19,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void LevelsLoadOnePerFrameWithDownloadsAndServerValues()
 		{
-			string text = Run("LevelDataExample", "fetch:all", "watch:12");
+			string text = Run("LevelDataExample", "fetch:all", "watch:290");
 
 			// Bundled level_3: 35 bubbles, stars 1500/3000/5000, BounceChomp 0.2.
 			Assert.Contains("frame 0: level_1 rows 3, board bubbles 29, bubbleCount 30, stars 1000/2500/4000, super SuperChomp fill 0.25, colours red 1, blue 1, green 1", text);
@@ -28,7 +28,7 @@ namespace Game.Tests
 			// A server value of zero or an empty one leaves the file's value.
 			Assert.Contains("frame 0: level_challenge_1 rows 3, board bubbles 29, bubbleCount 20, stars 1500/3000/4500, super LineChomp fill 0.25", text);
 			Assert.Contains("frame 1: level_challenge_2 rows 1, board bubbles 3, bubbleCount 40", text);
-			Assert.Contains("Levels loaded: 3 of 280 slots; challenge levels loaded: 2 of 10", text);
+			Assert.Contains("Levels loaded: 280 of 280 slots; challenge levels loaded: 10 of 10", text);
 		}
 
 		[Fact]

@@ -105,8 +105,7 @@ namespace Host
 		{
 			Console.WriteLine("Levels loaded: " + Count(LevelDataSingleton.levelInfoList) + " of " + LevelDataSingleton.levelInfoList.Count
 				+ " slots; challenge levels loaded: " + Count(LevelDataSingleton.challengeLevelInfoList)
-				+ " of " + (LevelDataSingleton.challengeLevelInfoList == null ? 0 : LevelDataSingleton.challengeLevelInfoList.Count)
-				+ " (slots without a level file stay empty)");
+				+ " of " + (LevelDataSingleton.challengeLevelInfoList == null ? 0 : LevelDataSingleton.challengeLevelInfoList.Count));
 		}
 
 		static int Count(List<PacPopLevelData> levels)
