@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animator (parameters kept, states entered by Play calling their behaviours), AnimatorStateInfo, StateMachineBehaviour.
+// Stand-in for the Unity engine: Animator (bool transitions, states entered by Play calling their behaviours), AnimatorStateInfo, StateMachineBehaviour.
 using System;
 using System.Collections.Generic;
 
@@ -8,14 +8,11 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Keeps the parameters set on it.</summary>
+    /// <summary>Setting a bool parameter true takes the controller's transition on it.</summary>
     public class Animator : Behaviour
     {
-        [NonSerialized] private readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
-
         public void SetBool(string name, bool value)
         {
-            m_parameters[name] = value;
             StateBehaviour transition = value ? m_transitions.Find(t => t.state != m_state && t.parameter == name) : null;
             if (transition != null)
             {

@@ -77,12 +77,10 @@ namespace UnityEngine
             if (setPose)
             {
                 t.position = pos;
-                t.rotation = rot;
             }
             else if (parent is null || worldStays)
             {
                 t.position = ot.position;
-                t.rotation = ot.rotation;
             }
             clone.m_scene = SceneManager.CreationScene;
             clone.m_isAsset = false;
@@ -206,11 +204,6 @@ namespace UnityEngine
             if (t.IsArray)
             {
                 Array a = (Array)v;
-                if (a.Rank != 1)
-                {
-                    copy = a.Clone();
-                    return true;
-                }
                 Array na = Array.CreateInstance(t.GetElementType(), a.Length);
                 map[v] = na;
                 for (int i = 0; i < a.Length; i++)

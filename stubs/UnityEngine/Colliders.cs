@@ -52,6 +52,5 @@ namespace UnityEngine
 
     public sealed class Rigidbody2D : Component
     {
-        public bool isKinematic;
     }
 }

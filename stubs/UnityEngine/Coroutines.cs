@@ -22,7 +22,7 @@ namespace UnityEngine
     /// <summary>A running coroutine. Resumed by the engine's frame (see Engine.RunFrame).</summary>
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Wait { NextFrame, Seconds, EndOfFrame, Routine, Async }
+        internal enum Wait { NextFrame, Seconds, EndOfFrame, Routine }
 
         internal readonly MonoBehaviour m_owner;
         internal readonly IEnumerator m_routine;
@@ -32,7 +32,6 @@ namespace UnityEngine
         internal float m_until;
         internal int m_endOfFrame;
         internal Coroutine m_waitRoutine;
-        internal AsyncOperation m_waitAsync;
         internal readonly List<Coroutine> m_waiters = new List<Coroutine>();
         internal readonly List<Coroutine> m_nested = new List<Coroutine>();
 
@@ -72,8 +71,6 @@ namespace UnityEngine
                     return !endOfFramePass && Time.frameCount > m_yieldFrame && Time.time >= m_until;
                 case Wait.Routine:
                     return !endOfFramePass && m_waitRoutine.m_done;
-                case Wait.Async:
-                    return !endOfFramePass && m_waitAsync.isDone;
             }
             return false;
         }
@@ -134,16 +131,6 @@ namespace UnityEngine
                     child.m_waiters.Add(this);
                     return;
                 }
-                if (y is AsyncOperation op)
-                {
-                    if (op.isDone)
-                    {
-                        continue;
-                    }
-                    m_wait = Wait.Async;
-                    m_waitAsync = op;
-                    return;
-                }
                 m_wait = Wait.NextFrame;
                 return;
             }
@@ -165,8 +152,7 @@ namespace UnityEngine
 
     /// <summary>
     /// An operation that completes over frames (scene loads). A scene load reports progress 0, then 0.9 on
-    /// the next frame, and completes (progress 1, isDone) on the frame after, unless allowSceneActivation is
-    /// false, which holds it at 0.9.
+    /// the next frame, and completes (progress 1, isDone) on the frame after.
     /// </summary>
     public class AsyncOperation : YieldInstruction
     {
@@ -176,7 +162,6 @@ namespace UnityEngine
         internal Action m_finish;
         public bool isDone => m_isDone;
         public float progress => m_progress;
-        public bool allowSceneActivation { get; set; } = true;
 
         internal static AsyncOperation Done()
         {
@@ -197,10 +182,6 @@ namespace UnityEngine
             if (m_ticks == 1)
             {
                 m_progress = 0.9f;
-                return false;
-            }
-            if (!allowSceneActivation)
-            {
                 return false;
             }
             Complete();

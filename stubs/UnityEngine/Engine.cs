@@ -100,7 +100,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             GUI.Reset();
-            Screen.Reset();
             Random.Reset();
             Application.Reset();
             Physics2D.Reset();

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// GUI.Label records its text in shownLabels and GUI.Button its text in shownButtons; both lists are
-    /// cleared when a frame's OnGUI pass starts. GUI.Button returns true once for a click the host queued
+    /// GUI.Label records its text in shownLabels, cleared when a frame's OnGUI pass starts. GUI.Button returns true once for a click the host queued
     /// with QueueClick(text); a queued click is offered to the next frame's OnGUI pass only.
     /// </summary>
     public class GUI
@@ -16,24 +15,16 @@ namespace UnityEngine
         /// <summary>Host-readable: the labels shown by the last OnGUI pass.</summary>
         public static readonly List<string> shownLabels = new List<string>();
 
-        /// <summary>Host-readable: the button texts shown by the last OnGUI pass.</summary>
-        public static readonly List<string> shownButtons = new List<string>();
-
         /// <summary>Host-only: clicks the button with this text during the next frame's OnGUI pass.</summary>
         public static void QueueClick(string text) => s_pending.Add(text);
 
-        public static bool Button(Rect position, string text)
-        {
-            shownButtons.Add(text);
-            return s_clicks.Remove(text);
-        }
+        public static bool Button(Rect position, string text) => s_clicks.Remove(text);
 
         public static void Label(Rect position, string text) => shownLabels.Add(text);
 
         internal static void BeginFrame()
         {
             shownLabels.Clear();
-            shownButtons.Clear();
             s_clicks.Clear();
             s_clicks.AddRange(s_pending);
             s_pending.Clear();
@@ -46,7 +37,6 @@ namespace UnityEngine
             s_clicks.Clear();
             s_pending.Clear();
             shownLabels.Clear();
-            shownButtons.Clear();
         }
     }
 }

@@ -7,11 +7,9 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
-        public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public Vector2 centroid { get; set; }
         public float distance { get; set; }
-        public float fraction { get; set; }
     }
 
     /// <summary>
@@ -127,7 +125,7 @@ namespace UnityEngine
                     return false;
                 }
                 Vector2 centroid = o + d * t;
-                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal, point = centroid - normal * r };
+                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal };
             }
             else
             {
@@ -157,9 +155,8 @@ namespace UnityEngine
                     return false;
                 }
                 Vector2 centroid = o + d * t;
-                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal, point = centroid - normal * r };
+                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal };
             }
-            hit.fraction = float.IsInfinity(maxDistance) || maxDistance <= 0f ? 0f : t / maxDistance;
             return true;
         }
 

@@ -8,7 +8,7 @@ using System.Text;
 namespace UnityEngine
 {
     /// <summary>
-    /// Kept in a file, one entry a line: type letter (i, f, s), tab, key, tab, value; backslash, tab, CR
+    /// Kept in a file, one entry a line: type letter (i int, s string), tab, key, tab, value; backslash, tab, CR
     /// and LF in keys and values are escaped as \\, \t, \r, \n. Read on first use, written on every change
     /// and on Save. UseFile(path) (host-only) points it at another file.
     /// </summary>

@@ -6,14 +6,13 @@ using System.IO;
 namespace UnityEngine
 {
     /// <summary>
-    /// Load(path) looks first for a text file AppContext.BaseDirectory/Resources/path + ".json", ".txt" or
-    /// ".bytes" (returned as a TextAsset named after the file), then for an asset the host registered with
+    /// Load(path) looks first for a text file AppContext.BaseDirectory/Resources/path + ".json" (returned as
+    /// a TextAsset named after the file), then for an asset the host registered with
     /// Register(path, asset). Load&lt;T&gt; with a component type T returns that component of a registered
     /// prefab GameObject. Returns null when nothing matches.
     /// </summary>
     public sealed class Resources
     {
-        private static readonly string[] s_extensions = { ".json", ".txt", ".bytes" };
         private static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>();
         private static readonly Dictionary<string, TextAsset> s_texts = new Dictionary<string, TextAsset>();
 
@@ -64,19 +63,15 @@ namespace UnityEngine
             {
                 return cached;
             }
-            string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-            foreach (string ext in s_extensions)
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+            if (!File.Exists(file))
             {
-                string file = Path.Combine(root, path + ext);
-                if (File.Exists(file))
-                {
-                    TextAsset text = new TextAsset(File.ReadAllText(file));
-                    text.name = Path.GetFileNameWithoutExtension(file);
-                    s_texts[path] = text;
-                    return text;
-                }
+                return null;
             }
-            return null;
+            TextAsset text = new TextAsset(File.ReadAllText(file));
+            text.name = Path.GetFileNameWithoutExtension(file);
+            s_texts[path] = text;
+            return text;
         }
 
         internal static void Reset()

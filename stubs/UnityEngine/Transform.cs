@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Transform (hierarchy, local/world position, rotation, scale) and RectTransform.
+// Stand-in for the Unity engine: Transform (hierarchy, local/world position, scale; a rotation is kept, not applied) and RectTransform.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// World point = parent.TransformPoint(localPosition), where
-    /// TransformPoint(p) = position + rotation * (lossyScale * p) (component-wise scale).
+    /// TransformPoint(p) = position + lossyScale * p (component-wise scale).
     /// </summary>
     public class Transform : Component, IEnumerable
     {
@@ -103,7 +103,6 @@ namespace UnityEngine
                 return;
             }
             Vector3 worldPos = position;
-            Quaternion worldRot = rotation;
             Vector3 worldScale = lossyScale;
             GameObject oldRoot = root.gameObject;
             if (!(m_parent is null))
@@ -124,7 +123,6 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = worldPos;
-                rotation = worldRot;
                 Vector3 ps = p is null ? Vector3.one : p.lossyScale;
                 m_localScale = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
             }
@@ -137,23 +135,17 @@ namespace UnityEngine
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
         public Vector3 lossyScale => m_parent is null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
 
-        public Quaternion rotation
-        {
-            get { return m_parent is null ? m_localRotation : m_parent.rotation * m_localRotation; }
-            set { m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
-        }
-
         public Vector3 position
         {
             get { return m_parent is null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
             set { m_localPosition = m_parent is null ? value : m_parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+        public Vector3 TransformPoint(Vector3 p) => position + Vector3.Scale(lossyScale, p);
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
+            Vector3 v = p - position;
             Vector3 s = lossyScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }

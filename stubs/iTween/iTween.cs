@@ -8,7 +8,6 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
-		easeOutExpo,
 		easeOutBounce,
 	}
 
@@ -33,11 +32,8 @@ public class iTween : MonoBehaviour
 		var tween = target.AddComponent<iTween>();
 		tween.m_from = target.transform.position;
 		tween.m_to = (Vector3)args["position"];
-		if (args.ContainsKey("speed"))
-			tween.m_duration = Vector3.Distance(tween.m_from, tween.m_to) / Convert.ToSingle(args["speed"]);
-		else
-			tween.m_duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
-		tween.m_easeType = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
+		tween.m_duration = Vector3.Distance(tween.m_from, tween.m_to) / Convert.ToSingle(args["speed"]);
+		tween.m_easeType = (EaseType)args["easetype"];
 		tween.m_onComplete = (string)args["oncomplete"];
 		tween.m_onCompleteTarget = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : target;
 	}
@@ -58,8 +54,6 @@ public class iTween : MonoBehaviour
 	{
 		switch (m_easeType)
 		{
-		case EaseType.easeOutExpo:
-			return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
 		case EaseType.easeOutBounce:
 			if (t < 1f / 2.75f)
 				return 7.5625f * t * t;

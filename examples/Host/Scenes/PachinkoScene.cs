@@ -49,7 +49,7 @@ namespace Host
 				ghost.transform.SetParent(field.transform);
 				ghost.transform.position = new Vector3(-4f + 8f * i, -5f, 0f);
 				ghost.AddComponent<CircleCollider2D>().isTrigger = true;
-				ghost.AddComponent<Rigidbody2D>().isKinematic = true;
+				ghost.AddComponent<Rigidbody2D>();
 				ghost.AddComponent<PachinkoGhost>();
 			}
 		}
@@ -71,7 +71,7 @@ namespace Host
 				BoxCollider2D box = zoneObject.AddComponent<BoxCollider2D>();
 				box.size = new Vector2(4f, 2f);
 				box.isTrigger = true;
-				zoneObject.AddComponent<Rigidbody2D>().isKinematic = true;
+				zoneObject.AddComponent<Rigidbody2D>();
 				GameObject spawn = new GameObject("EffectSpawn");
 				spawn.transform.SetParent(zoneObject.transform, false);
 				Set(zone, "effectSpawnLocation", spawn.transform);

@@ -52,8 +52,8 @@ namespace UnityEngine.SceneManagement
     /// builder with that scene as the target of new GameObjects and with messages held back; then Awake and
     /// OnEnable go to the new objects, then sceneLoaded is raised (Start follows on the next frame).
     /// Single mode first destroys the objects of every loaded scene except DontDestroyOnLoad ones.
-    /// LoadScene is immediate when called by the host between frames and happens at the start of the next
-    /// frame when called during a frame. Before any load, objects go to a scene named "Untitled".
+    /// LoadScene is immediate (the host calls it between frames). Before any load, objects go to a scene
+    /// named "Untitled".
     /// </summary>
     public class SceneManager
     {
@@ -64,7 +64,6 @@ namespace UnityEngine.SceneManagement
         private static SceneData s_building;
         private static SceneData s_dontDestroy;
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         internal static SceneData ActiveData
         {
@@ -119,15 +118,7 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been registered");
                 return;
             }
-            if (!Engine.s_inFrame)
-            {
-                DoLoad(sceneName, mode);
-                return;
-            }
-            AsyncOperation op = new AsyncOperation();
-            op.m_ticks = 1;
-            op.m_finish = () => DoLoad(sceneName, mode);
-            s_operations.Add(op);
+            DoLoad(sceneName, mode);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
@@ -224,7 +215,6 @@ namespace UnityEngine.SceneManagement
             {
                 s_active = s_loaded.Count > 0 ? s_loaded[0] : null;
             }
-            sceneUnloaded?.Invoke(new Scene(sd));
         }
 
         internal static void Reset()
@@ -236,7 +226,6 @@ namespace UnityEngine.SceneManagement
             s_building = null;
             s_dontDestroy = null;
             sceneLoaded = null;
-            sceneUnloaded = null;
         }
     }
 }

@@ -7,12 +7,10 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        [SerializeField] private bool m_Interactable = true;
-        public virtual bool IsInteractable() => m_Interactable;
     }
 
-    /// <summary>A click (OnPointerClick with the left button, on an active and interactable button) invokes onClick.</summary>
-    public class Button : Selectable, IPointerClickHandler
+    /// <summary>A click (the host invokes onClick) runs the listeners wired to it.</summary>
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -21,14 +19,6 @@ namespace UnityEngine.UI
 
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left && isActiveAndEnabled && IsInteractable())
-            {
-                m_OnClick.Invoke();
-            }
-        }
     }
 
     public class Slider : Selectable
