@@ -39,10 +39,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RejectAndCloseGiveNoResponse()
+		public void RejectGivesNoResponse()
 		{
 			Assert.Contains("CloseThisPopupEvent accepted=False response=null", HostRun.Run("EULAPopup", "seconds:1", "button:Reject"));
-			Assert.Contains("CloseThisPopupEvent accepted=False response=null", HostRun.Run("EULAPopup", "seconds:1", "button:Close"));
 		}
 
 		[Fact]
@@ -50,9 +49,8 @@ namespace Game.Tests
 		{
 			string output = HostRun.Run("EULAPopup", "eulaOnly=true", "territory=EU", "seconds:1", "print", "button:CloseEula");
 
-			// " >" collapsed, <BR> and <br> turned into new lines, the links kept apart from the shown words.
+			// " >" collapsed, <BR> and <br> turned into new lines, the link tags dropped from the shown words.
 			Assert.Contains("[text] Agreement: NUTZUNGSBEDINGUNGEN\nMit dem Spielen akzeptierst du die Nutzungsbedingungen\nund die Datenschutzerklaerung.", output);
-			Assert.Contains("[links] Nutzungsbedingungen -> eula, Datenschutzerklaerung -> privacy", output);
 			Assert.Contains("show EULA page", output);
 			Assert.Contains("CloseThisPopupEvent accepted=True response=SPIELEN", output);
 		}

@@ -56,7 +56,7 @@ namespace Game.Tests
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>());
 			Assert.Empty(UnityEngine.Object.FindObjectOfType<Board>().cells);
 
-			Host.Program.Run(new[] { "LevelEditor", "hover:3,0", "hoverexit:" });
+			HostRun.Run("LevelEditor", "hover:3,0", "hoverexit:");
 			Assert.Empty(UnityEngine.Object.FindObjectsOfType<MultiHitWildcardBubble>());
 		}
 

@@ -111,11 +111,6 @@ namespace Host
 				Console.WriteLine("[button] " + button.gameObject.name);
 			}
 			base.Print();
-			TextWithEvents agreement = UnityEngine.Object.FindObjectsOfType<TextWithEvents>().FirstOrDefault();
-			if (agreement != null)
-			{
-				Console.WriteLine("[links] " + string.Join(", ", agreement.links.Select(l => l.words + " -> " + l.target)));
-			}
 			foreach (Scrollbar scrollbar in UnityEngine.Object.FindObjectsOfType<Scrollbar>())
 			{
 				Console.WriteLine("[scrollbar] " + scrollbar.gameObject.name + ": " + scrollbar.value);

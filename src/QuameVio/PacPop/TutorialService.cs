@@ -23,11 +23,6 @@ namespace QuameVio.PacPop
         private ActualGame m_game;
         private FoodBubbleShooter m_shooter;
 
-        public ActualGame game
-        {
-            get { return m_game; }
-        }
-
         public void Init(ActualGame game, SaveService saveService)
         {
             m_game = game;

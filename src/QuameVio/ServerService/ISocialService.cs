@@ -193,26 +193,13 @@ namespace QuameVio.ServerService
 	}
 
 	/// <summary>
-	/// The social network: login, friends' scores and progress, messages and lives between friends.
+	/// The social network: friends' scores and progress, messages, names and lives between friends.
 	/// Lookups answer through their callback.
 	/// </summary>
 	public interface ISocialService
 	{
-		event Action ConnectionSuccessfulEvent;
-		event Action<string> ConnectionFailedEvent;
-		event Action ConnectionStatusChangedEvent;
-
-		void InitService();
-		bool IsInited { get; }
-		bool IsLoggedIn { get; }
-		void Login();
-		void LogOut();
 		string UserID { get; }
-		string UserName { get; }
 
-		void PostMyScore(string textOfPost, string caption, Action<bool> callback = null);
-		void InviteFriends();
-		void AskFriends();
 		void GetFriendsScores(int level, bool isChallengeMode, string challengeId, Action<List<SocialPlayerInfo>> callback);
 		/// <summary>
 		/// Each friend with the index of the highest level they completed (-1 for none).
@@ -220,11 +207,8 @@ namespace QuameVio.ServerService
 		void GetFriendsHighestLevelsCompleted(Action<List<KeyValuePair<SocialPlayerInfo, int>>> callback);
 
 		void GetReceivedMessages(string userID, Action<List<SocialMessageInfo>> callback);
-		void DeleteMessageId(SocialMessageInfo messageInfo, Action<bool> callback = null);
-		void GetProfilePicture(string userId, Action<string, Texture2D> callback = null);
 		void GetPlayerName(string userId, Action<string> callback = null);
 
 		void SendLifeToFriend(string userId, Action<bool> callback = null);
-		bool CanSendLifeToFriend(string userId);
 	}
 }

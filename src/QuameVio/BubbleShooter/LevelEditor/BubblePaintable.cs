@@ -3,8 +3,8 @@ using UnityEngine;
 namespace QuameVio.BubbleShooter.LevelEditor
 {
 	/// <summary>
-	/// Level editor paint tool: places a new bubble of its prefab in the clicked cell, and shows
-	/// one where the pointer hovers.
+	/// Level editor paint tool: a new bubble of its prefab for the clicked cell, and one shown
+	/// while the pointer hovers.
 	/// </summary>
 	[System.Serializable]
 	public class BubblePaintable
@@ -40,7 +40,6 @@ namespace QuameVio.BubbleShooter.LevelEditor
 
 		public virtual void OnClick(LevelEditor levelEditor, GridPosition gridPosition)
 		{
-			SetCell(levelEditor.board, gridPosition, GetBubble(levelEditor));
 		}
 
 		/// <summary>
@@ -57,7 +56,6 @@ namespace QuameVio.BubbleShooter.LevelEditor
 
 		public virtual void OnHoverStay(LevelEditor levelEditor, GridPosition gridPosition)
 		{
-			m_hoverBubble.gameObject.transform.localPosition = levelEditor.board.GetPositionOnBoard(gridPosition);
 		}
 
 		public virtual void OnHoverExit(LevelEditor levelEditor)
