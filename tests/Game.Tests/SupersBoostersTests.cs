@@ -36,17 +36,17 @@ namespace Game.Tests
 		}
 
 		// The split chomp lands under the last full row: it grabs that row and nothing in its own
-		// or the next.
+		// or the next. The line chomp clears its column; the bounce chomp zig-zags up.
 		[Theory]
 		[InlineData("split", "[board]  . . . . . . . . .", "Split Chomp was not able to grab two rows of bubbles: 1")]
-		[InlineData("line", "[board] G y t g . t g y t g", "")]
-		[InlineData("bounce", "[board] G y t g y t . y t g", "")]
-		public void EachSuperGoesOffWhereItLands(string super, string boardLine, string log)
+		[InlineData("line", "[board] G y t g . t g y t g", "[board] t g y t . y t g y t")]
+		[InlineData("bounce", "[board] G y t g y t . y t g", "[board] t g y t g . t g y t")]
+		public void EachSuperGoesOffWhereItLands(string super, string boardLine, string alsoShown)
 		{
 			string output = Play("levelFile=level_test_super_" + super + " " + Start + "shoot:0,5 button:SuperButton seconds:3 shoot:0,5");
 
 			Assert.Contains(boardLine, After(output, "button:SuperButton"));
-			Assert.Contains(log, output);
+			Assert.Contains(alsoShown, output);
 		}
 
 		[Fact]
