@@ -261,7 +261,7 @@ namespace Host
 			return "[hero] " + controller.GetAnimationState() + Clip(hero) + Clip(ball).Replace(" clip", " ball clip");
 		}
 
-		static string Clip(BoneAnimation bones)
+		public static string Clip(BoneAnimation bones)
 		{
 			return bones == null || bones.clipName == null ? "" : ", clip " + bones.clipName + (bones.isPlaying ? " playing" : " stopped")
 				+ (bones.transform.localPosition.x < -9999f ? " (hidden)" : "");

@@ -403,6 +403,12 @@ namespace Host
 			}
 			SpecialBubblePrefabs.Print(shooter);
 			Console.WriteLine(AnimationExampleScene.HeroLine());
+			// The pets: in their food bubbles on the board, then the freed ones on their way or on the ground.
+			Console.WriteLine("[pets] " + string.Join("; ", cells.OfType<PacFoodBubble>().Where(b => b.bubbleArt != null)
+				.Select(b => "in bubble " + b.col + "," + b.row + AnimationExampleScene.Clip(b.bubbleArt.GetComponentInChildren<BoneAnimation>()))
+				.Concat(UnityEngine.Object.FindObjectsOfType<PacFriendGround>().Where(p => p.gameObject.activeInHierarchy)
+				.Select(p => "on " + (p.transform.parent != null ? p.transform.parent.name : "the way")
+					+ AnimationExampleScene.Clip(p.GetComponentInChildren<PacPetFreeAnimation>().GetComponentInChildren<BoneAnimation>())))));
 			Console.WriteLine("[art] " + string.Join(" ", cells.Concat(shooter.bubbleQueue.bubbles).Where(b => b.bubbleArt != null).Select(b => b.bubbleArt.name.Replace("(Clone)", "")).Distinct()));
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != ""))
 			{
