@@ -82,9 +82,9 @@ namespace Host
 				case "seconds": Frames(Mathf.CeilToInt(float.Parse(value, CultureInfo.InvariantCulture) / FrameTime)); break;
 				case "gui": GUI.QueueClick(value); Frames(1); break;
 				case "button": scene.ClickButton(value); Frames(1); break;
-				case "mouse": Input.SetMouse(Point(value), Input.GetMouseButton(0)); Frames(1); break;
-				case "press": Input.SetMouse(Point(value), true); Frames(1); break;
-				case "release": Input.SetMouse(Point(value), false); Frames(1); break;
+				case "mouse": Input.mousePresent = true; Input.SetMouse(Point(value), Input.GetMouseButton(0)); Frames(1); break;
+				case "press": Input.mousePresent = true; Input.SetMouse(Point(value), true); Frames(1); break;
+				case "release": Input.mousePresent = true; Input.SetMouse(Point(value), false); Frames(1); break;
 				case "touch": Touches(value, TouchPhase.Began); break;
 				case "touchmove": Touches(value, TouchPhase.Moved); break;
 				case "touchend": Touches(value, TouchPhase.Ended); break;
@@ -98,6 +98,8 @@ namespace Host
 		static void Touches(string value, TouchPhase phase)
 		{
 			Vector3 point = Point(value);
+			// A touch screen has no mouse.
+			Input.mousePresent = false;
 			Touch touch = new Touch();
 			touch.fingerId = 0;
 			touch.phase = phase;

@@ -113,15 +113,15 @@ namespace QuameVio.PacPop
         {
             if (PacManWowBubbleCount >= m_matchLargeCount)
             {
-                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Large);
+                PlayOrQueue(PacManAnimStates.Match_Large);
             }
             else if (PacManWowBubbleCount >= m_matchMedCount)
             {
-                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Med);
+                PlayOrQueue(PacManAnimStates.Match_Med);
             }
             else if (PacManWowBubbleCount >= m_matchSmallCount)
             {
-                m_pacManAnimController.QueueNextAnimationState(PacManAnimStates.Match_Small);
+                PlayOrQueue(PacManAnimStates.Match_Small);
             }
             PacManWowBubbleCount = 0;
         }
@@ -147,6 +147,22 @@ namespace QuameVio.PacPop
                 m_pacManAnimController.SetAnimationState(state);
             }
             else if (state != PacManAnimStates.Idle && m_pacManAnimController.GetAnimationState() != state)
+            {
+                PlayOrQueue(state);
+            }
+        }
+
+        /// <summary>
+        /// The idle never ends on its own, so a reaction starts at once from it and follows the
+        /// clip playing otherwise.
+        /// </summary>
+        private void PlayOrQueue(PacManAnimStates state)
+        {
+            if (m_pacManAnimController.GetAnimationState() == PacManAnimStates.Idle)
+            {
+                m_pacManAnimController.SetAnimationState(state);
+            }
+            else
             {
                 m_pacManAnimController.QueueNextAnimationState(state);
             }
