@@ -54,8 +54,17 @@ namespace QuameVio.PacPop
 		public void InitializePacAttack(FoodBubbleShooter foodBubbleShooter)
 		{
 			m_foodBubbleShooter = foodBubbleShooter;
+			// The screen wipe starts at the screenwipe trigger (999) of the hero's exit clip.
+			Object.FindObjectOfType<PacManAnimController>().exitEventTrigger += HandleExitEventTrigger;
 			bonusModeLauncher.Initialize(foodBubbleShooter.bubbleLauncher, foodBubbleShooter);
-			bonusModeLauncher.TriggerScreenWipe();
+		}
+
+		private void HandleExitEventTrigger(int trigger)
+		{
+			if (trigger == 999)
+			{
+				bonusModeLauncher.TriggerScreenWipe();
+			}
 		}
 	}
 }
