@@ -19,12 +19,15 @@ namespace Game.Tests
 
 			Assert.DoesNotContain("_colorblind", AnimationTests.Printed(first, 1));
 			Assert.Contains("[art] PacColoredBubble_blue_colorblind", AnimationTests.Printed(first, 2));
+			// Every bubble is re-arted, the food bubbles too.
+			Assert.All(AnimationTests.Printed(first, 2).Split("[art] ")[1].Split('\n')[0].Split(' '), art => Assert.EndsWith("_colorblind", art));
 
 			// A second start reads the setting back: the bubbles get their colour-blind art at once.
 			string second = Start(prefs, "frames:2", "print", "colorblind:off", "print");
 
 			Assert.Contains("[art] PacColoredBubble_blue_colorblind", AnimationTests.Printed(second, 1));
 			Assert.Contains("[art] PacColoredBubble_blue ", AnimationTests.Printed(second, 2));
+			Assert.DoesNotContain("_colorblind", AnimationTests.Printed(second, 2));
 		}
 	}
 }
