@@ -44,6 +44,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASuperOverTheMovingSteelEndsItsTurn()
+		{
+			string output = SupersBoostersTests.Play(Start + "shoot:-3,5 shoot:2,5 shoot:-1,5 button:SuperButton seconds:3 shoot:3,5");
+
+			string super = After(output, "shoot:3,5");
+			Assert.Contains("input on", super);
+			Assert.DoesNotContain("Error", super);
+			Assert.DoesNotContain("MovingSteelBubble", super);
+		}
+
+		[Fact]
+		public void AWinWithSpecialBubblesLeftLaunchesThemAllAndCompletesTheLevel()
+		{
+			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-4.5,7 seconds:15");
+
+			Assert.Contains("popup: Level complete!", output);
+		}
+
+		[Fact]
 		public void EachHitTakesAWildcardLifeAndTheLastOnePopsIt()
 		{
 			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-1,4 button:BoosterButton3 shoot:-1,4");

@@ -266,6 +266,7 @@ namespace QuameVio.BubbleShooter
 		/// </summary>
 		public virtual void Launch()
 		{
+			PopAfterDropConditionOverride = false;
 			if (collider2d != null)
 			{
 				collider2d.enabled = false;

@@ -345,6 +345,7 @@ namespace QuameVio.BubbleShooter
                 foreach (IBubble bubble in leftBubbles)
                 {
                     board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+                    bubble.RemoveLock(true);
                 }
                 yield return bubbleFireworkLauncher.Launch(leftBubbles, m_fireworkInterval);
             }

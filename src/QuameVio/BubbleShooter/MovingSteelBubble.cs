@@ -17,7 +17,10 @@ namespace QuameVio.BubbleShooter
 		private IBubble m_affectedBubble;
 		private HexDirection m_direction = HexDirection.right;
 
-		public override int layer { get { return STEEL_LAYER; } }
+		/// <summary>
+		/// The layer the board set it on (a super parks it higher), STEEL_LAYER before that.
+		/// </summary>
+		public override int layer { get { return base.layer > 0 ? base.layer : STEEL_LAYER; } }
 
 		/// <summary>
 		/// The bubble it locks.

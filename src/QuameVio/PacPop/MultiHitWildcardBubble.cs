@@ -31,6 +31,15 @@ namespace QuameVio.PacPop
 			base.Pop();
 		}
 
+		/// <summary>
+		/// A launched wildcard pops on its next hit.
+		/// </summary>
+		public override void Launch()
+		{
+			m_livesLeft = 1;
+			base.Launch();
+		}
+
 		public override void Pop()
 		{
 			if (!isPopped && isPoppable && --m_livesLeft <= 0)
