@@ -71,6 +71,7 @@ namespace Game.Tests
 			Assert.Contains("Bonus round over: 11 shot, 0 ghosts hit, 11 missed, 0 left; tally 0", text);
 			Assert.Contains("popup: Level complete!", text);
 			Assert.DoesNotContain("Out of bubbles", text);
+			Assert.DoesNotContain("sound: lose", text);
 		}
 
 		[Fact]

@@ -197,6 +197,15 @@ namespace QuameVio.BubbleShooter
         }
 
         /// <summary>
+        /// True while play goes on after a win (a bonus round): running out of bubbles then loses
+        /// nothing.
+        /// </summary>
+        protected virtual bool IsPlayingOn()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// A lost game goes on with quantity more bubbles.
         /// </summary>
         public void GrantSecondChance(int quantity)
@@ -261,7 +270,7 @@ namespace QuameVio.BubbleShooter
                     continue;
                 }
 
-                if (IsGameLost())
+                if (IsGameLost() && !IsPlayingOn())
                 {
                     yield return StartCoroutine(LoseSequence());
 
@@ -464,9 +473,15 @@ namespace QuameVio.BubbleShooter
 
         /// <summary>
         /// A shot that does not land ends the throw; one flown to the touch point goes off there.
+        /// The shot goes back to the pool when its pop is over.
         /// </summary>
         private void HandleBubbleStopped(IBubble stoppedBubble)
         {
+            // Bonus pellets go back to the pool through the bonus mode launcher.
+            if (!(stoppedBubble is BonusModePellet))
+            {
+                stoppedBubble.PopEndEvent += PoolPoppedBubble;
+            }
             if (stoppedBubble is IFlyToTouchLocation)
             {
                 stoppedBubble.Activate();

@@ -17,6 +17,12 @@ namespace QuameVio.BubbleShooter
 
 		private bool m_isWinSequenceOver;
 
+		protected override bool IsPlayingOn()
+		{
+			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
+			return fsm != null && fsm.Fsm.ActiveStateName == PLAY_ON_STATE;
+		}
+
 		protected override IEnumerator GameWonTurnEnd()
 		{
 			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
