@@ -63,6 +63,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APoppedColourlessFoodBubbleFreesItsPetAndLowersTheFoodCount()
+		{
+			string output = SupersBoostersTests.Play(Start + "print button:BoosterButton3 shoot:-4.5,4");
+
+			string start = After(output, "print");
+			Assert.Contains("[special] ColorlessFoodBubble 0,2", start);
+			Assert.Contains("food 2", start);
+			string popped = After(output, "shoot:-4.5,4");
+			Assert.DoesNotContain("ColorlessFoodBubble", popped);
+			Assert.Contains("[fly-to] freed pet at", popped);
+			Assert.Contains("food 1", popped);
+		}
+
+		[Fact]
 		public void EachHitTakesAWildcardLifeAndTheLastOnePopsIt()
 		{
 			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-1,4 button:BoosterButton3 shoot:-1,4");

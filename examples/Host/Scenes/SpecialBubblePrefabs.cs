@@ -22,6 +22,7 @@ namespace Host
 		public const int PLUS = 29;
 		public const int MIRROR = 30;
 		public const int MAGIC = 31;
+		public const int COLORLESS_FOOD = 32;
 
 		static readonly BubbleColorMask[] Colors = { BubbleColorMask.blue, BubbleColorMask.green, BubbleColorMask.orange, BubbleColorMask.purple, BubbleColorMask.red, BubbleColorMask.teal, BubbleColorMask.yellow };
 
@@ -71,6 +72,9 @@ namespace Host
 			Entry(entries, PLUS, plus);
 			Entry(entries, MIRROR, Colored<MirrorBubble>("MirrorBubble"));
 			Entry(entries, MAGIC, Bubble<MagicBubble>("MagicBubble", "m_artPrefab"));
+			GameObject fruit = Bubble<ColorlessFoodBubble>("ColorlessFoodBubble", "m_artPrefab");
+			HostScene.Set(fruit.GetComponent<ColorlessFoodBubble>(), "m_flyToEffectPrefab", AnimationExampleScene.FlyToEffectPrefab());
+			Entry(entries, COLORLESS_FOOD, fruit);
 
 			// The hero's ball wears one effect per super.
 			PacManAnimController hero = shooter.GetComponentInChildren<PacManAnimController>();
@@ -81,8 +85,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// One line for the super meter and one for each bubble that is not a plain coloured or
-		/// food bubble: its type, cell, layer and state.
+		/// One line for the super meter, one for each bubble that is not a plain coloured or
+		/// food bubble: its type, cell, layer and state, and one for each freed pet flying to the
+		/// food icon.
 		/// </summary>
 		public static void Print(FoodBubbleShooter shooter)
 		{
@@ -128,6 +133,10 @@ namespace Host
 					continue;
 				}
 				System.Console.WriteLine("[special] " + bubble.GetType().Name + " " + bubble.col + "," + bubble.row + (bubble.layer != 0 ? " layer " + bubble.layer : "") + (state != "" ? " " + state : ""));
+			}
+			foreach (PacFriendFlyToEffect flyTo in Object.FindObjectsOfType<PacFriendFlyToEffect>())
+			{
+				System.Console.WriteLine("[fly-to] freed pet at " + flyTo.transform.position);
 			}
 		}
 
