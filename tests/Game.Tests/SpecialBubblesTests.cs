@@ -44,6 +44,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASuperOverTheMovingSteelEndsItsTurn()
+		{
+			string output = SupersBoostersTests.Play(Start + "shoot:-3,5 shoot:2,5 shoot:-1,5 button:SuperButton seconds:3 shoot:3,5");
+
+			string super = After(output, "shoot:3,5");
+			Assert.Contains("input on", super);
+			Assert.DoesNotContain("Error", super);
+			Assert.DoesNotContain("MovingSteelBubble", super);
+		}
+
+		[Fact]
+		public void AWinWithSpecialBubblesLeftLaunchesThemAllAndCompletesTheLevel()
+		{
+			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-4.5,7 seconds:15");
+
+			Assert.Contains("popup: Level complete!", output);
+		}
+
+		[Fact]
+		public void APoppedColourlessFoodBubbleFreesItsPetAndLowersTheFoodCount()
+		{
+			string output = SupersBoostersTests.Play(Start + "print button:BoosterButton3 shoot:-4.5,4");
+
+			string start = After(output, "print");
+			Assert.Contains("[special] ColorlessFoodBubble 0,2", start);
+			Assert.Contains("food 2", start);
+			string popped = After(output, "shoot:-4.5,4");
+			Assert.DoesNotContain("ColorlessFoodBubble", popped);
+			Assert.Contains("[fly-to] freed pet at", popped);
+			Assert.Contains("food 1", popped);
+		}
+
+		[Fact]
 		public void EachHitTakesAWildcardLifeAndTheLastOnePopsIt()
 		{
 			string output = SupersBoostersTests.Play(Start + "button:BoosterButton3 shoot:-1,4 button:BoosterButton3 shoot:-1,4");

@@ -197,6 +197,15 @@ namespace QuameVio.BubbleShooter
         }
 
         /// <summary>
+        /// True while play goes on after a win (a bonus round): running out of bubbles then loses
+        /// nothing.
+        /// </summary>
+        protected virtual bool IsPlayingOn()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// A lost game goes on with quantity more bubbles.
         /// </summary>
         public void GrantSecondChance(int quantity)
@@ -261,7 +270,7 @@ namespace QuameVio.BubbleShooter
                     continue;
                 }
 
-                if (IsGameLost())
+                if (IsGameLost() && !IsPlayingOn())
                 {
                     yield return StartCoroutine(LoseSequence());
 
@@ -345,6 +354,7 @@ namespace QuameVio.BubbleShooter
                 foreach (IBubble bubble in leftBubbles)
                 {
                     board.RemoveCell(bubble.col, bubble.row, bubble.layer);
+                    bubble.RemoveLock(true);
                 }
                 yield return bubbleFireworkLauncher.Launch(leftBubbles, m_fireworkInterval);
             }
@@ -463,9 +473,15 @@ namespace QuameVio.BubbleShooter
 
         /// <summary>
         /// A shot that does not land ends the throw; one flown to the touch point goes off there.
+        /// The shot goes back to the pool when its pop is over.
         /// </summary>
         private void HandleBubbleStopped(IBubble stoppedBubble)
         {
+            // Bonus pellets go back to the pool through the bonus mode launcher.
+            if (!(stoppedBubble is BonusModePellet))
+            {
+                stoppedBubble.PopEndEvent += PoolPoppedBubble;
+            }
             if (stoppedBubble is IFlyToTouchLocation)
             {
                 stoppedBubble.Activate();
