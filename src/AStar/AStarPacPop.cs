@@ -71,7 +71,8 @@ namespace AStar
                     }
                     else
                     {
-                        bool closed = false;
+                        // An odd row holds one cell fewer; the cell past its end is closed.
+                        bool closed = colIndex >= activeBoard.GetRowLength(rowIndex);
                         List<IBubble> cell = activeBoard.GetCells(colIndex, rowIndex);
 
                         if (cell.Count > 0)
@@ -87,8 +88,8 @@ namespace AStar
                                 }
                             }
 
-                            // A cell blocks only when it holds bubbles and none of them is a
-                            // BigGhostBubble; empty cells stay open.
+                            // A cell of the board blocks only when it holds bubbles and none of
+                            // them is a BigGhostBubble; empty cells stay open.
                             closed = !bigGhost;
                         }
 

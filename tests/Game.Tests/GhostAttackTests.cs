@@ -89,7 +89,8 @@ namespace Game.Tests
 		{
 			Run("level_test_ghost_segment");
 			Board board = Shooter().board;
-			for (int row = 2; row <= 3; row++)
+			// The odd row alone (one cell fewer), then with the even row above it.
+			for (int row = 3; row >= 2; row--)
 			{
 				for (int col = 0; col < board.GetRowLength(row); col++)
 				{
@@ -98,9 +99,9 @@ namespace Game.Tests
 						board.SetCell(new GridPosition(col, row), new GameObject("Wall").AddComponent<PacColoredBubble>());
 					}
 				}
-			}
 
-			Assert.False(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
+				Assert.False(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
+			}
 		}
 
 		[Fact]

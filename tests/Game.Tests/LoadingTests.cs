@@ -90,6 +90,7 @@ namespace Game.Tests
 
 			Assert.Equal(3, text.Split("scene load time").Length - 1);
 			Assert.Contains("Active scene: LoadingTarget", text);
+			Assert.Contains("Previous scene: Gameplay", text);
 		}
 	}
 }

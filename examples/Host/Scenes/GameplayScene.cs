@@ -34,6 +34,7 @@ namespace Host
 			services.AddComponent<PacManAnalyticsService>();
 			services.AddComponent<PacManAdService>();
 			services.AddComponent<AndroidBackButtonService>();
+			services.AddComponent<SceneManagerService>();
 
 			// What the map sets before it loads the scene.
 			int levelIndex = int.Parse(Option("level", "0"));
