@@ -36,6 +36,15 @@ public class MapCamera : MonoBehaviour
 
 	public bool CanMove { get; set; }
 
+	/// <summary>
+	/// The highest camera position: the last world's segment.
+	/// </summary>
+	public float maxY
+	{
+		get { return m_maxY; }
+		set { m_maxY = value; }
+	}
+
 	public Camera GetCamera
 	{
 		get { return m_camera; }

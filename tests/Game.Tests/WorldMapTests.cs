@@ -64,6 +64,15 @@ namespace Game.Tests
 			MapCamera mapCamera = Run("WorldMapNew", "press:540,800", "mouse:540,1000", "mouse:540,1200", "release:540,1200", "seconds:2");
 
 			Assert.Equal(0f, mapCamera.transform.position.y);
+
+			// At the top, a drag past it stops at the last world's segment, however many the config gives.
+			foreach (int worlds in new[] { 14, 4, 2 })
+			{
+				mapCamera = Run("WorldMapNew", "worlds=" + worlds, "frames:20");
+				mapCamera.Move(new UnityEngine.Vector2(0f, 1000f));
+				Assert.Equal(worlds, UnityEngine.Object.FindObjectsOfType<WorldMapSegment>().Length);
+				Assert.Equal((worlds - 1) * 10f, mapCamera.transform.position.y);
+			}
 		}
 
 		[Fact]

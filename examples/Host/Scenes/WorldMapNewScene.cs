@@ -64,8 +64,6 @@ namespace Host
 			MapCamera mapCamera = challenge ? cameraObject.AddComponent<ChallengeModeMapCamera>() : cameraObject.AddComponent<MapCamera>();
 			Set(mapCamera, "m_camera", camera);
 			Set(mapCamera, "m_mapWidth", 6.4f);
-			// The camera goes up to the last world's segment.
-			Set(mapCamera, "m_maxY", challenge ? 0f : (MBSingleton<BaseServiceLoader>.Get.GetAs<PacManServiceLoader>().SafelyGetServerGameData().NumberOfWorlds - 1) * 10f);
 			cameraObject.SetActive(true);
 
 			GameObject map = new GameObject("WorldMap");
@@ -74,6 +72,7 @@ namespace Host
 			Set(worldMap, "m_segmentDatabase", segmentDatabase);
 			Set(worldMap, "m_localLevelDatabase", levelDatabase);
 			Set(worldMap, "m_isChallengeMap", challenge);
+			Set(worldMap, "m_mapCamera", mapCamera);
 			WorldMapInitializer initializer = map.AddComponent<WorldMapInitializer>();
 			initializer.worldmap = worldMap;
 			Set(initializer, "m_currentMapType", challenge ? WorldMapInitializer.MapType.Challenge : WorldMapInitializer.MapType.Normal);

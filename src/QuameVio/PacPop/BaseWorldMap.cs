@@ -32,6 +32,12 @@ namespace QuameVio.PacPop
 		[SerializeField]
 		private float m_segmentHeight = 10f;
 
+		/// <summary>
+		/// Its highest position follows the segments as they are placed.
+		/// </summary>
+		[SerializeField]
+		private MapCamera m_mapCamera;
+
 		public void Init()
 		{
 			MapLoader.isLoadingWorlds = true;
@@ -40,9 +46,8 @@ namespace QuameVio.PacPop
 
 		private IEnumerator LoadWorlds()
 		{
-			int worldCount = m_isChallengeMap ? 1 : WorldCount();
-
-			for (int worldIndex = 0; worldIndex < worldCount; worldIndex++)
+			// The count is read for each segment: the server's config may arrive while the map loads.
+			for (int worldIndex = 0; worldIndex < (m_isChallengeMap ? 1 : WorldCount()); worldIndex++)
 			{
 				GameObject prefab = m_isChallengeMap ? null : m_segmentDatabase.GetSegmentPrefab(worldIndex);
 				if (prefab == null)
@@ -54,6 +59,7 @@ namespace QuameVio.PacPop
 				segment.transform.SetParent(transform);
 				segment.transform.localPosition = new Vector3(0f, worldIndex * m_segmentHeight, 0f);
 				segment.name = prefab.name + " " + BackgroundName(worldIndex);
+				m_mapCamera.maxY = segment.transform.position.y;
 
 				yield return null;
 			}
