@@ -1,5 +1,5 @@
 // The in-app purchase test screen: one object holding MBIAPService and the IAPExample GUI wired to it.
-// Option useStub=true|false picks the editor stub store or the app store (default true).
+// Option useStub=true|false picks the editor stub store or the app store (default false).
 using UnityEngine;
 
 namespace Host
@@ -13,7 +13,7 @@ namespace Host
 			GameObject holder = new GameObject("IAPExample");
 			holder.SetActive(false);
 			MBIAPService service = holder.AddComponent<MBIAPService>();
-			service.m_useStub = bool.Parse(Option("useStub", "true"));
+			service.m_useStub = bool.Parse(Option("useStub", "false"));
 			IAPExample example = holder.AddComponent<IAPExample>();
 			example.m_iapService = service;
 			holder.SetActive(true);
