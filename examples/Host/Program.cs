@@ -7,6 +7,7 @@
 // Option seed=N seeds Random (0 by default).
 //
 // Steps: frames:N (N frames of 1/30 s), seconds:S, gui:Label (click a GUI button),
+// key:Name (the key, e.g. Escape, goes down for one frame),
 // button:ObjectName (click a UI button), mouse:x,y (move), press:x,y, release:x,y,
 // touch:x,y / touchmove:x,y / touchend:x,y, print.
 using System;
@@ -81,6 +82,7 @@ namespace Host
 				case "frames": Frames(int.Parse(value)); break;
 				case "seconds": Frames(Mathf.CeilToInt(float.Parse(value, CultureInfo.InvariantCulture) / FrameTime)); break;
 				case "gui": GUI.QueueClick(value); Frames(1); break;
+				case "key": Input.SetKeyDown(Enum.Parse<KeyCode>(value)); Frames(1); break;
 				case "button": scene.ClickButton(value); Frames(1); break;
 				case "mouse": Input.SetMouse(Point(value), Input.GetMouseButton(0)); Frames(1); break;
 				case "press": Input.SetMouse(Point(value), true); Frames(1); break;

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.Linq;
 
-using QuameVio.PacPop;
 using Xunit;
 
 namespace Game.Tests
@@ -16,15 +14,7 @@ namespace Game.Tests
 
 		static string Run(params string[] steps)
 		{
-			List<PacPopLevelData> fetched = LevelDataSingleton.levelInfoList;
-			try
-			{
-				return HostRun.Run(WinTheLevel.Concat(steps).ToArray());
-			}
-			finally
-			{
-				Host.BonusRoundScene.SetFetchedLevels(fetched);
-			}
+			return HostRun.RunProgram(WinTheLevel.Concat(steps).ToArray());
 		}
 
 		[Fact]

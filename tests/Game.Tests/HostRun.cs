@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 
 using UnityEngine;
@@ -33,6 +34,29 @@ namespace Game.Tests
 			}
 			Assert.Empty(Engine.exceptions);
 			return output.ToString();
+		}
+
+		/// <summary>
+		/// Starts the host as a program of its own, in a new working folder, so the game's static
+		/// state starts afresh as in a new session (no level fetched by an earlier run), and
+		/// returns what it printed.
+		/// </summary>
+		public static string RunProgram(params string[] args)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, WorkingDirectory = Directory.CreateTempSubdirectory().FullName };
+			start.ArgumentList.Add(typeof(Host.Program).Assembly.Location);
+			foreach (string arg in args)
+			{
+				start.ArgumentList.Add(arg);
+			}
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+				Assert.DoesNotContain("Exception", output);
+				return output;
+			}
 		}
 	}
 }

@@ -114,22 +114,9 @@ namespace Game.Tests
 		[Fact]
 		public void RainbowPelletPutsARainbowInTheQueueOnTheFirstTurnAndAgainFiveTurnsLater()
 		{
-			// The map fetches the level before it starts the scene.
-			System.Reflection.FieldInfo fetched = typeof(QuameVio.PacPop.LevelDataSingleton).GetField("m_levelInfoList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-			object before = fetched.GetValue(null);
-			fetched.SetValue(null, new System.Collections.Generic.List<QuameVio.PacPop.PacPopLevelData>
-				{
-					QuameVio.BubbleShooter.LocalLevelLoader.LoadFromResources<QuameVio.PacPop.PacPopLevelData>("level_test_boosters", QuameVio.BubbleShooter.PlaceholderLevelData.resourcesLoadPath)
-				});
-			string output;
-			try
-			{
-				output = Play("level=0 rainbow=true " + Start + "print shoot:-4,5 shoot:4,5 shoot:-4,5 shoot:4,5 shoot:-4,5");
-			}
-			finally
-			{
-				fetched.SetValue(null, before);
-			}
+			// The server holds the boosters test level as the downloaded file of level 1, which the map fetches.
+			string server = Host.BlankScene.ServerFolder("boosters-server", "level_1.json", UnityEngine.Resources.Load<UnityEngine.TextAsset>("PlaceholderLevelData/level_test_boosters").text);
+			string output = HostRun.RunProgram(("Gameplay level=0 rainbow=true server=" + server + " " + Start + "print shoot:-4,5 shoot:4,5 shoot:-4,5 shoot:4,5 shoot:-4,5").Split(' '));
 
 			MatchCollection queues = Regex.Matches(output.Substring(output.IndexOf("> print")), @"\[queue\] (\S) (\S)");
 			Assert.Equal("*", queues[0].Groups[1].Value);

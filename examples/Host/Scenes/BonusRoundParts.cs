@@ -2,8 +2,9 @@
 // shooter's actions, the board's on-screen detector, the bonus mode launcher with its wave sets
 // (ghosts, the pacman's path, pellets on the path), HUD, background and sounds, and the bonus
 // pellet (bubble type 999) in the bubble database. GameplayScene calls Add for its shooter prefab.
-// The BonusRound scene is the Gameplay scene started on a bonus level file, set where the map's
-// level fetch would have put it: BonusRound [bonusLevel=level_test_bonus_1] [level=N] [shoot:x,y ...].
+// The BonusRound scene is the Gameplay scene started on a bonus level file, which the server holds
+// as the downloaded file of the level the map fetches:
+// BonusRound [bonusLevel=level_test_bonus_1] [level=N] [shoot:x,y ...].
 using System.Collections.Generic;
 using System.Linq;
 
@@ -185,19 +186,9 @@ namespace Host
 
 		public override void Register()
 		{
-			int levelIndex = int.Parse(Option("level", "0"));
-			List<PacPopLevelData> fetched = new List<PacPopLevelData>(new PacPopLevelData[levelIndex + 1]);
-			fetched[levelIndex] = LocalLevelLoader.LoadFromResources<PacPopLevelData>(Option("bonusLevel", "level_test_bonus_1"), PlaceholderLevelData.resourcesLoadPath);
-			SetFetchedLevels(fetched);
+			string level = Resources.Load<TextAsset>(PlaceholderLevelData.resourcesLoadPath + Option("bonusLevel", "level_test_bonus_1")).text;
+			Options["server"] = BlankScene.ServerFolder("bonus-server", "level_" + (int.Parse(Option("level", "0")) + 1) + ".json", level);
 			base.Register();
-		}
-
-		/// <summary>
-		/// The levels the map's level fetch holds (null: none fetched).
-		/// </summary>
-		public static void SetFetchedLevels(List<PacPopLevelData> levels)
-		{
-			typeof(LevelDataSingleton).GetField("m_levelInfoList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, levels);
 		}
 	}
 }

@@ -2,7 +2,8 @@
 // board, queue, launcher, firework launcher and hero; the HUD; bubble, score text and popup
 // prefabs, all with blank art), the popup service, save, audio, music and tutorial objects and the
 // two cameras. Options: level=N (index, the bundled level_N+1, fetched first as the map does),
-// levelFile=NAME (a test level of Resources/PlaceholderLevelData through TestGame), challenge=true,
+// levelFile=NAME (a test level of Resources/PlaceholderLevelData through TestGame), server=DIR (the
+// folder standing for the game's server, whose downloaded level files the fetch takes), challenge=true,
 // rainbow/super/obstacle/plusTen=true (pre-game boosters). Step shoot:x,y aims at the world point x,y,
 // releases, and plays until the turn is over; print shows the aim line while press:x,y holds the aim.
 using System;
@@ -35,6 +36,10 @@ namespace Host
 			services.AddComponent<PacManAdService>();
 			services.AddComponent<AndroidBackButtonService>();
 			services.AddComponent<SceneManagerService>();
+			if (Options.ContainsKey("server"))
+			{
+				services.AddComponent<QuameVio.ServerService.GameServerService>().folder = Option("server", null);
+			}
 
 			// What the map sets before it loads the scene.
 			int levelIndex = int.Parse(Option("level", "0"));
