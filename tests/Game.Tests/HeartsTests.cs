@@ -1,6 +1,3 @@
-using System.Reflection;
-
-using QuameVio.PacPop;
 using Xunit;
 
 namespace Game.Tests
@@ -15,10 +12,8 @@ namespace Game.Tests
 		[InlineData("refill=none", "life=1", "ago=2000", "hearts 2 of 5, last refill 0 s ago, refill every 1800 s, next heart in 1800 s")]
 		public void LivesComeBackOncePerInterval(string refill, string life, string ago, string after)
 		{
-			// The interval is kept once read from the server.
-			typeof(HeartReplenishTimer).GetField("s_restoreDurationInSecs", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, -1f);
-
-			string text = HostRun.Run("HeartsExample", refill, life, ago, "frames:3");
+			// A program of its own: the interval is kept once read from the server.
+			string text = HostRun.RunProgram("HeartsExample", refill, life, ago, "frames:3");
 
 			Assert.Contains("After: " + after, text);
 		}

@@ -1,6 +1,3 @@
-using System.Reflection;
-
-using QuameVio.PacPop;
 using Xunit;
 
 namespace Game.Tests
@@ -8,12 +5,11 @@ namespace Game.Tests
 	public class LevelDataTests
 	{
 		/// <summary>
-		/// The singleton sets itself up once a session; each test starts a new one.
+		/// The singleton sets itself up once a session; each test starts the program anew.
 		/// </summary>
 		static string Run(params string[] args)
 		{
-			typeof(LevelDataSingleton).GetField("m_firstTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-			return HostRun.Run(args);
+			return HostRun.RunProgram(args);
 		}
 
 		[Fact]

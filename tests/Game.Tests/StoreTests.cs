@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -8,8 +7,7 @@ namespace Game.Tests
 		static string RunScene(params string[] args)
 		{
 			// A fresh start of the program: the service MBIAPService picks is kept in a static.
-			typeof(MBIAPService).GetField("m_ralrenorIAPService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			return HostRun.Run(args);
+			return HostRun.RunProgram(args);
 		}
 
 		[Fact]
