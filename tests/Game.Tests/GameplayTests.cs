@@ -54,10 +54,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ThreeOfAColourPopCutOffBubblesDropAndTheComboRaisesTheScore()
+		public void ThreeOfAColourPopCutOffBubblesDropTheComboRaisesTheScoreAndTheLastFoodWins()
 		{
 			// Shot 2 is thrown by touch, at the screen point of (-1.5, 6.1).
-			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "touch:396,1545.6", "touchmove:396,1545.6", "touchend:396,1545.6", "seconds:3")).Replace("\r", "");
+			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "touch:396,1545.6", "touchmove:396,1545.6", "touchend:396,1545.6", "seconds:3", "print", "shoot:0,5")).Replace("\r", "");
 
 			// Shot 1: blue pair + blue food + the shot pop, 4 x 10; the hero cheers the match, then
 			// plays the ten-left idle.
@@ -70,13 +70,6 @@ namespace Game.Tests
 			Assert.Contains("[score] 100  food 1", text);
 			Assert.Contains("[text] Combo: x2", text);
 			Assert.Contains("[text] BubbleCounter: 6", text);
-		}
-
-		[Fact]
-		public void LastFoodPoppedWinsAndTheFireworksScoreWhatIsLeft()
-		{
-			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "shoot:-1.5,6.1", "shoot:0,5")).Replace("\r", "");
-
 			// Shot 3 at combo 2: 4 x 20; then combo 3 and the four bubbles left go up as fireworks, 4 x 30.
 			Assert.Contains("firework: y\nfirework: y\nfirework: o\nfirework: o\npopup: Level complete! Score 300", text);
 			Assert.Contains("[board] . . . . . . . . . .\n[board]  . . . . . . . . .", text);

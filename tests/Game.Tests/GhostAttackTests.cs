@@ -76,32 +76,22 @@ namespace Game.Tests
 		[Fact]
 		public void HasOpenPathOnBoardsFromLevels()
 		{
-			Run("level_test_ghost_segment");
-			Assert.True(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(4, 1)));
-
 			Run("level_test_ghost_rotate");
 			Assert.False(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(2, 2)));
 			Assert.False(new AStarPacPop().HasOpenPath(Shooter().board, new Vector2(7, 2)));
-		}
 
-		[Fact]
-		public void RowsWalledFromSideToSideLeaveNoWayOut()
-		{
 			Run("level_test_ghost_segment");
 			Board board = Shooter().board;
-			// The odd row alone (one cell fewer), then with the even row above it.
-			for (int row = 3; row >= 2; row--)
+			Assert.True(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
+			// An odd row (one cell fewer) filled from side to side leaves no way out.
+			for (int col = 0; col < board.GetRowLength(3); col++)
 			{
-				for (int col = 0; col < board.GetRowLength(row); col++)
+				if (board.GetCells(col, 3).Count == 0)
 				{
-					if (board.GetCells(col, row).Count == 0)
-					{
-						board.SetCell(new GridPosition(col, row), new GameObject("Wall").AddComponent<PacColoredBubble>());
-					}
+					board.SetCell(new GridPosition(col, 3), new GameObject("Wall").AddComponent<PacColoredBubble>());
 				}
-
-				Assert.False(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
 			}
+			Assert.False(new AStarPacPop().HasOpenPath(board, new Vector2(4, 1)));
 		}
 
 		[Fact]
