@@ -84,9 +84,9 @@ namespace Host
 				case "gui": GUI.QueueClick(value); Frames(1); break;
 				case "key": Input.SetKeyDown(Enum.Parse<KeyCode>(value)); Frames(1); break;
 				case "button": scene.ClickButton(value); Frames(1); break;
-				case "mouse": Input.mousePresent = true; Input.SetMouse(Point(value), Input.GetMouseButton(0)); Frames(1); break;
-				case "press": Input.mousePresent = true; Input.SetMouse(Point(value), true); Frames(1); break;
-				case "release": Input.mousePresent = true; Input.SetMouse(Point(value), false); Frames(1); break;
+				case "mouse": Input.SetMouse(Point(value), Input.GetMouseButton(0)); Frames(1); break;
+				case "press": Input.SetMouse(Point(value), true); Frames(1); break;
+				case "release": Input.SetMouse(Point(value), false); Frames(1); break;
 				case "touch": Touches(value, TouchPhase.Began); break;
 				case "touchmove": Touches(value, TouchPhase.Moved); break;
 				case "touchend": Touches(value, TouchPhase.Ended); break;
@@ -100,8 +100,6 @@ namespace Host
 		static void Touches(string value, TouchPhase phase)
 		{
 			Vector3 point = Point(value);
-			// A touch screen has no mouse.
-			Input.mousePresent = false;
 			Touch touch = new Touch();
 			touch.fingerId = 0;
 			touch.phase = phase;

@@ -29,7 +29,8 @@ namespace UnityEngine
     /// <summary>
     /// The host drives it: SetMouse(position, held) sets the mouse (button 0); the button's down/up edges
     /// are computed at the start of each frame from the held state of the previous frame. SetTouches sets
-    /// the touches seen by the next frame only (they are cleared at that frame's end).
+    /// the touches seen by the next frame only (they are cleared at that frame's end). The device last used
+    /// decides mousePresent: true after SetMouse, false after touches (a touch screen has no mouse).
     /// </summary>
     public class Input
     {
@@ -42,12 +43,13 @@ namespace UnityEngine
         private static int s_touchesSetAt;
         private static KeyCode s_keyDown;
         private static int s_keyDownAt;
-        public static bool mousePresent { get; set; } = true;
+        public static bool mousePresent { get; private set; } = true;
         public static Vector3 mousePosition => s_mousePosition;
 
         /// <summary>Host-only: the mouse position (screen pixels) and whether button 0 is held.</summary>
         public static void SetMouse(Vector3 position, bool buttonHeld)
         {
+            mousePresent = true;
             s_mousePosition = position;
             s_pendingHeld = buttonHeld;
         }
@@ -57,6 +59,10 @@ namespace UnityEngine
         {
             s_touches = touches is null ? new Touch[0] : (Touch[])touches.Clone();
             s_touchesSetAt = Time.frameCount;
+            if (s_touches.Length > 0)
+            {
+                mousePresent = false;
+            }
         }
 
         public static bool GetMouseButton(int button) => button == 0 && s_held;

@@ -365,7 +365,6 @@ namespace Host
 				fireworks.BubbleLaunchedEvent += b => Console.WriteLine("firework: " + Cell(new List<IBubble> { b }));
 			}
 			Vector3 screen = Camera.main.WorldToScreenPoint(Program.Point(value));
-			Input.mousePresent = true;
 			Input.SetMouse(screen, true);
 			Program.Frames(1);
 			Input.SetMouse(screen, false);
