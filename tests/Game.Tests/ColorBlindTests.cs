@@ -15,12 +15,14 @@ namespace Game.Tests
 		public void SwitchReArtsBoardAndQueueBubblesAndSurvivesARestart()
 		{
 			string prefs = Path.GetTempFileName();
-			string first = Start(prefs, "frames:2", "print", "colorblind:on", "print");
+			string first = Start(prefs, "frames:2", "print", "colorblind:on", "print", "seconds:1.1", "print");
 
 			Assert.DoesNotContain("_colorblind", AnimationTests.Printed(first, 1));
 			Assert.Contains("[art] PacColoredBubble_blue_colorblind", AnimationTests.Printed(first, 2));
 			// Every bubble is re-arted, the food bubbles too.
 			Assert.All(AnimationTests.Printed(first, 2).Split("[art] ")[1].Split('\n')[0].Split(' '), art => Assert.EndsWith("_colorblind", art));
+			// The pets sit in the colour-blind food bubbles too.
+			Assert.Matches(@"\[pets\] in bubble \d+,\d+, clip Idle_\w+ playing", AnimationTests.Printed(first, 3));
 
 			// A second start reads the setting back: the bubbles get their colour-blind art at once.
 			string second = Start(prefs, "frames:2", "print", "colorblind:off", "print");

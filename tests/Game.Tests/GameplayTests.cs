@@ -57,13 +57,18 @@ namespace Game.Tests
 		public void ThreeOfAColourPopCutOffBubblesDropTheComboRaisesTheScoreAndTheLastFoodWins()
 		{
 			// Shot 2 is thrown by touch, at the screen point of (-1.5, 6.1).
-			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "touch:396,1545.6", "touchmove:396,1545.6", "touchend:396,1545.6", "seconds:3", "print", "shoot:0,5")).Replace("\r", "");
+			string text = HostRun.Run(Play("level_test_combo", "shoot:-4,5", "seconds:1.35", "print", "touch:396,1545.6", "touchmove:396,1545.6", "touchend:396,1545.6",
+				"seconds:1.3", "print", "seconds:1.7", "print", "shoot:0,5")).Replace("\r", "");
 
 			// Shot 1: blue pair + blue food + the shot pop, 4 x 10; the hero cheers the match, then
 			// plays the ten-left idle.
 			Assert.Contains("[board] . . g g r r y y o o\n[board]  . . G . R . . . .\n[board] . . p . . . . . . .\n[queue] g r  shots left 7\n[score] 40  food 2", text);
 			int cheer = text.IndexOf("[hero] Match_Small, clip match_small");
 			Assert.True(cheer >= 0 && text.IndexOf("[hero] Idle_Ten_Left, clip idle_10left", cheer) > cheer);
+			// The freed pet flies to the HUD's food icon.
+			Assert.Contains("[fly-to] freed pet at (-4.00, 9.00, 0.00)", AnimationTests.Printed(text, 2));
+			// The hero cheers shot 2's match from the ten-left idle too.
+			Assert.Contains("[hero] Match_Small, clip match_small", AnimationTests.Printed(text, 3));
 			// Shot 2 (combo 1): green pair + green food + the shot pop, 4 x 10; the purple bubble hung from
 			// the green food drops after the combo went up to 2 (x2).
 			Assert.Contains("[board] . . . . r r y y o o\n[board]  . . . . R . . . .\n[board] . . . . . . . . . .\n", text);

@@ -65,15 +65,16 @@ namespace Game.Tests
 		[Fact]
 		public void APoppedColourlessFoodBubbleFreesItsPetAndLowersTheFoodCount()
 		{
-			string output = SupersBoostersTests.Play(Start + "print button:BoosterButton3 shoot:-4.5,4");
+			string output = SupersBoostersTests.Play(Start + "print button:BoosterButton3 shoot:-4.5,4 seconds:1.35 print");
 
 			string start = After(output, "print");
 			Assert.Contains("[special] ColorlessFoodBubble 0,2", start);
 			Assert.Contains("food 2", start);
 			string popped = After(output, "shoot:-4.5,4");
 			Assert.DoesNotContain("ColorlessFoodBubble", popped);
-			Assert.Contains("[fly-to] freed pet at", popped);
 			Assert.Contains("food 1", popped);
+			// The freed pet flies to the HUD's food icon.
+			Assert.Contains("[fly-to] freed pet at (-4.00, 9.00, 0.00)", After(output, "seconds:1.35"));
 		}
 
 		[Fact]

@@ -225,6 +225,7 @@ namespace Host
 			foreach (ColoredBubbleBase.ColorArt art in (ColoredBubbleBase.ColorArt[])Get(food.GetComponent<PacFoodBubble>(), "m_colorArts"))
 			{
 				AnimationExampleScene.FoodPetAnimation(art.art);
+				AnimationExampleScene.FoodPetAnimation(art.colorBlindArt);
 			}
 			entries.Add(new BubbleDatabase.Entry { bubbleType = BubbleDatabase.FOOD_BUBBLE, prefab = food });
 			Set(database, "m_entries", entries);

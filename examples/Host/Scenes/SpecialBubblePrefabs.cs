@@ -113,7 +113,8 @@ namespace Host
 				}
 				if (bubble is MovingSteelBubble && ((MovingSteelBubble)bubble).affectedBubble != null)
 				{
-					state = "covers " + ((MovingSteelBubble)bubble).affectedBubble.bubbleColorMask + " (locked)";
+					IBubble covered = ((MovingSteelBubble)bubble).affectedBubble;
+					state = "covers " + covered.bubbleColorMask + (covered.isPoppable ? " open" : " locked");
 				}
 				if (bubble is ColoredBubbleBase)
 				{

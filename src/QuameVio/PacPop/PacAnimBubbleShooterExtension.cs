@@ -153,12 +153,13 @@ namespace QuameVio.PacPop
         }
 
         /// <summary>
-        /// The idle never ends on its own, so a reaction starts at once from it and follows the
-        /// clip playing otherwise.
+        /// The idles (plain and few-left) never end on their own, so a reaction starts at once from
+        /// them and follows the clip playing otherwise.
         /// </summary>
         private void PlayOrQueue(PacManAnimStates state)
         {
-            if (m_pacManAnimController.GetAnimationState() == PacManAnimStates.Idle)
+            PacManAnimStates current = m_pacManAnimController.GetAnimationState();
+            if (current == PacManAnimStates.Idle || current == PacManAnimStates.Idle_Ten_Left || current == PacManAnimStates.Idle_One_Left)
             {
                 m_pacManAnimController.SetAnimationState(state);
             }

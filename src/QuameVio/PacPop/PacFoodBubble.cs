@@ -44,14 +44,17 @@ namespace QuameVio.PacPop
 		public override void Pop()
 		{
 			bool wasPopped = isPopped;
+			// The pop takes the bubble off the board, and the shooter stops listening then, so its
+			// handler is kept from before.
+			Action<PacFoodBubble> requestFlyToPosition = RequestFlyToPosition;
 			base.Pop();
 			if (wasPopped || !isPopped)
 			{
 				return;
 			}
-			if (RequestFlyToPosition != null)
+			if (requestFlyToPosition != null)
 			{
-				RequestFlyToPosition(this);
+				requestFlyToPosition(this);
 			}
 			GameObject flyToEffect = PoolManager.GetInstance(m_flyToEffectPrefab);
 			flyToEffect.transform.position = transform.position;
