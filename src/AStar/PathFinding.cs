@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace AStar
@@ -97,19 +98,18 @@ namespace AStar
 
 				// setup the next node based on what was found, if valid, copy it
 				if (activeNodes.Count == 0) {		// no new points found, a path could not be found from this point, back to the previous point and see if there are other paths there
-					// Dead end: step back to the parent and search from there. The parent is
-					// already Closed, so only its remaining open neighbours come back.
+					// No open node is left anywhere: step back through the parents, which find no
+					// open neighbours either, to the start, where the search ends.
 					if (checkingNode.ParentNode != null) {
 						checkingNode = checkingNode.ParentNode;		// go to the previous node, since this one must have been a dud - could find no open nodes
 					} else {		// if we don't have a previous node and we don't have good next options, we can't find a path, exit the while loop.
-						// Back at the start with no options, so no path exists; checkingNode is
-						// still the start node and the result holds only the start point.
+						// Back at the start with no options, so no path exists and the result is empty.
+						checkingNode = null;
 						pathSearch = false;
 					}
 				} else {
-					// Only the best-weighted neighbour of the current node is followed, a greedy
-					// step rather than a global open-list pick, so the path found may not be the
-					// shortest.
+					// The open node with the lowest weight found so far is followed, so the path
+					// found is the shortest.
 					checkingNode = new Node (activeNodes [0]);	// most likely this node, copy it into checking node, vs just pointing at it.
 
 					// Exact float comparison; it works because locations are built by adding
@@ -125,8 +125,7 @@ namespace AStar
 			// result nodes - takes the node we found a goes through the parent nodes to come up with a final list of nodes
 			List<Vector2> nodeResults = new List<Vector2> ();
 
-			// Always true at this point; when no path is found the list holds just the start
-			// location, not an empty list.
+			// Null when no path was found, which leaves the list empty.
 			if (checkingNode != null) {		// if there isn't a dupe...
 				do {		// get the current point, add to the list of good spots to move, go to the parent spot, until there are no more parent spots.
 					nodeResults.Add (checkingNode.Loc);
@@ -181,9 +180,11 @@ namespace AStar
 
 						// update already existing of add it for the first time.
 						if (m_nodeList.ContainsKey (temp.Index)) {
-							// An open node that is found again is overwritten with the new parent
-							// and cost, even if the new cost is higher.
-							m_nodeList [temp.Index] = temp;
+							// An open node that is found again takes the new parent and cost only
+							// when the new cost is lower.
+							if (temp.DistanceFromStart < m_nodeList [temp.Index].DistanceFromStart) {
+								m_nodeList [temp.Index] = temp;
+							}
 						} else {
 							m_nodeList.Add (temp.Index, temp);
 						}
@@ -198,6 +199,8 @@ namespace AStar
 			 * this is the A star algorithm as explained online.  
 			 * For a range of open spots, the can be a complex method this uses - no need to go through a large sorting process, just do a modified insertion sort and remove achieved nodes
 			 */
+			// Every open node found so far is ordered, not only this node's neighbours; the node itself is still open here.
+			newNodes = m_nodeList.Values.Where (node => node.State == NodeState.Open && node.Index != activeNode.Index).ToList ();
 			List<Node> orderNodes = new List<Node> ();		// not the algorithm would make it really easy to modify for different types of nodes to visit, like sand, grass,  water etc.
 
 			if (newNodes.Count > 0) {

@@ -36,20 +36,34 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void WalledInStartGivesOnlyTheStart()
+		static List<Vector2> FindPath(int size, Vector2 start, Vector2 end, params Vector2[] walls)
 		{
-			// A 3 by 3 map whose centre is walled in on all four sides.
-			HashSet<Vector2> walls = new HashSet<Vector2> { new Vector2(1, 0), new Vector2(0, 1), new Vector2(2, 1), new Vector2(1, 2) };
 			Vector2[] offsets = { new Vector2(1, 0), new Vector2(-1, 0), new Vector2(0, 1), new Vector2(0, -1) };
-
-			List<Vector2> path = new PathFinding().GetPath(new Vector2(1, 1), new Vector2(2, 2), 3, 3,
-				p => p.x >= 0 && p.y >= 0 && p.x < 3 && p.y < 3,
+			return new PathFinding().GetPath(start, end, size, size,
+				p => p.x >= 0 && p.y >= 0 && p.x < size && p.y < size,
 				p => walls.Contains(p),
 				p => offsets,
 				Vector2.Distance);
+		}
 
-			Assert.Equal(new[] { new Vector2(1, 1) }, path);
+		[Fact]
+		public void PathIsTheShortestWhenTheNearestStepLeadsToALongerWay()
+		{
+			// The way round (2,2) on its left takes 6 steps; the nearest step first leads right, into 8.
+			List<Vector2> path = FindPath(5, new Vector2(2, 0), new Vector2(2, 4), new Vector2(2, 2), new Vector2(3, 3));
+
+			Assert.Equal(new Vector2(2, 4), path.Last());
+			Assert.Equal(7, path.Count);
+		}
+
+		[Fact]
+		public void WalledInStartGivesNoPath()
+		{
+			// A 3 by 3 map whose centre is walled in on all four sides.
+			List<Vector2> path = FindPath(3, new Vector2(1, 1), new Vector2(2, 2),
+				new Vector2(1, 0), new Vector2(0, 1), new Vector2(2, 1), new Vector2(1, 2));
+
+			Assert.Empty(path);
 		}
 	}
 }
