@@ -62,6 +62,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CallbackFiresOnceAndAQueuedStateFollowsTheInternalFollowUp()
+		{
+			// Booster_Yaaah moves on to Booster_BackToIdle by itself.
+			string output = HostRun.Run("AnimationExample", "hero:Booster_Yaaah", "seconds:0.7", "print", "queue:Win", "seconds:1.2", "print");
+
+			Assert.Contains("hero done: Booster_Yaaah", Printed(output, 0));
+			Assert.DoesNotContain("hero done: Booster_BackToIdle", output);
+			Assert.Contains("[hero] Win, clip win playing", Printed(output, 2));
+		}
+
+		[Fact]
 		public void CabbagePatchPlaysItsSixTimes()
 		{
 			// Its clip lasts half a second.

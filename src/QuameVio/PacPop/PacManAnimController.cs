@@ -514,8 +514,11 @@ namespace QuameVio.PacPop {
 						if (m_callbackOnDone != null)
 						{
 							// Callback runs before the transition, so it still receives the
-							// finishing state.
-							m_callbackOnDone(State);
+							// finishing state. It is cleared first, so it fires once and not
+							// again for the follow-up state.
+							System.Action<PacManAnimStates> callbackOnDone = m_callbackOnDone;
+							m_callbackOnDone = null;
+							callbackOnDone(State);
 						}
 					
 						// A queued follow-up goes through SetAnimationState, with its gating and
