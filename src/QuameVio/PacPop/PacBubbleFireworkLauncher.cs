@@ -44,15 +44,18 @@ namespace QuameVio.PacPop
 		{
 			// Created in Start, so areBubblesPopping before Start throws a null reference.
 			m_activeBubbles = new List<IBubble>();
+		}
 
+		private void OnEnable()
+		{
 			BubbleLaunchedEvent += HandleBubbleLaunched;
 			BubblePopEndedEvent += HandleBubblePopEnd;
 		}
 
 
 		/// <summary>
-		/// Unsubscribes on disable but resubscribing happens only in Start, so a re-enabled
-		/// launcher stops tracking launches and pop ends.
+		/// Unsubscribes on disable; OnEnable subscribes again, so a re-enabled launcher keeps
+		/// tracking launches and pop ends.
 		/// </summary>
 		private void OnDisable()
 		{
@@ -75,8 +78,8 @@ namespace QuameVio.PacPop
 
 			//Silence all bubbles from activating their locally defined sfx.
 			BaseBubble defaultBubble = bubble as BaseBubble;
-			// Assumes every launched bubble is a BaseBubble.
-			defaultBubble.popSfx = null;
+			if (defaultBubble != null)
+				defaultBubble.popSfx = null;
         }
 
 

@@ -38,8 +38,8 @@ namespace QuameVio.PacPop
             isAnchor = true;
 
             // rowCount only counts rows that yielded at least one poppable bubble; once two such
-            // rows are found the scan stops, so with rows above and below both filled the row
-            // below is never grabbed.
+            // rows are found the scan stops, so when the row above and this row both yield
+            // bubbles the row below is not grabbed.
             int rowCount = 0;
             bool rowAdded = false;
             // Scans the row above, this row and the row below, in that order.
@@ -245,6 +245,8 @@ namespace QuameVio.PacPop
         public override void OnDespawn()
         {
             IsMagicBubbleTriggered = false;
+            m_triggeredByMagicBubble = false;
+            m_magicBubbleCallback = null;
             base.OnDespawn();
         }
 
