@@ -59,6 +59,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TurnedRingBubblesRestOnTheirCells()
+		{
+			Run("level_test_ghost_rotate", "shoot:-4,0", "seconds:1");
+
+			Board board = Shooter().board;
+			for (int row = 0; row < board.rowCount; row++)
+			{
+				for (int col = 0; col < board.GetRowLength(row); col++)
+				{
+					foreach (IBubble bubble in board.GetCells(col, row))
+					{
+						Assert.Equal(board.GetPositionOnBoard(col, row), (Vector2)bubble.gameObject.transform.localPosition);
+					}
+				}
+			}
+		}
+
+		[Fact]
 		public void ClearedSegmentLoadsTheNext()
 		{
 			// Three reds pop above the boss, it drops and the level's second segment comes in.

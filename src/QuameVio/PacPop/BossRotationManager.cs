@@ -304,13 +304,13 @@ namespace QuameVio.PacPop
 							ActiveBubbles--;
 							yield break;
 						}
-						// The final frame of each leg can stop short of t = 1; the next leg starts
-						// from wherever the bubble actually is.
 						bubble.gameObject.transform.localPosition = Vector3.Lerp(startPos, endPos, timer / duration);
 						timer += Time.deltaTime;
 
 					} while (timer < duration);
 
+					// The last frame of a leg stops short of t = 1, so the bubble is set on the cell.
+					bubble.gameObject.transform.localPosition = endPos;
 					index++;
 				} while (index < endBoardPosition.Count);
 
