@@ -9,11 +9,14 @@ namespace Game.Tests
 		[Fact]
 		public void DroppedBubbleFallsIntoAZoneThatPlaysItsSoundAndEffect()
 		{
-			// Popping the three reds drops the yellow hanging under them onto zone 3 (past ghost 1).
-			string output = HostRun.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2", "shoot:-2,6");
+			// Popping the three reds (a shot at -2,6: the screen point 348,1536) drops the yellow
+			// hanging under them onto zone 3 (past ghost 1); the zone acts once for it.
+			string output = HostRun.Run("Pachinko", "levelFile=level_test_pachinko_1", "seconds:4", "button:YesButton", "seconds:2",
+				"press:348,1536", "release:348,1536", "seconds:2", "print", "seconds:2");
 
 			Assert.Matches(@"pachinko: bubble \d+ fell into zone 3\nsound: zone3", output.Replace("\r", ""));
-			Assert.Contains("[effect] ZoneEffect3 under PachinkoZone3", output);
+			Assert.Single(Regex.Matches(output, "sound: zone3"));
+			Assert.Single(Regex.Matches(output, @"\[effect\] ZoneEffect3 under PachinkoZone3"));
 			Assert.DoesNotContain("zone4", output);
 		}
 

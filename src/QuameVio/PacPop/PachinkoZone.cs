@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using QuameVio.BubbleShooter;
 
@@ -21,6 +22,7 @@ namespace QuameVio.PacPop {
         }
         [SerializeField] private GameObject m_effectToSpawn = null;
         [SerializeField] private AudioClip m_bubbleFallOffBoardSfx = null;
+        private readonly HashSet<int> m_bubblesCaught = new HashSet<int>();
 
         public void OnTriggerEnter2D(Collider2D other) {
             BaseBubble baseBubble = other.GetComponent<BaseBubble>();
@@ -28,8 +30,7 @@ namespace QuameVio.PacPop {
         }
 
         /// <summary>
-        /// Enter, stay and exit all route to the same handler, so one bubble can trigger the sound
-        /// and effect more than once while overlapping.
+        /// Enter, stay and exit all route to the same handler, which acts once for each bubble.
         /// </summary>
         public void OnTriggerStay2D(Collider2D other) {
             BaseBubble baseBubble = other.GetComponent<BaseBubble>();
@@ -42,8 +43,8 @@ namespace QuameVio.PacPop {
         }
 
         private void SendKillBubbleSignal(BaseBubble baseBubble) {
-            // Colliders without a BaseBubble are ignored.
-            if (baseBubble != null) {
+            // Colliders without a BaseBubble, and bubbles the zone has already caught, are ignored.
+            if (baseBubble != null && m_bubblesCaught.Add(baseBubble.id)) {
                 baseBubble.PopAfterDropConditionOverride = false;
                 PachinkoGhost.RemoveBubbleInfo(baseBubble.id, this);
                 AudioManager.instance.PlaySoundEffect(m_bubbleFallOffBoardSfx);
