@@ -95,9 +95,10 @@ namespace QuameVio.PacPop
                 if (addLife > 0)
                 {
                     playerData.life = Mathf.Min(playerData.life + addLife, PlayerData.maxLife);
-                    // The timer restarts at the current time, so the partial interval left over
-                    // (400 seconds in that example) is dropped.
-                    playerData.lastLifeReplenished = now;
+                    // The timer moves on by the intervals counted, so the partial interval left
+                    // over (400 seconds in that example) counts toward the next heart; with all
+                    // hearts back it restarts at the current time.
+                    playerData.lastLifeReplenished = playerData.life < PlayerData.maxLife ? playerData.lastLifeReplenished + addLife * restoreDurationInSecs : now;
                 }
             }
         }
