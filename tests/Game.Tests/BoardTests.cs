@@ -1,5 +1,5 @@
 // The hex board's geometry, the boss ring walk over it, the queue's colours and a launcher shot
-// that bounces off a wall and lands next to the bubble it hits.
+// that bounces off a wall and lands next to the bubble it hits; pooled art comes back opaque.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -151,6 +151,23 @@ namespace Game.Tests
 			Assert.Equal((1, 1), (landed.col, landed.row));
 			Assert.Same(landed, board.GetCell(1, 1));
 			Assert.Equal(2, queue.bubbleCount);
+		}
+
+		[Fact]
+		public void PooledArtFadedInUseComesBackOpaque()
+		{
+			NewBoard(5);
+			GameObject prefab = GameObject.CreatePrefab("Art");
+			prefab.AddComponent<SpriteRenderer>();
+			prefab.AddComponent<BubbleArtPoolable>();
+
+			GameObject art = PoolManager.GetInstance(prefab);
+			SpriteRenderer sprite = art.GetComponent<SpriteRenderer>();
+			sprite.color = new Color(1f, 1f, 1f, 0.5f);
+			PoolManager.PoolObject(art);
+
+			Assert.Same(art, PoolManager.GetInstance(prefab));
+			Assert.Equal(1f, sprite.color.a);
 		}
 	}
 }

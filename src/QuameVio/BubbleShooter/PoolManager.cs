@@ -184,8 +184,9 @@ namespace QuameVio.BubbleShooter
 
             poolable.gameObject.transform.SetParent(prefabContainer);
 
-            // The alpha reset is applied to the prefab's renderers, not to the pooled instance.
-            SpriteRenderer[] renderers = prefab.GetComponentsInChildren<SpriteRenderer>();
+            // The pooled instance comes back fully opaque; it is inactive now, so inactive
+            // renderers are included.
+            SpriteRenderer[] renderers = poolable.gameObject.GetComponentsInChildren<SpriteRenderer>(true);
             if(renderers.Length > 0)
             {
                 for (int i = 0; i < renderers.Length; ++i)
