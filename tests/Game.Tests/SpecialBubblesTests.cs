@@ -1,3 +1,8 @@
+using System.Linq;
+
+using QuameVio.BubbleShooter;
+using QuameVio.PacPop;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -20,6 +25,52 @@ namespace Game.Tests
 			Assert.Contains("[special] SteelChompBubble 1,1 red isOn True locked", start);
 			Assert.Contains("[special] BlinkyBubble 0,1 layer 2 hasShrunk False, under blue open", start);
 			Assert.Contains("[special] MultiHitWildcardBubble 3,1 lives 2", start);
+		}
+
+		[Fact]
+		public void ASteelChompSpawnsInTheStateItHolds()
+		{
+			SupersBoostersTests.Play(Start + "print");
+			FoodBubbleShooter shooter = Object.FindObjectOfType<FoodBubbleShooter>();
+			GameObject prefab = shooter.bubbleDatabase.GetBubblePrefab(Host.SpecialBubblePrefabs.STEEL_CHOMP);
+
+			// Level data without isOn leaves a new steel chomp off and open.
+			SteelChompBubble fresh = PoolManager.GetInstance(prefab).GetComponent<SteelChompBubble>();
+			fresh.LoadBubbleData("{\"color\": \"red\"}");
+			Assert.False(fresh.isOn);
+			Assert.True(fresh.isPoppable);
+
+			// The one on the board is on; back from the pool it is still on and locked.
+			SteelChompBubble onBoard = shooter.board.cells.OfType<SteelChompBubble>().Single();
+			shooter.board.RemoveCells(new GridPosition(onBoard.col, onBoard.row));
+			PoolManager.PoolObject(onBoard.gameObject);
+			Assert.Same(onBoard, PoolManager.GetInstance(prefab).GetComponent<SteelChompBubble>());
+			Assert.True(onBoard.isOn);
+			Assert.False(onBoard.isPoppable);
+		}
+
+		[Fact]
+		public void APooledBlinkyPoppedAgainFreesTheBubbleItHides()
+		{
+			SupersBoostersTests.Play(Start + "print");
+			FoodBubbleShooter shooter = Object.FindObjectOfType<FoodBubbleShooter>();
+			BlinkyBubble blinky = shooter.board.cells.OfType<BlinkyBubble>().Single();
+			blinky.Pop();
+			Host.Program.Frames(60);
+
+			// Back from the pool, it hides the teal bubble at 2,0 as a level load would.
+			BlinkyBubble reused = PoolManager.GetInstance(shooter.bubbleDatabase.GetBubblePrefab(Host.SpecialBubblePrefabs.BLINKY)).GetComponent<BlinkyBubble>();
+			Assert.Same(blinky, reused);
+			IBubble teal = shooter.board.GetCell(2, 0);
+			reused.board = shooter.board;
+			reused.col = 2;
+			reused.row = 0;
+			reused.LoadBubbleData("{\"hasShrunk\": true}");
+			shooter.board.SetCell(2, 0, reused, reused.layer);
+			Assert.False(teal.isPoppable);
+
+			reused.Pop();
+			Assert.True(teal.isPopped);
 		}
 
 		[Fact]

@@ -174,6 +174,7 @@ namespace QuameVio.BubbleShooter
 		public override void OnDespawn()
 		{
 			affectedBubble = null;
+			m_isCleanedUp = false;
 			disableAnimatorOnHide = false;
 			base.OnDespawn();
 		}

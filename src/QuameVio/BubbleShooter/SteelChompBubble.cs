@@ -57,10 +57,11 @@ namespace QuameVio.BubbleShooter
         public override void OnSpawn()
         {
             base.OnSpawn();
-            // Sets the opposite value first and then the real one, so the setter sees a real
+            // Sets the opposite value first and then the stored one, so the setter sees a real
             // change and lock, animator and flag all agree after spawning.
-            isOn = !m_isOn;
-            isOn = m_isOn;
+            bool storedIsOn = m_isOn;
+            isOn = !storedIsOn;
+            isOn = storedIsOn;
         }
 
         public virtual void OnTurnStart()

@@ -121,7 +121,7 @@ namespace QuameVio.BubbleShooter
                         {
                             t_currentPosition = Board.GetNeighborIndex(t_currentPosition, direction);
                             //stop laying out beyond a board's gameplay bubble column limits.
-                            int t_checkCol = row % 2 == 0 ? board.colCount : board.colCount - 1;
+                            int t_checkCol = t_currentPosition.row % 2 == 0 ? board.colCount : board.colCount - 1;
                             if (t_currentPosition.col > t_checkCol)
                                 continue;
 
