@@ -33,6 +33,13 @@ namespace Game.Tests
 			// Back from blue wraps to the last colour.
 			Assert.Contains("ColorChangedEvent yellow", output);
 			Assert.Contains("[starting bubble] YELLOW icon=Icon_yellow", output);
+
+			// With icons for only some colours, in an order of their own, the clicks step through
+			// those icons.
+			output = HostRun.Run("LevelEditor", "icons=blue,red,green", "leftclick:StartingBubbleButton", "leftclick:StartingBubbleButton", "rightclick:StartingBubbleButton", "rightclick:StartingBubbleButton", "rightclick:StartingBubbleButton");
+
+			Assert.Equal(new[] { "blue", "red", "green", "red", "blue", "green" },
+				output.Split('\n').Where(l => l.StartsWith("ColorChangedEvent ")).Select(l => l.Substring(18).Trim()));
 		}
 
 		[Fact]

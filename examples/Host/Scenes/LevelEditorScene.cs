@@ -1,8 +1,10 @@
 // The level editor widgets: the launcher direction button (LeftRightButton), the starting bubble
 // button (StartingBubbleButton) and the editor with its board and the multi-hit wildcard tool.
-// Option lives=N (default 3) sets the tool's lives. Steps: leftclick:Object / rightclick:Object
-// click a widget with that mouse button, lives:N sets the tool's lives, paint:col,row clicks the
-// tool on a cell, hover:col,row / hoverexit: move the pointer over a cell and off the board.
+// Option lives=N (default 3) sets the tool's lives; icons=c1,c2,... gives the starting bubble
+// button icons for those colours only, in that order (default every colour in enum order).
+// Steps: leftclick:Object / rightclick:Object click a widget with that mouse button, lives:N sets
+// the tool's lives, paint:col,row clicks the tool on a cell, hover:col,row / hoverexit: move the
+// pointer over a cell and off the board.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,7 +39,8 @@ namespace Host
 			startingBubble.SetActive(false);
 			StartingBubbleButton colorButton = startingBubble.AddComponent<StartingBubbleButton>();
 			colorButton.icons = new Dictionary<BubbleColorMask, GameObject>();
-			foreach (BubbleColorMask color in Enum.GetValues(typeof(BubbleColorMask)))
+			string icons = Option("icons", null);
+			foreach (BubbleColorMask color in icons == null ? Enum.GetValues(typeof(BubbleColorMask)).Cast<BubbleColorMask>() : icons.Split(',').Select(Enum.Parse<BubbleColorMask>))
 			{
 				GameObject icon = Child(startingBubble, "Icon_" + color);
 				icon.AddComponent<Image>();

@@ -58,10 +58,8 @@ namespace QuameVio.BubbleShooter.LevelEditor
                     colorName.text = (m_activeColorMask == BubbleColorMask.random) ? "RANDOM" : m_activeColorMask.ToString().ToUpper();
 
                     var i = 0;
-                    // This index counts enum order, while the click handlers index into colors,
-                    // which is built from dictionary key order; the two only agree when those
-                    // orders match.
-                    foreach (var name in Enum.GetValues(typeof(BubbleColorMask)))
+                    // The index is the mask's place in colors, which the click handlers step through.
+                    foreach (var name in colors)
                     {
                         if (name.Equals(m_activeColorMask))
                         {
