@@ -86,15 +86,13 @@ namespace QuameVio.BubbleShooter
         {
             Log("poppac: LoadLevel " + levelName);
 
-            m_slider.value = 0f;
-
-            // The slider is already reset before this check, so a rejected call still zeroes
-            // progress.
             if (isLoading)
             {
                 Debug.LogWarning("You cannot load multiple levels simultaneously. YOU ARE DOING IT WRONG.");
                 return;
             }
+
+            m_slider.value = 0f;
 
             // Set to Normal during loading and back to Low in FinishLoading.
             Application.backgroundLoadingPriority = ThreadPriority.Normal;
@@ -127,7 +125,9 @@ namespace QuameVio.BubbleShooter
             Log("poppac: Coroutine LoadLevel 2 - ");
             yield return endOfFrameWait;
 
-            if (PreLoadLevelEvent != null)
+            // A gameplay reload skips the blank scene and its ePreloadEvent step, so only it
+            // raises the event here.
+            if (PreLoadLevelEvent != null && levelName == LoadingScreen.GAME_PLAY_SCENE && SceneManager.GetActiveScene().name == levelName)
             {
                 Log("poppac: Coroutine LoadLevel 3 - ");
                 PreLoadLevelEvent.Invoke();
