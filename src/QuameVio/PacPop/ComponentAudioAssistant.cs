@@ -210,7 +210,7 @@ namespace QuameVio.PacPop
 
 			// The serialized prefab field is overwritten with the spawned instance, so a second
 			// call would clone the live background.
-			m_bonusBackground = (GameObject)Instantiate (m_bonusBackground, 
+			m_bonusBackground = Instantiate (m_bonusBackground, 
 				new Vector3 (-20, 0, 0), 
 				Quaternion.identity);
 
@@ -224,7 +224,7 @@ namespace QuameVio.PacPop
 			if (m_pacAttackHUD != null) {
 				// Same pattern: the field now holds the instance, and its Init gets the score at
 				// the time of the wipe.
-				PacAttackHUD = (GameplayHUDPacAttack)Instantiate (m_pacAttackHUD, new Vector3 (-20, 0, 0), Quaternion.identity);
+				PacAttackHUD = Instantiate (m_pacAttackHUD, new Vector3 (-20, 0, 0), Quaternion.identity);
 				PacAttackHUD.Init (m_foodBubbleShooter.score);
 
 				iTween.MoveTo (PacAttackHUD.gameObject, iTween.Hash (
@@ -304,9 +304,9 @@ namespace QuameVio.PacPop
 		/// <returns>The sequence.</returns>
 		private IEnumerator StartSequence() {
 
-			GameObject tempPacAttackText = (GameObject)Instantiate(m_pacAttackText);
+			GameObject pacAttackText = Instantiate(m_pacAttackText);
 
-			((ActualGame)m_foodBubbleShooter.m_game).ShowPacAttack (tempPacAttackText, m_pacAttackTextSFX);
+			((ActualGame)m_foodBubbleShooter.m_game).ShowPacAttack (pacAttackText, m_pacAttackTextSFX);
 			((ActualGame)m_foodBubbleShooter.m_game).bgmSetup.PlayBonusModeMusic ();
 			((ActualGame)m_foodBubbleShooter.m_game).ReportAnalyticsForLevelWin ();
 
@@ -342,8 +342,7 @@ namespace QuameVio.PacPop
 			// hit.
 			m_bubbleLauncher.board.GetComponent<BubbleShooter.BoardOnScreenDetector>().enabled = false;	// won't get called with a hit off the top of the screen
 
-			m_bonusModeWaveManager = Instantiate(m_bonusModeDatabase.GetBonusModeSet(((ActualGame)m_foodBubbleShooter.m_game).levelIndex))
-				as BonusModeWaveManager;
+			m_bonusModeWaveManager = Instantiate(m_bonusModeDatabase.GetBonusModeSet(((ActualGame)m_foodBubbleShooter.m_game).levelIndex));
 
 			// turn off the ceiling gear, for more tactical replay and to follow classic design.
 			Transform[] ceilingChildren = m_bubbleLauncher.board.ceiling.GetComponentsInChildren<Transform>();
