@@ -464,11 +464,11 @@ namespace QuameVio.PacPop
 		private void ReplaceBubbleInBubbleQueueForSuperPellet(int index = 0) {
 			// we should never replace the last item in the queue not to confuse the players, activate one more bubble in the queue to replace the one we are going to pop
 			if (m_bubbleLauncher.bubbleQueue.bubbleCount > 1) {
-				GameObject prefab = BubbleShooter.PoolManager.GetInstance (m_bubbleLauncher.bubbleQueue.bubbleDatabase.GetBubblePrefab (999));
-				BubbleShooter.IBubble pellet = prefab.GetComponent<BubbleShooter.IBubble> ();
+				GameObject pelletObject = BubbleShooter.PoolManager.GetInstance (m_bubbleLauncher.bubbleQueue.bubbleDatabase.GetBubblePrefab (BubbleShooter.BubbleDatabase.BONUS_PELLET));
+				BubbleShooter.IBubble pellet = pelletObject.GetComponent<BubbleShooter.IBubble> ();
 				pellet.board = m_bubbleLauncher.board;
-				// 999 is the pellet type, used both for the prefab lookup and on the instance.
-				pellet.bubbleType = 999;
+				// The pellet type is used both for the prefab lookup and on the instance.
+				pellet.bubbleType = BubbleShooter.BubbleDatabase.BONUS_PELLET;
 			
 				// Give the food controller the opportunity to generate particles, sounds, or anything else needs to trigger with this event.
 				pellet.PopEvent += m_foodBubbleShooter.OnBonusPelletPopped;
