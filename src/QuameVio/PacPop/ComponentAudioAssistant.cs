@@ -523,24 +523,24 @@ namespace QuameVio.PacPop
 		/// <summary>
 		/// Handles the wave start.
 		/// </summary>
-		/// <param name="waveCount">Wave count.</param>
-		private void HandleWaveStart(int waveCount) {
+		/// <param name="waveIndex">Wave index.</param>
+		private void HandleWaveStart(int waveIndex) {
 			isWaveOver = false;
 		}
 
 		/// <summary>
 		/// Handles the wave end.
 		/// </summary>
-		/// <param name="waveCount">Wave count.</param>
+		/// <param name="waveIndex">Wave index.</param>
 		/// <param name="clearedAll">All food in the wave cleared.</param>
-		private void HandleWaveEnd(int waveCount, bool clearedAll) {
+		private void HandleWaveEnd(int waveIndex, bool clearedAll) {
 			isWaveOver = true;
 
-			// A waveCount of 0 marks wave 1 and 1 marks wave 2; every later cleared wave sets
+			// A waveIndex of 0 marks wave 1 and 1 marks wave 2; every later cleared wave sets
 			// wave3Cleared.
-			if (waveCount == 0 && clearedAll) {
+			if (waveIndex == 0 && clearedAll) {
 				wave1Cleared = true;
-			} else if (waveCount == 1 && clearedAll) {
+			} else if (waveIndex == 1 && clearedAll) {
 				wave2Cleared = true;
 			} else if (clearedAll) {
 				wave3Cleared = true;
