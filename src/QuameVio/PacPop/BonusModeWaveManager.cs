@@ -96,7 +96,7 @@ namespace QuameVio.PacPop
 
 			foreach (GameObject ghostPrefab in wave.ghosts)
 			{
-				GameObject ghostObject = (GameObject)Instantiate(ghostPrefab, ghostPrefab.transform.position, Quaternion.identity);
+				GameObject ghostObject = Instantiate(ghostPrefab, ghostPrefab.transform.position, Quaternion.identity);
 				PacBonusGhost ghost = ghostObject.GetComponent<PacBonusGhost>();
 				ghost.KilledEvent += HandleGhostKilled;
 				m_ghosts.Add(ghost);
