@@ -28,7 +28,7 @@ namespace QuameVio.PacPop
         private int m_howOften = 1;
 		private int m_radius;
         private int m_activeBubbles;
-		private int m_frameCounter;
+		private int m_turnCounter;
 
 		public void TurnStart(int radius, GhostBossRotations direction, int howMuch, int howOften, Board board, GridPosition centerPoint)
 		{
@@ -82,21 +82,21 @@ namespace QuameVio.PacPop
             get { return ActiveBubbles > 0; }
         }
 
-        private int FrameCounter
+        private int TurnCounter
         {
-            get { return m_frameCounter; }
-            set { m_frameCounter = value; }
+            get { return m_turnCounter; }
+            set { m_turnCounter = value; }
         }
 
         public void TurnEnd(Board board, GridPosition centerPoint)
         {
-            FrameCounter++;
+            TurnCounter++;
 
             // Rotation happens only on every HowOften-th call; for example, with HowOften 3, calls
             // 3, 6 and 9 rotate. HowOften of 0 or 1 rotates on every call.
-            if (FrameCounter >= HowOften)
+            if (TurnCounter >= HowOften)
             {
-                FrameCounter = 0;
+                TurnCounter = 0;
 
                 GhostBossRotations direction = GetDirectionFromBase();
 
@@ -202,9 +202,9 @@ namespace QuameVio.PacPop
                             for (int i = 0; i < bubblesInSet.Count; i++)
                             {
                                 List<Vector2> endBoardPositions = new List<Vector2>();
-                                foreach (GridPosition startAndEndPositions in endPositions[i])
+                                foreach (GridPosition endPosition in endPositions[i])
                                 {
-                                    endBoardPositions.Add(board.GetPositionOnBoard(startAndEndPositions));
+                                    endBoardPositions.Add(board.GetPositionOnBoard(endPosition));
                                 }
                                 for (int j = 0; j < bubblesInSet[i].Count; j++)
                                 {
@@ -214,7 +214,7 @@ namespace QuameVio.PacPop
                                         if (bubblesInSet[i][j].gameObject.transform.parent != null)
                                         {
                                             // Force it to start at its original position
-                                            bubblesInSet[i][j].gameObject.transform.localPosition = (Vector3)board.GetPositionOnBoard(startingPositions[i]);
+                                            bubblesInSet[i][j].gameObject.transform.localPosition = board.GetPositionOnBoard(startingPositions[i]);
                                             StartCoroutine(MoveBubble(bubblesInSet[i][j], endBoardPositions));
                                         }
                                     }
