@@ -86,12 +86,12 @@ namespace QuameVio.PacPop
 					{
 						// One 'statistless' function, this function just loops through stuff and doesn't output anything that keeps 'state'
 						activeBoard.GetNeighborIndices(pos.col, pos.row, staticNeighborIndices);
-						foreach (GridPosition zPos in staticNeighborIndices)
+						foreach (GridPosition neighborPos in staticNeighborIndices)
 						{
 							bool isDuplicate = false;
 							foreach(GridPosition checkedPositions in output)
 							{
-								if(checkedPositions.col == zPos.col && checkedPositions.row == zPos.row)
+								if(checkedPositions.col == neighborPos.col && checkedPositions.row == neighborPos.row)
 								{
 									isDuplicate = true;
 								}
@@ -99,7 +99,7 @@ namespace QuameVio.PacPop
 
 							if(!isDuplicate)
 							{
-								output.Add(new GridPosition(zPos));
+								output.Add(new GridPosition(neighborPos));
 							}
 						}
 					}
