@@ -580,16 +580,16 @@ namespace QuameVio.PacPop
                 {
                     if (bubble != null)
                     {
-                        ColoredBubble pbBubble = bubble as ColoredBubble;
-                        if (pbBubble != null)
+                        ColoredBubble coloredBubble = bubble as ColoredBubble;
+                        if (coloredBubble != null)
                         {
-                            pbBubble.SetBubbleArtForColorBlindMode();
+                            coloredBubble.SetBubbleArtForColorBlindMode();
                         }
 
-                        BlinkyBubble plusBubble = bubble as BlinkyBubble;
-                        if (plusBubble != null)
+                        BlinkyBubble blinkyBubble = bubble as BlinkyBubble;
+                        if (blinkyBubble != null)
                         {
-                            plusBubble.SetBubbleArtForColorBlindMode();
+                            blinkyBubble.SetBubbleArtForColorBlindMode();
                         }
                     }
                 }
@@ -601,10 +601,10 @@ namespace QuameVio.PacPop
                 {
                     if (bubble != null)
                     {
-                        ColoredBubble pbBubble = bubble as ColoredBubble;
-                        if (pbBubble != null)
+                        ColoredBubble coloredBubble = bubble as ColoredBubble;
+                        if (coloredBubble != null)
                         {
-                            pbBubble.SetBubbleArtForColorBlindMode();
+                            coloredBubble.SetBubbleArtForColorBlindMode();
                         }
                     }
                 }
@@ -781,8 +781,8 @@ namespace QuameVio.PacPop
                 foreach (IBubble bubble in bubbles)
                 {
                     // for matching glow
-                    BlinkyBubble dust = bubble as BlinkyBubble;
-                    if (dust != null)
+                    BlinkyBubble blinkyBubble = bubble as BlinkyBubble;
+                    if (blinkyBubble != null)
                     {
                         landedBubble.col = gp.col;
                         landedBubble.row = gp.row;
@@ -1464,9 +1464,9 @@ namespace QuameVio.PacPop
                 SuperFillBubble superPowerFillBubble = bubble as SuperFillBubble;
                 if (superPowerFillBubble != null && bubble.isPopped && !superPowerFillBubble.IgnoreEffect)
                 {
-                    GameObject trailEffect2 = PoolManager.GetInstance(superPowerFillBubble.GetTrailEffect());
-                    trailEffect2.transform.position = superPowerFillBubble.transform.position;
-                    StartCoroutine(LerpEffectPositionOverTime(trailEffect2, trailEffect2.transform.position,
+                    GameObject fillTrailEffect = PoolManager.GetInstance(superPowerFillBubble.GetTrailEffect());
+                    fillTrailEffect.transform.position = superPowerFillBubble.transform.position;
+                    StartCoroutine(LerpEffectPositionOverTime(fillTrailEffect, fillTrailEffect.transform.position,
                         HudInstance.GetSuperHUDLocation(),0.5f));
                     hasUpdated = true;
                     fillRateForThisType = 1f;
@@ -1475,9 +1475,9 @@ namespace QuameVio.PacPop
                 SuperDrainBubble superPowerDrainBubble = bubble as SuperDrainBubble;
                 if (superPowerDrainBubble != null && bubble.isPopped && !superPowerDrainBubble.IgnoreEffect)
                 {
-                    GameObject trailEffect3 = PoolManager.GetInstance(superPowerDrainBubble.GetTrailEffect());
-                    trailEffect3.transform.position = superPowerDrainBubble.transform.position;
-                    StartCoroutine(LerpEffectPositionOverTime(trailEffect3, trailEffect3.transform.position,
+                    GameObject drainTrailEffect = PoolManager.GetInstance(superPowerDrainBubble.GetTrailEffect());
+                    drainTrailEffect.transform.position = superPowerDrainBubble.transform.position;
+                    StartCoroutine(LerpEffectPositionOverTime(drainTrailEffect, drainTrailEffect.transform.position,
                         HudInstance.GetSuperHUDLocation(),0.5f));
                     hasUpdated = true;
                     fillRateForThisType = -1.0f;
@@ -2124,9 +2124,9 @@ namespace QuameVio.PacPop
         {
             bubble.PopEvent -= OnBonusPelletPopped;
 
-            int bounceScore = CalculateScore(bubble.popScore);
+            int pelletScore = CalculateScore(bubble.popScore);
 
-            AwardPointsBonusMode(bounceScore, bubble.gameObject.transform.position);
+            AwardPointsBonusMode(pelletScore, bubble.gameObject.transform.position);
         }
 
         public void AwardPointsBonusMode(int extraPoints, Vector3 scoreSpawnPosition)
@@ -2364,14 +2364,14 @@ namespace QuameVio.PacPop
         {
             yield return new WaitForSeconds(initialDelay);
             AudioManager.instance.PauseBkgMusic(true);             
-            int audioClip = AudioManager.instance.PlaySoundEffect(audioClipToPlay);            
+            int soundEffectId = AudioManager.instance.PlaySoundEffect(audioClipToPlay);            
             // Music stays paused until this clip stops. The do-while checks at least one frame
             // after the clip starts.
             do
             {
                 yield return new WaitForEndOfFrame();
             }
-            while (AudioManager.instance.IsSoundEffectPlaying(audioClip));
+            while (AudioManager.instance.IsSoundEffectPlaying(soundEffectId));
             AudioManager.instance.PauseBkgMusic(false);
         }
 
