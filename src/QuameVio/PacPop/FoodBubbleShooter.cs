@@ -1637,7 +1637,7 @@ namespace QuameVio.PacPop
                 // subtracting HIDE_BUBBLES_LAYER. For example, a bubble on layer 0 is parked on
                 // layer 666 and its pellet goes on layer 777. If this offset changes,
                 // RestoreVisual must change with it.
-                int newBubbleType = m_powerPelletBubble.bubbleType > 0 ? m_powerPelletBubble.bubbleType : HIDE_BUBBLES_LAYER;
+                int newBubbleType = m_powerPelletBubble.bubbleType > 0 ? m_powerPelletBubble.bubbleType : BubbleDatabase.POWER_PELLET;
                 GameObject wildcardWGameObject = PoolManager.GetInstance(bubbleDatabase.GetBubblePrefab(newBubbleType));
 
                 SuperPowerPellet newWildCard = wildcardWGameObject.GetComponent<SuperPowerPellet>();
@@ -1646,7 +1646,7 @@ namespace QuameVio.PacPop
                 newWildCard.col = bubble.col;
                 newWildCard.row = bubble.row;
                 newWildCard.SetFloating(bubble.isFloating);
-                board.SetCell(bubble.col, bubble.row, newWildCard, (HIDE_BUBBLES_LAYER + 111) + layer);//ADD THE PELLETS ON A HIGHER LAYER SO THEY ARE RENDERED ON TOP OF ALL THE OTHER BUBBLES
+                board.SetCell(bubble.col, bubble.row, newWildCard, SuperPowerPellet.LAYER_OFFSET + layer);//ADD THE PELLETS ON A HIGHER LAYER SO THEY ARE RENDERED ON TOP OF ALL THE OTHER BUBBLES
 
                 // Each pellet maps to the bubble it hides. Whether RestoreVisual runs on a pop or
                 // at super end, it uses this entry to put the original back, and removes the entry
