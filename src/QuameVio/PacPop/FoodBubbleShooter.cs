@@ -1962,36 +1962,36 @@ namespace QuameVio.PacPop
             if (booster.Equals(BoosterType.EditorBoosterTypesInGame.Rainbow.ToString()))
             {
                 // Editor booster rainbow turns your active bubble into a rainbow, not the queued one
-                if (CanUseBooster(1))
+                if (CanUseBooster((int)BoosterType.EditorBoosterTypesInGame.Rainbow))
                 {
-                    ActivateInGameBooster(1);
+                    ActivateInGameBooster((int)BoosterType.EditorBoosterTypesInGame.Rainbow);
                     if (TutorialBoosterActiveEvent != null)
                     {
-                        TutorialBoosterActiveEvent(1);
+                        TutorialBoosterActiveEvent((int)BoosterType.EditorBoosterTypesInGame.Rainbow);
                     }
                 }
             }
             else if (booster.Equals(BoosterType.EditorBoosterTypesInGame.SuperAim.ToString()))
             {
                 // Editor Super Aim Line will match Pac-Man's pre-game experience, but for bouncing their active bubble
-                if (CanUseBooster(2))
+                if (CanUseBooster((int)BoosterType.EditorBoosterTypesInGame.SuperAim))
                 {
-                    ActivateInGameBooster(2);
+                    ActivateInGameBooster((int)BoosterType.EditorBoosterTypesInGame.SuperAim);
                     if (TutorialBoosterActiveEvent != null)
                     {
-                        TutorialBoosterActiveEvent(2);
+                        TutorialBoosterActiveEvent((int)BoosterType.EditorBoosterTypesInGame.SuperAim);
                     }
                 }
             }
             else if (booster.Equals(BoosterType.EditorBoosterTypesInGame.SuperBlast.ToString()))
             {
                 // Editor booster super blast will line clear a column on game board of the active bubbles color
-                if (CanUseBooster(3))
+                if (CanUseBooster((int)BoosterType.EditorBoosterTypesInGame.SuperBlast))
                 {
-                    ActivateInGameBooster(3);
+                    ActivateInGameBooster((int)BoosterType.EditorBoosterTypesInGame.SuperBlast);
                     if (TutorialBoosterActiveEvent != null)
                     {
-                        TutorialBoosterActiveEvent(3);
+                        TutorialBoosterActiveEvent((int)BoosterType.EditorBoosterTypesInGame.SuperBlast);
                     }
                 }
             }
