@@ -1696,9 +1696,7 @@ namespace QuameVio.PacPop
 
                 timer += Time.deltaTime;
 
-                Vector3 currentValue = Vector3.Lerp(startVec3, endVec3, Mathf.Clamp01(timer / duration));
-
-                effect.transform.position = currentValue;
+                effect.transform.position = Vector3.Lerp(startVec3, endVec3, Mathf.Clamp01(timer / duration));
 
             } while (timer < duration);
 
