@@ -530,9 +530,9 @@ namespace QuameVio.PacPop {
 						}
 						else
 						{
-							PacManAnimStates temp = m_afterState;
+							PacManAnimStates nextState = m_afterState;
 							m_afterState = PacManAnimStates.Idle;
-							ChangeState(temp);
+							ChangeState(nextState);
 						}
 					}
 					else
