@@ -21,16 +21,15 @@ namespace QuameVio.PacPop
 		/// </summary>
 		protected override IEnumerator SchedulePop(IBubble bubble, float delay)
 		{
-			BaseBubble bb = bubble as BaseBubble;
-			if (bb != null)
+			BaseBubble baseBubble = bubble as BaseBubble;
+			if (baseBubble != null)
 			{
-				while (bb.PopAfterDropConditionOverride)
+				while (baseBubble.PopAfterDropConditionOverride)
 					yield return null;
 
 				bubble.PopEndEvent += OnBubblePopped;
 
-					Rigidbody2D rigidbody2d = bubble.gameObject.GetComponent<Rigidbody2D>();
-					Destroy(rigidbody2d);
+					Destroy(bubble.gameObject.GetComponent<Rigidbody2D>());
 
 				bubble.Pop();
 			}
