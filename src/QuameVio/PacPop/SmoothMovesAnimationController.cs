@@ -81,7 +81,7 @@ namespace QuameVio.PacPop
 			// builds a new one.
 			if (m_boneAnimInstance == null)
 			{
-				m_boneAnimInstance = (SmoothMoves.BoneAnimation)Instantiate(m_boneAnimPrefab);
+				m_boneAnimInstance = Instantiate(m_boneAnimPrefab);
 				m_boneAnimInstance.transform.ParentToAndReset(m_boneAnimPlacement);
 			}
 			
