@@ -49,8 +49,7 @@ namespace QuameVio.PacPop
                 for (int j = 0; j < board.colCount; j++)
                 {
                     bool addedRow = false;
-                    List<IBubble> t_target = board.GetCells(j, i);
-                    GrabBubbles(t_target, out addedRow);
+                    GrabBubbles(board.GetCells(j, i), out addedRow);
                     rowAdded = rowAdded || addedRow;
                 }
                 if (rowAdded)
@@ -182,8 +181,7 @@ namespace QuameVio.PacPop
                 ParticleSystem[] particles = bubbleArt.GetComponentsInChildren<ParticleSystem>();
                 for (int i = 0; i < particles.Length; i++)
                 {
-                    ParticleSystem particle = particles[i];
-                    particle.SetEmissionEnabled(false);
+                    particles[i].SetEmissionEnabled(false);
                 }
 
 
@@ -202,8 +200,7 @@ namespace QuameVio.PacPop
 
                 for (int i = 0; i < particles.Length; i++)
                 {
-                    ParticleSystem particle = particles[i];
-                    particle.SetEmissionEnabled(true);
+                    particles[i].SetEmissionEnabled(true);
                 }
 
                 //Cleanup pop effect container.
