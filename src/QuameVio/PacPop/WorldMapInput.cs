@@ -166,8 +166,7 @@ namespace QuameVio.PacPop
 			Vector3 previousMapCameraPoint = m_mapCameraScript.GetCamera.ScreenToWorldPoint(new Vector3(0,delta.y,0));
 			Vector3 currentMapCameraPoint = m_mapCameraScript.GetCamera.ScreenToWorldPoint(new Vector3(0,0,0));
 			Vector3 delta3D = previousMapCameraPoint - currentMapCameraPoint;
-			float delta_val = delta3D.y;
-			float speedAdjustedMove = delta_val * SCROLLING_SPEED;
+			float speedAdjustedMove = delta3D.y * SCROLLING_SPEED;
 			// keep track of the minimum/maximum drag movement for this drag.
 			float currentMove = speedAdjustedMove;
 
@@ -256,16 +255,16 @@ namespace QuameVio.PacPop
 
 		}
         
-        public Vector2 FixTouchDelta(UnityEngine.Touch aT) {
+        public Vector2 FixTouchDelta(UnityEngine.Touch touch) {
 			// Rescales the touch delta to this frame's duration. For example, 0.016 / 0.032 halves
 			// it. A zero touch deltaTime gives NaN or Infinity, and then the raw delta is used.
-			float factorChange = Time.deltaTime / aT.deltaTime;
+			float factorChange = Time.deltaTime / touch.deltaTime;
 
 			if( float.IsNaN(factorChange) || float.IsInfinity( factorChange ) ) {
 				factorChange = 1.0f;
 			}
 
-			return aT.deltaPosition * factorChange;
+			return touch.deltaPosition * factorChange;
         }
 #endregion
 		#endregion
