@@ -270,8 +270,7 @@ namespace QuameVio.PacPop
                 yield return null;
             }
 
-            var endTime = Time.time;
-            var deltaTime = endTime - startTime;
+            var deltaTime = Time.time - startTime;
 
             QuameVioLogger.Log("Done loading normal levels " + firstIndex + " to " + lastIndex + " in: " + deltaTime);
         }
@@ -383,8 +382,7 @@ namespace QuameVio.PacPop
                 yield return null;
             }
 
-            var endTime = Time.time;
-            var deltaTime = endTime - startTime;
+            var deltaTime = Time.time - startTime;
 
             QuameVioLogger.Log("Done loading challenge levels in: " + deltaTime);
         }
