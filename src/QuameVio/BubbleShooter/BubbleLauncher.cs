@@ -162,13 +162,13 @@ namespace QuameVio.BubbleShooter
 			m_isAiming = true;
 			m_touchPoint = worldPoint;
 			Vector3 origin = transform.position;
-			float a = MathF.Atan2(worldPoint.y - origin.y, worldPoint.x - origin.x) * 180f / MathF.PI;
-			if (a < 0f)
+			float degrees = MathF.Atan2(worldPoint.y - origin.y, worldPoint.x - origin.x) * 180f / MathF.PI;
+			if (degrees < 0f)
 			{
 				// Aiming below the launcher keeps the nearer side's limit.
-				a = a < -90f ? m_maxAngle : m_minAngle;
+				degrees = degrees < -90f ? m_maxAngle : m_minAngle;
 			}
-			m_angle = Mathf.Clamp(a, m_minAngle, m_maxAngle);
+			m_angle = Mathf.Clamp(degrees, m_minAngle, m_maxAngle);
 			TraceAimLine();
 		}
 
