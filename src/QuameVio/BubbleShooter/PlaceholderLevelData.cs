@@ -116,10 +116,10 @@ namespace QuameVio.BubbleShooter
             levelSettings.BubbleCountChangedEvent += OnBubbleCountChanged;
         }
 
-        private void OnBubbleCountChanged(int obj)
+        private void OnBubbleCountChanged(int bubbleCount)
         {
             if (BubbleCountChangedEvent != null)
-                BubbleCountChangedEvent(obj);
+                BubbleCountChangedEvent(bubbleCount);
         }
 
         /// <summary>
@@ -156,10 +156,10 @@ namespace QuameVio.BubbleShooter
                 }
                 set
                 {
-                    var isDirty = m_bubbleCount;
+                    var prev = m_bubbleCount;
                     m_bubbleCount = value;
 
-                    if (isDirty != m_bubbleCount)
+                    if (prev != m_bubbleCount)
                     {
                         if (BubbleCountChangedEvent != null)
                             BubbleCountChangedEvent(m_bubbleCount);

@@ -24,11 +24,11 @@ namespace QuameVio.BubbleShooter.LevelEditor
             {
                 // Holds the previous value so the event fires only on a real change, while the
                 // scale below is reapplied on every set.
-                var isDirty = m_isRight;
+                var wasRight = m_isRight;
 
                 m_isRight = value;
 
-                if (isDirty != m_isRight)
+                if (wasRight != m_isRight)
                 {
                     if (DirectionChangedEvent != null)
                         DirectionChangedEvent(m_isRight);

@@ -34,13 +34,13 @@ namespace QuameVio.BubbleShooter.LevelEditor
             }
             set
             {
-                var isDirty = m_activeColorMask;
+                var previousColorMask = m_activeColorMask;
 
                 m_activeColorMask = value;
 
                 // Icon, label and index are refreshed only on a real change, so a value equal to
                 // the current one leaves the display untouched.
-                if (isDirty != m_activeColorMask)
+                if (previousColorMask != m_activeColorMask)
                 {
                     if (ColorChangedEvent != null)
                         ColorChangedEvent(m_activeColorMask);
@@ -59,9 +59,9 @@ namespace QuameVio.BubbleShooter.LevelEditor
 
                     var i = 0;
                     // The index is the mask's place in colors, which the click handlers step through.
-                    foreach (var name in colors)
+                    foreach (var color in colors)
                     {
-                        if (name.Equals(m_activeColorMask))
+                        if (color.Equals(m_activeColorMask))
                         {
                             activeIndex = i;
                         }
