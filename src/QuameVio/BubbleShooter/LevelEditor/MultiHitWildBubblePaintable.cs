@@ -24,26 +24,25 @@ namespace QuameVio.BubbleShooter.LevelEditor
 		/// </summary>
 		public override void OnClick(LevelEditor levelEditor, GridPosition gridPosition)
 		{
-			MultiHitWildcardBubble bubbleObj = this.GetBubble(levelEditor) as MultiHitWildcardBubble;
+			MultiHitWildcardBubble newBubble = this.GetBubble(levelEditor) as MultiHitWildcardBubble;
 			// The lookup uses the new bubble's layer, so only a bubble on that same layer counts
 			// as existing.
-			IBubble bubble = levelEditor.board.GetCell(gridPosition, bubbleObj.layer);
+			IBubble existingBubble = levelEditor.board.GetCell(gridPosition, newBubble.layer);
 			
-			if ( bubble == null ||
-			     (bubble is MultiHitWildcardBubble) == false)
+			if ( existingBubble == null ||
+			     (existingBubble is MultiHitWildcardBubble) == false)
 			{
-				(bubbleObj as MultiHitWildcardBubble).LivesLeft = liveStates;
-				SetCell(levelEditor.board, gridPosition, bubbleObj);
+				newBubble.LivesLeft = liveStates;
+				SetCell(levelEditor.board, gridPosition, newBubble);
 			}
 			else
 			{
 
-				MultiHitWildcardBubble wildBubble = (bubble as MultiHitWildcardBubble);
-				wildBubble.LivesLeft = liveStates;
+				(existingBubble as MultiHitWildcardBubble).LivesLeft = liveStates;
 
 				// The fresh bubble from GetBubble is not placed here, so it is destroyed to avoid
 				// leaving a stray object in the scene.
-				GameObject.Destroy(bubbleObj.gameObject);
+				GameObject.Destroy(newBubble.gameObject);
 			}
 		}
 
