@@ -73,8 +73,7 @@ namespace QuameVio.BubbleShooter
 
         private static void CreateInstance()
         {
-            var poolManagerObj = new GameObject("PoolManager");
-            poolManagerObj.AddComponent<PoolManager>();
+            new GameObject("PoolManager").AddComponent<PoolManager>();
         }
 
         /// <summary>
@@ -127,7 +126,7 @@ namespace QuameVio.BubbleShooter
 
             if (poolable == null)
             {
-                var newGameObject = Instantiate(prefab) as GameObject;
+                var newGameObject = Instantiate(prefab);
                 poolable = newGameObject.GetComponent<IPoolable>();
 
                 if (poolable == null)
