@@ -47,9 +47,7 @@ namespace QuameVio.BubbleShooter
 
             if (string.IsNullOrEmpty(content)) return null;
 
-            var levelData = SerializationHelpers.DeserializeFromContent<T, JsonNetSerializer>(content);
-
-            return levelData;
+            return SerializationHelpers.DeserializeFromContent<T, JsonNetSerializer>(content);
         }
     }
 }

@@ -176,8 +176,7 @@ namespace QuameVio.BubbleShooter
                 colorWeights = new List<ColorWeightPair>();
                 foreach (BubbleColorMask color in System.Enum.GetValues(typeof(BubbleColorMask)))
                 {
-                    var pair = new ColorWeightPair(color, 1);
-                    colorWeights.Add(pair);
+                    colorWeights.Add(new ColorWeightPair(color, 1));
                 }
 
                 startingBubbles = new ObservedList<BubbleColorMask>();
