@@ -115,7 +115,7 @@ namespace QuameVio.BubbleShooter
 					// This blinky was trying to reference the bubble its checkerboarded with but the board
 					// was still in its clearing phase. As such,
 					// we'll take a cheap method and try to execute this again after we know everything is settled.
-					StartCoroutine(TryAgainNextTurn(m_hasShrunk));
+					StartCoroutine(TryAgainAtEndOfFrame(m_hasShrunk));
 				}
 			}
 		}
@@ -143,7 +143,7 @@ namespace QuameVio.BubbleShooter
 
 		#region COROUTINES
 
-		private IEnumerator TryAgainNextTurn(bool hasShrunkValue)
+		private IEnumerator TryAgainAtEndOfFrame(bool hasShrunkValue)
 		{
 			// Guards against stacking retries when the setter is hit repeatedly while the cell is
 			// still empty.
@@ -264,9 +264,9 @@ namespace QuameVio.BubbleShooter
 
 				if(sr != null)
 				{
-					Color temp = sr.color;
-					temp.a = alpha;
-					sr.color = temp;
+					Color color = sr.color;
+					color.a = alpha;
+					sr.color = color;
 				}
 			}
 		}
