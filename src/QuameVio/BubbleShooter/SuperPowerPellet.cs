@@ -17,9 +17,9 @@ namespace QuameVio.BubbleShooter
         /// <summary>
         /// Only this method sets the floating state, because the overridden property has no setter.
         /// </summary>
-        public void SetFloating(bool b)
+        public void SetFloating(bool floating)
         {
-            m_isFloating = b;
+            m_isFloating = floating;
         }
 
         public GameObject artPrefab = null;
