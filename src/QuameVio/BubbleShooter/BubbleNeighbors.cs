@@ -42,11 +42,11 @@ namespace QuameVio.BubbleShooter
 		/// <summary>
 		/// True when the two bubbles sit in neighbouring cells.
 		/// </summary>
-		public static bool AreNextTo(BaseBubble a, IBubble b)
+		public static bool AreNextTo(BaseBubble bubble, IBubble other)
 		{
 			GridPosition[] cells = new GridPosition[6];
-			a.board.GetNeighborIndices(a.col, a.row, cells);
-			return Array.Exists(cells, cell => cell.col == b.col && cell.row == b.row);
+			bubble.board.GetNeighborIndices(bubble.col, bubble.row, cells);
+			return Array.Exists(cells, cell => cell.col == other.col && cell.row == other.row);
 		}
 
 		/// <summary>
