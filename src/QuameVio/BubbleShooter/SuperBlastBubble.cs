@@ -49,7 +49,7 @@ namespace QuameVio.BubbleShooter
         public override void Activate()
         {
             // Hides the art at once when the blast fires.
-            bubbleArt.transform.localScale = new Vector3(0, 0, 0);
+            bubbleArt.transform.localScale = Vector3.zero;
             // We used to be able to use columns to organize bubbles hit in radius, however this does not work because of the hexing. Because
             // there are always same number of bubbles per concentric row, using loop organization reduces the amount of work.
             Dictionary<int, HashSet<IBubble>> bubblesForLoop = new Dictionary<int, HashSet<IBubble>>();
