@@ -171,7 +171,7 @@ namespace AStar
 
 					if (addLocToList) {
 						// create a new node, legal spot to go
-						Node temp = new Node(DistanceFuncActive (newPoint, EndPoint),           // heuristic - distance to target or final path
+						Node newNode = new Node(DistanceFuncActive (newPoint, EndPoint),           // heuristic - distance to target or final path
 							activeNode.DistanceFromStart + DistanceFuncActive (newPoint, activeNode.Loc),			// path taken so far, will change in more complex maps
 							NodeState.Open,														// this is an open node for exploration
 							newPoint, 															// location on map
@@ -179,18 +179,18 @@ namespace AStar
 							activeNode);														// backup to previous node
 
 						// update already existing of add it for the first time.
-						if (m_nodeList.ContainsKey (temp.Index)) {
+						if (m_nodeList.ContainsKey (newNode.Index)) {
 							// An open node that is found again takes the new parent and cost only
 							// when the new cost is lower.
-							if (temp.DistanceFromStart < m_nodeList [temp.Index].DistanceFromStart) {
-								m_nodeList [temp.Index] = temp;
+							if (newNode.DistanceFromStart < m_nodeList [newNode.Index].DistanceFromStart) {
+								m_nodeList [newNode.Index] = newNode;
 							}
 						} else {
-							m_nodeList.Add (temp.Index, temp);
+							m_nodeList.Add (newNode.Index, newNode);
 						}
 
 						// add it to the new node list
-						newNodes.Add (temp);
+						newNodes.Add (newNode);
 					}
 				}
 			}
