@@ -47,7 +47,7 @@ namespace AStar
 			if (simpleMap.Length > 0) {
 				// Starts at -1 because it is incremented before use, so the first character of the
 				// first row lands at index 0.
-				int extraCounter = -1;				// counter for index of the different map characters.  Note the -1
+				int mapIndex = -1;				// counter for index of the different map characters.  Note the -1
 				Height = simpleMap.Length;			// height is the number of rows
 				// Width comes only from the first row; every later row is checked against it, but
 				// the loop still goes on.
@@ -69,18 +69,18 @@ namespace AStar
 					for (int i = 0; i < row.Length; i++) {
 						// The running counter equals y * Width + x only while every row has the
 						// same length, which keeps it in step with LocToIndex.
-						extraCounter++;			// increment so the first position is 0 here
+						mapIndex++;			// increment so the first position is 0 here
 
 						switch (row [i]) {
 
 						case '0':						
 							// Dictionary.Add throws on a duplicate key; the counter only
 							// increases, so each index is added once per Init call.
-							m_mapData.Add (extraCounter, MapDataEnum.Open);
+							m_mapData.Add (mapIndex, MapDataEnum.Open);
 							break;
 
 						case '1':
-							m_mapData.Add (extraCounter, MapDataEnum.Blocked);
+							m_mapData.Add (mapIndex, MapDataEnum.Blocked);
 							break;
 
 						case 'S':
@@ -94,8 +94,8 @@ namespace AStar
 							}
 
 							startFound = true;
-							m_mapData.Add (extraCounter, MapDataEnum.Start);
-							StartIndex = extraCounter;
+							m_mapData.Add (mapIndex, MapDataEnum.Start);
+							StartIndex = mapIndex;
 							break;
 
 						case 'E':
@@ -105,8 +105,8 @@ namespace AStar
 							}
 
 							endFound = true;
-							m_mapData.Add (extraCounter, MapDataEnum.End);
-							EndIndex = extraCounter;
+							m_mapData.Add (mapIndex, MapDataEnum.End);
+							EndIndex = mapIndex;
 							break;
 
 
