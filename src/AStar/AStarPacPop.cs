@@ -292,10 +292,9 @@ namespace AStar
             float x, y;
 
             // Height and Radius are the same
-            float Height = radius;
-            // The local Height is the radius and shadows the Height property, which is the map row
-            // count.
-            float yOffset = Height;
+            float height = radius;
+            // The local height is the radius, not the Height property, which is the map row count.
+            float yOffset = height;
             float xOffset;
 
             if (mapLocation.x % 2 == 0)
@@ -309,7 +308,7 @@ namespace AStar
 
             // Map y drives board x and map x drives board y. Example: (0,0) gives (0.5, -0.5) and
             // (1,0) gives (1.0, -1.366).
-            x = xOffset + mapLocation.y * Height * 2f;
+            x = xOffset + mapLocation.y * height * 2f;
             // Equals radius * sqrt(3), about 0.866.
             float hexSlope = Mathf.Sqrt(3f * (radius * radius));
             y = -yOffset - mapLocation.x * hexSlope;

@@ -254,9 +254,9 @@ namespace AStar
             float x, y;
 
             // Height and Radius are the same
-            float Height = radius;
-            // This local Height is the hex radius and hides the Height property.
-            float yOffset = Height;
+            float height = radius;
+            // This local height is the hex radius, not the Height property.
+            float yOffset = height;
             float xOffset;
 
             if (mapLocation.x % 2 == 0)
@@ -270,7 +270,7 @@ namespace AStar
 
             // The axes swap: map y sets board x and map x sets board y. Example: (2, 3) gives
             // (3.5, about -2.232).
-            x = xOffset + mapLocation.y * Height * 2f;
+            x = xOffset + mapLocation.y * height * 2f;
             float hexSlope = Mathf.Sqrt(3f * (radius * radius));
             y = -yOffset - mapLocation.x * hexSlope;
 
