@@ -117,10 +117,9 @@ public class PacFriendGround : MonoBehaviour
 
             timer += Time.deltaTime;
 
-            // s is not clamped, so the last frame can evaluate the curve past 1; the curve decides
-            // where that frame lands.
-            var s = timer / duration;
-            var currentValue = Vector3.Lerp( startVec3, endVec3, m_lerpCurve.Evaluate(s) );
+            // timer / duration is not clamped, so the last frame can evaluate the curve past 1; the
+            // curve decides where that frame lands.
+            var currentValue = Vector3.Lerp( startVec3, endVec3, m_lerpCurve.Evaluate(timer / duration) );
 
             if (isScale)
             {
