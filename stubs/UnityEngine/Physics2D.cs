@@ -124,8 +124,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                Vector2 centroid = o + d * t;
-                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal };
+                hit = new RaycastHit2D { collider = c, distance = t, centroid = o + d * t, normal = normal };
             }
             else
             {
@@ -154,8 +153,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                Vector2 centroid = o + d * t;
-                hit = new RaycastHit2D { collider = c, distance = t, centroid = centroid, normal = normal };
+                hit = new RaycastHit2D { collider = c, distance = t, centroid = o + d * t, normal = normal };
             }
             return true;
         }
