@@ -137,12 +137,12 @@ namespace Game.Tests
 			// passes the bubble at (1, 0) from below-right.
 			Vector3 aim = camera.WorldToScreenPoint(new Vector3(2f, -8f + 4f * 0.8660254f, 0f));
 			Input.SetMouse(aim, true);
-			Engine.RunFrame(1f / 30f);
+			Engine.RunFrame(Host.Program.FrameTime);
 			Assert.Equal(60f, launcher.angle, 1);
 			Input.SetMouse(aim, false);
 			for (int i = 0; i < 60 && landed == null; i++)
 			{
-				Engine.RunFrame(1f / 30f);
+				Engine.RunFrame(Host.Program.FrameTime);
 			}
 
 			Assert.Empty(Engine.exceptions);
