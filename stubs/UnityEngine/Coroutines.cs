@@ -54,7 +54,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Whether the engine should resume it now (pass = 0 main pass, 1 end of frame).</summary>
+        /// <summary>Whether the engine should resume it now, in the main pass or (endOfFramePass) the end-of-frame pass.</summary>
         internal bool Ready(bool endOfFramePass)
         {
             if (m_done)
